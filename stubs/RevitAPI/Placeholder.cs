@@ -1,0 +1,4 @@
+namespace Autodesk.Revit.DB
+{
+    public class Document { }
+}

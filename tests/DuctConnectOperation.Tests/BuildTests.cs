@@ -1,0 +1,13 @@
+using Xunit;
+
+namespace DuctConnectOperation.Tests
+{
+    public class BuildTests
+    {
+        [Fact]
+        public void AddInAssemblyLoads()
+        {
+            Assert.NotNull(typeof(WelviVio.HVAC.ConnDuctSelectType).Assembly);
+        }
+    }
+}
