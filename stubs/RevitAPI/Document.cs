@@ -1,0 +1,231 @@
+// Part of the stand-in for the Revit API: the document, element creation, collectors and transforms.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autodesk.Revit.DB.Structure;
+using RevitStandIn;
+
+namespace Autodesk.Revit.DB
+{
+    /// <summary>
+    /// An in-memory model: elements by id, one object per element. Every change is logged while a
+    /// transaction is open so a rollback can undo it; a change with no transaction open throws
+    /// (the model-file loader is let through).
+    /// </summary>
+    public class Document
+    {
+        readonly SortedDictionary<int, Element> elements = new SortedDictionary<int, Element>();
+        readonly List<Action> undoLog = new List<Action>();
+        bool undoing;
+
+        internal Document(string title)
+        {
+            Title = title;
+            Create = new Creation.Document(this);
+        }
+
+        public string Title { get; }
+        public Creation.Document Create { get; }
+        public View ActiveView => elements.Values.OfType<View>().FirstOrDefault();
+
+        internal bool Loading { get; set; }
+        internal int NextId { get; set; } = 1;
+        internal Transaction OpenTransaction { get; set; }
+        internal IEnumerable<Element> Elements => elements.Values;
+        internal int UndoMark => undoLog.Count;
+
+        public Element GetElement(ElementId id) =>
+            id != null && elements.TryGetValue(id.IntegerValue, out Element e) ? e : null;
+
+        public Element GetElement(Reference reference) => GetElement(reference?.ElementId);
+
+        public Element GetElement(string uniqueId) => elements.Values.FirstOrDefault(e => e.UniqueId == uniqueId);
+
+        /// <summary>Geometry is worked out when it is read, so there is nothing to regenerate.</summary>
+        public void Regenerate()
+        {
+        }
+
+        /// <summary>Deletes the element after disconnecting it; returns the deleted id.</summary>
+        public ICollection<ElementId> Delete(ElementId elementId)
+        {
+            Element e = GetElement(elementId) ?? throw new Exceptions.ArgumentException("There is no element " + elementId + ".");
+            foreach (Connector c in e.OwnConnectors)
+                c.DisconnectAll();
+            Changing(() => Insert(e));
+            Remove(e);
+            return new List<ElementId> { elementId };
+        }
+
+        public ICollection<ElementId> Delete(ICollection<ElementId> elementIds) =>
+            elementIds.ToList().SelectMany(id => Delete(id)).ToList();
+
+        /// <summary>
+        /// Loads a family file (see <see cref="FamilyFile"/>); the family is named after the file.
+        /// Returns false (and a null family) when the file is missing or the family is loaded already.
+        /// </summary>
+        public bool LoadFamily(string filename, out Family family)
+        {
+            family = null;
+            string name = Path.GetFileNameWithoutExtension(filename);
+            if (!File.Exists(filename) || Elements.OfType<Family>().Any(f => f.Name == name))
+                return false;
+            family = AddFamily(FamilyFile.Read(filename));
+            return true;
+        }
+
+        internal Family AddFamily(FamilyDef def)
+        {
+            var family = new Family(this, def);
+            AddElement(family);
+            family.Symbol = new FamilySymbol(this, family);
+            AddElement(family.Symbol);
+            return family;
+        }
+
+        /// <summary>Adds a new element under the given id, or the next free one.</summary>
+        internal void AddElement(Element e, int id = 0)
+        {
+            e.Id = new ElementId(id > 0 ? id : NextId);
+            NextId = Math.Max(NextId, e.Id.IntegerValue + 1);
+            Changing(() => Remove(e));
+            Insert(e);
+        }
+
+        void Insert(Element e)
+        {
+            elements[e.Id.IntegerValue] = e;
+            e.IsValidObject = true;
+        }
+
+        void Remove(Element e)
+        {
+            elements.Remove(e.Id.IntegerValue);
+            e.IsValidObject = false;
+        }
+
+        /// <summary>Called before every change with the action that undoes it.</summary>
+        internal void Changing(Action undo)
+        {
+            if (undoing || (Loading && OpenTransaction == null))
+                return;
+            if (OpenTransaction == null)
+                throw new Exceptions.InvalidOperationException("Attempt to modify the model outside of transaction.");
+            undoLog.Add(undo);
+        }
+
+        /// <summary>Undoes the changes logged after the mark, newest first.</summary>
+        internal void UndoTo(int mark)
+        {
+            undoing = true;
+            try
+            {
+                while (undoLog.Count > mark)
+                {
+                    Action undo = undoLog[undoLog.Count - 1];
+                    undoLog.RemoveAt(undoLog.Count - 1);
+                    undo();
+                }
+            }
+            finally
+            {
+                undoing = false;
+            }
+        }
+
+        internal void ForgetUndo() => undoLog.Clear();
+
+        /// <summary>The level a new element at height z belongs to: the highest at or below z, else the lowest.</summary>
+        internal Level LevelAt(double z)
+        {
+            var levels = Elements.OfType<Level>().OrderBy(l => l.Elevation).ToList();
+            return levels.LastOrDefault(l => l.Elevation <= z + 1e-6) ?? levels.FirstOrDefault();
+        }
+    }
+
+    /// <summary>Finds elements of the document, in id order.</summary>
+    public class FilteredElementCollector : IEnumerable<Element>
+    {
+        IEnumerable<Element> found;
+
+        public FilteredElementCollector(Document document)
+        {
+            found = document.Elements;
+        }
+
+        public FilteredElementCollector OfClass(Type type) => Where(type.IsInstanceOfType);
+        public FilteredElementCollector OfCategory(BuiltInCategory category) => Where(e => e.Category?.Id.IntegerValue == (int)category);
+        public FilteredElementCollector WhereElementIsElementType() => Where(e => e is ElementType);
+        public FilteredElementCollector WhereElementIsNotElementType() => Where(e => !(e is ElementType));
+        public IList<Element> ToElements() => found.ToList();
+        public ICollection<ElementId> ToElementIds() => found.Select(e => e.Id).ToList();
+        public Element FirstElement() => found.FirstOrDefault();
+        public IEnumerator<Element> GetEnumerator() => found.ToList().GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        FilteredElementCollector Where(Func<Element, bool> test)
+        {
+            found = found.Where(test);
+            return this;
+        }
+    }
+
+    /// <summary>Moves, turns, mirrors and copies elements (ducts and family instances).</summary>
+    public static class ElementTransformUtils
+    {
+        public static void MoveElement(Document document, ElementId elementToMove, XYZ translation) =>
+            Get(document, elementToMove).Apply(Transform.CreateTranslation(translation));
+
+        /// <summary>Turns the element by the angle (right-hand rule) about the line.</summary>
+        public static void RotateElement(Document document, ElementId elementToRotate, Line axis, double angle) =>
+            Get(document, elementToRotate).Apply(Transform.CreateRotationAtPoint(axis.Direction, angle, axis.Origin));
+
+        /// <summary>Makes a mirrored copy (not connected); the original is left as it is.</summary>
+        public static void MirrorElement(Document document, ElementId elementToMirror, Plane plane)
+        {
+            Element copy = Get(document, elementToMirror).Copy();
+            copy.Apply(Transform.CreateReflection(plane));
+        }
+
+        public static ICollection<ElementId> CopyElement(Document document, ElementId elementToCopy, XYZ translation)
+        {
+            Element copy = Get(document, elementToCopy).Copy();
+            copy.Apply(Transform.CreateTranslation(translation));
+            return new List<ElementId> { copy.Id };
+        }
+
+        static Element Get(Document document, ElementId id) =>
+            document.GetElement(id) ?? throw new Exceptions.ArgumentException("There is no element " + id + ".");
+    }
+}
+
+namespace Autodesk.Revit.Creation
+{
+    using Autodesk.Revit.DB;
+
+    /// <summary>Element creation of a document.</summary>
+    public class Document
+    {
+        readonly DB.Document document;
+
+        internal Document(DB.Document document)
+        {
+            this.document = document;
+        }
+
+        /// <summary>An instance at the point, not turned; without a level, the level at the point's height.</summary>
+        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, Level level, StructuralType structuralType) =>
+            NewFamilyInstance(location, symbol, null, level, structuralType);
+
+        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, Element host, Level level, StructuralType structuralType)
+        {
+            if (symbol == null)
+                throw new Exceptions.ArgumentException("The family symbol is null.");
+            var fi = new FamilyInstance(document, symbol, Transform.CreateTranslation(location), level ?? document.LevelAt(location.Z), host);
+            document.AddElement(fi);
+            return fi;
+        }
+    }
+}

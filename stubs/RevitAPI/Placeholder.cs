@@ -1,4 +1,0 @@
-namespace Autodesk.Revit.DB
-{
-    public class Document { }
-}
