@@ -34,7 +34,7 @@ namespace WelviVio.HVAC
             this.manage = new ConnectDuctManage();
             this.InitializeComponent();
             new HYProcessTools().ShowInTaskbarChange(this);
-            if (pointSelect) { this.select1.Image = Image.FromFile(filePath + "选择.png"); }
+            if (pointSelect) { this.select1.Image = Image.FromFile(filePath + "\\选择.png"); }
             this.Icon = Resource.WelviVioIcon;
             this.back = connBack;
             // Only the exact text "顺水" selects the water-back direction. Any other value,

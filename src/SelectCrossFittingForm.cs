@@ -145,8 +145,8 @@ namespace WelviVio.HVAC
 		private int nShape;
 
 		/// <summary>
-		/// pointSelect picks the "_Point" picture set. filePath is joined directly to "Img\\...",
-		/// so it must end with a path separator. Image.FromFile throws if a file is missing, which
+		/// pointSelect picks the "_Point" picture set, from the folder "Img" under filePath.
+		/// Image.FromFile throws if a file is missing, which
 		/// stops the form from being built. InitializeComponent must run first, or the buttons are
 		/// still null.
 		/// </summary>
@@ -162,21 +162,21 @@ namespace WelviVio.HVAC
 			new HYProcessTools().ShowInTaskbarChange(this);
 			if (pointSelect)
 			{
-				btnShape_RR2.Image = Image.FromFile(filePath + "Img\\RR2_Point.gif");
-				btnShape_LL2.Image = Image.FromFile(filePath + "Img\\LL2_Point.gif");
-				btnShape_RL2.Image = Image.FromFile(filePath + "Img\\RL2_Point.gif");
-				btnShape_LR2.Image = Image.FromFile(filePath + "Img\\LR2_Point.gif");
-				btnShape_LL.Image = Image.FromFile(filePath + "Img\\LL_Point.gif");
-				btnShape_RR.Image = Image.FromFile(filePath + "Img\\RR_Point.gif");
+				btnShape_RR2.Image = Image.FromFile(filePath + "\\Img\\RR2_Point.gif");
+				btnShape_LL2.Image = Image.FromFile(filePath + "\\Img\\LL2_Point.gif");
+				btnShape_RL2.Image = Image.FromFile(filePath + "\\Img\\RL2_Point.gif");
+				btnShape_LR2.Image = Image.FromFile(filePath + "\\Img\\LR2_Point.gif");
+				btnShape_LL.Image = Image.FromFile(filePath + "\\Img\\LL_Point.gif");
+				btnShape_RR.Image = Image.FromFile(filePath + "\\Img\\RR_Point.gif");
 			}
 			else
 			{
-				btnShape_RR2.Image = Image.FromFile(filePath + "Img\\RR2.gif");
-				btnShape_LL2.Image = Image.FromFile(filePath + "Img\\LL2.gif");
-				btnShape_RL2.Image = Image.FromFile(filePath + "Img\\RL2.gif");
-				btnShape_LR2.Image = Image.FromFile(filePath + "Img\\LR2.gif");
-				btnShape_LL.Image = Image.FromFile(filePath + "Img\\LL.gif");
-				btnShape_RR.Image = Image.FromFile(filePath + "Img\\RR.gif");
+				btnShape_RR2.Image = Image.FromFile(filePath + "\\Img\\RR2.gif");
+				btnShape_LL2.Image = Image.FromFile(filePath + "\\Img\\LL2.gif");
+				btnShape_RL2.Image = Image.FromFile(filePath + "\\Img\\RL2.gif");
+				btnShape_LR2.Image = Image.FromFile(filePath + "\\Img\\LR2.gif");
+				btnShape_LL.Image = Image.FromFile(filePath + "\\Img\\LL.gif");
+				btnShape_RR.Image = Image.FromFile(filePath + "\\Img\\RR.gif");
 			}
 			Icon = WelviVio.LIB.Resource.WelviVioIcon;
 		}
@@ -388,7 +388,7 @@ namespace WelviVio.HVAC
 
 		/// <summary>
 		/// Saves both tabs' styles and the active tab on every close, including a close that the
-		/// checks below then cancel. tabPage1 is stored as "2" and tabPage2 as "0".
+		/// checks below then cancel. tabPage1 is stored as "1" and tabPage2 as "0", as Load reads them.
 		/// </summary>
 		private void SelectCrossFittingForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
@@ -398,7 +398,7 @@ namespace WelviVio.HVAC
 			GroupBox groupBox = null;
 			if (tabControl1.SelectedTab.Name == "tabPage1")
 			{
-				setting.WriteDuctShapeStyle("2");
+				setting.WriteDuctShapeStyle("1");
 				groupBox = grbShape0;
 			}
 			if (tabControl1.SelectedTab.Name == "tabPage2")

@@ -64,9 +64,8 @@ namespace WelviVio.HVAC
 
             if (pointSelect == true)
             {
-                // The path is built by plain concatenation, so filePath must end with a directory
-                // separator. Image.FromFile throws if the file is missing.
-                this.reduceFittingButton.Image = Image.FromFile(filePath + @"新设计标志新文件\PointSelectLogo.png");
+                // Image.FromFile throws if the file is missing.
+                this.reduceFittingButton.Image = Image.FromFile(filePath + @"\新设计标志新文件\PointSelectLogo.png");
             }
 
 
