@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 
 namespace WelviVio.LIB
@@ -7,9 +8,13 @@ namespace WelviVio.LIB
     /// </summary>
     public static class Product
     {
+        /// <summary>
+        /// The DLL's own folder: its code base, as a loader that shadow-copies the DLL (a test runner)
+        /// leaves the data behind.
+        /// </summary>
         private static string Folder
         {
-            get { return Path.GetDirectoryName(typeof(Product).Assembly.Location); }
+            get { return Path.GetDirectoryName(new Uri(typeof(Product).Assembly.CodeBase).LocalPath); }
         }
 
         /// <summary>The family library: &lt;dll folder&gt;/Families.</summary>
