@@ -289,7 +289,7 @@ namespace WelviVio.HVAC
                 }
                 // Sizing runs only when the list holds exactly one value; a settings array of
                 // other length added above leaves the instance unsized.
-                if (this.ConnParamterList.Count == 1)
+                if (this.ConnParamterList.Count == 1 && fi != null)
                 {
                     // The radius is written unconverted, while the two diameters below are divided
                     // by 304.8 to turn millimetres into feet, the internal length unit; for

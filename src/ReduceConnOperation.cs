@@ -235,10 +235,8 @@ namespace WelviVio.HVAC
                     }
                     TransParam.AddRange(strText);
                 }
-                if (TransParam.Count == 1)
+                if (TransParam.Count == 1 && fi != null)
                 {
-                    // This runs even when fi is null, for example when creation failed and Flag is
-                    // off.
                     Parameter para = fi.GetParameter("M_变尺寸管段2.Ex1.dim");
                     if (para != null)
                     {

@@ -182,9 +182,8 @@ namespace WelviVio.HVAC
                     TransParam.AddRange(strText);
                 }
 
-                if (TransParam.Count == 1)
+                if (TransParam.Count == 1 && fi != null)
                 {
-                    // As in the reducer, fi is not checked for null before this parameter lookup.
                     Parameter para = fi.GetParameter("方变圆1H");
                     if(para!=null)
                     {

@@ -332,6 +332,7 @@ namespace WelviVio.HVAC
                                     string temp = "RE矩形斜三通-T形";
                                     fi = duct.NewTeeFittingHT(SelectedDucts, SelectedPoints, temp, ref errorString, true);
                                     ErrorString = errorString;
+                                    flagReturn = fi != null;
                                 }
                             }
                             else
@@ -354,6 +355,7 @@ namespace WelviVio.HVAC
                                 //直接生成三通
                                 fi = duct.NewTeeFittingHT(SelectedDucts, SelectedPoints, teeFittingName, ref errorString, false);
                                 ErrorString = errorString;
+                                flagReturn = fi != null;
                             }
                             else
                             {
