@@ -377,7 +377,7 @@ namespace WelviVio.HVAC
             {
                 //如果没有找到三通类型则加载族     
                 //找到族       
-                var path = Path.Combine(Product.FamilyLocation, RevitVersion.Version, "风管", fsName + ".rfa");
+                var path = Path.Combine(Product.FamilyLocation, RevitVersion.Version, "风管", fsName.Replace(".rfa", "") + ".rfa");
                 if (!File.Exists(path))
                 {
                     ErrorString = "缺失三通族！";

@@ -1,0 +1,4 @@
+// CrossConnAlignment.cs imports this namespace; nothing of this program belongs in it.
+namespace HYRevitPro
+{
+}

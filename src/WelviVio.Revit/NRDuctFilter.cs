@@ -1,0 +1,9 @@
+namespace WelviVio.Revit
+{
+    /// <summary>
+    /// Picks non-riser ducts; the same filter as HorizonDuctFilter.
+    /// </summary>
+    public class NRDuctFilter : HorizonDuctFilter
+    {
+    }
+}
