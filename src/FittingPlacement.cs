@@ -403,8 +403,9 @@ namespace WelviVio.HVAC
             {
                 Transform cs = conns[match[i]].CoordinateSystem;
                 Transform es = ends[i].CoordinateSystem;
-                yield return Rot.From(cs.BasisZ, cs.BasisX, -es.BasisZ, es.BasisX);
+                // Facing connectors built alike have opposite width axes, so the upright turn comes first.
                 yield return Rot.From(cs.BasisZ, cs.BasisX, -es.BasisZ, -es.BasisX);
+                yield return Rot.From(cs.BasisZ, cs.BasisX, -es.BasisZ, es.BasisX);
             }
         }
 
