@@ -38,8 +38,8 @@ namespace WelviVio.HVAC
         /// fitting's connectors. A connected end is refused.</item>
         /// <item>Each end gets its own fitting connector of the same profile (rect/round/oval). The fitting is rotated
         /// so that each of them points exactly against its end (BasisZ opposite, tolerance 0.001); for rectangular
-        /// pairs a rotation that keeps the widths parallel is preferred, otherwise width and height are swapped when
-        /// the fitting is sized. The fitting's own connector angles must therefore match the ducts' angles.</item>
+        /// pairs a rotation that keeps the widths parallel is preferred (otherwise width and height are swapped when
+        /// the fitting is sized), then one that keeps the family upright. The fitting's own connector angles must therefore match the ducts' angles.</item>
         /// <item>Position: when <paramref name="at"/> is given, the family origin (insertion point) goes there;
         /// otherwise every fitting connector is put on its end's axis (least squares), and a free direction left by
         /// parallel axes is filled by centring the fitting between the ends. A connector further than 3 mm from its
@@ -119,13 +119,14 @@ namespace WelviVio.HVAC
             List<XYZ> d = ends.Select(e => e.CoordinateSystem.BasisZ).ToList();
             Rot best = null;
             int[] bestMatch = null;
-            int bestScore = -1;
+            double bestScore = double.MinValue;
             foreach (int[] match in Matches(conns, ends, new int[ends.Count], 0))
             {
                 foreach (Rot r in Candidates(conns, ends, match))
                 {
+                    // Widths kept parallel count most, then how upright the fitting stays.
                     bool faces = true;
-                    int score = 0;
+                    double score = r.Apply(XYZ.BasisZ).Z;
                     for (int i = 0; i < ends.Count && faces; i++)
                     {
                         Transform cs = conns[match[i]].CoordinateSystem;
@@ -133,7 +134,7 @@ namespace WelviVio.HVAC
                         if (ends[i].Shape == ConnectorProfileType.Rectangular
                             && Math.Abs(r.Apply(cs.BasisX).DotProduct(ends[i].CoordinateSystem.BasisX)) > 1 - DirTol)
                         {
-                            score++;
+                            score += 10;
                         }
                     }
                     if (faces && score > bestScore)
@@ -188,28 +189,19 @@ namespace WelviVio.HVAC
         {
             if (solve)
             {
-                // Least squares: sum over the pairs of the squared distance from connector + t to the end's axis,
-                // plus a tiny pull toward the centring move, which only decides directions the axes leave free.
-                const double eps = 1e-6;
+                // Least squares: the sum over the pairs of the squared distance from connector + t to the end's axis
+                // is least where A t = b. Solved by refinement from the centring move, so that directions the axes
+                // leave free keep the centring.
                 double[,] a = new double[3, 3];
                 double[] b = new double[3];
-                XYZ mean = XYZ.Zero;
-                for (int i = 0; i < ends.Count; i++)
-                {
-                    mean += (ends[i].Origin - matched[i].Origin) / ends.Count;
-                }
-                double[] m = { mean.X, mean.Y, mean.Z };
-                for (int r = 0; r < 3; r++)
-                {
-                    a[r, r] += eps;
-                    b[r] += eps * m[r];
-                }
+                XYZ t = XYZ.Zero;
                 for (int i = 0; i < ends.Count; i++)
                 {
                     XYZ dz = ends[i].CoordinateSystem.BasisZ;
                     double[] u = { dz.X, dz.Y, dz.Z };
                     XYZ g = ends[i].Origin - matched[i].Origin;
                     double[] v = { g.X, g.Y, g.Z };
+                    t += g / ends.Count;
                     for (int r = 0; r < 3; r++)
                     {
                         for (int c = 0; c < 3; c++)
@@ -220,7 +212,21 @@ namespace WelviVio.HVAC
                         }
                     }
                 }
-                XYZ t = Solve(a, b);
+                double[,] damped = (double[,])a.Clone();
+                for (int r = 0; r < 3; r++)
+                {
+                    damped[r, r] += 1e-3;
+                }
+                for (int k = 0; k < 8; k++)
+                {
+                    double[] x = { t.X, t.Y, t.Z };
+                    double[] res = new double[3];
+                    for (int r = 0; r < 3; r++)
+                    {
+                        res[r] = b[r] - a[r, 0] * x[0] - a[r, 1] * x[1] - a[r, 2] * x[2];
+                    }
+                    t += Solve(damped, res);
+                }
                 if (!t.IsZeroLength())
                 {
                     ElementTransformUtils.MoveElement(doc, fi.Id, t);

@@ -77,7 +77,7 @@ namespace DuctConnectOperation.Tests
             Document doc = Run(Elbow, ConnSelectStyle.Elbow, ConnectDuctStyle.shortElbow, false, "1 2\n");
             FamilyInstance fi = Joined(doc, "矩形圆弧弯头", 2);
             Assert.True(fi.GetTransform().Origin.IsAlmostEqualTo(Mm(6000, 0, 3000), 1e-6));
-            Assert.True((Duct)doc.GetElement(new ElementId(1)).ConnectorManager.Lookup(1).Origin.IsAlmostEqualTo(Mm(5700, 0, 3000), 1e-6));
+            Assert.True(((Duct)doc.GetElement(new ElementId(1))).ConnectorManager.Lookup(1).Origin.IsAlmostEqualTo(Mm(5700, 0, 3000), 1e-6));
             Assert.Equal(100, fi.LookupParameter("弯头半径").AsDouble(), 6);
         }
 
@@ -95,6 +95,7 @@ namespace DuctConnectOperation.Tests
         public void CrossFromTheRoutingPreferencesWhenStandardIsTicked()
         {
             string model = "duct 1 rect 800 400 0,0,3000 10000,0,3000\nduct 2 rect 800 400 5000,-5000,3000 5000,5000,3000\nrouting rect Crosses 矩形四通\n";
+            Directory.CreateDirectory(ConfigHome);
             File.WriteAllText(Path.Combine(ConfigHome, "矩形四通.rfa"), "category DuctFitting\nparttype Cross\n"
                 + "connector 1 origin -500,0,0 z -1,0,0 x 0,-1,0 rect 800 400\nconnector 2 origin 500,0,0 z 1,0,0 x 0,1,0 rect 800 400\n"
                 + "connector 3 origin 0,500,0 z 0,1,0 x -1,0,0 rect 800 400\nconnector 4 origin 0,-500,0 z 0,-1,0 x 1,0,0 rect 800 400\n");
