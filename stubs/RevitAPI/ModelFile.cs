@@ -24,7 +24,9 @@
 // a level line there is "level L1 0"; without a view line, "view FloorPlan <first level>". Families
 // are found by name as "<name>.rfa" in the model file's folder, then in FamilyFile.SearchFolders.
 // Print writes the same statements (levels, views, duct types, routing, elements in id order each
-// with its parameters, connections), mm rounded to 0.1 and directions to 4 decimals.
+// with its parameters, connections), mm rounded to 0.1, angles to 0.001 degree and directions to 4
+// decimals. An instance turned only about global Z is printed with "rot", others with "z ... x ...";
+// such a tilted one may move in the 4th decimal when it is read and printed again.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -113,11 +115,15 @@ namespace RevitStandIn
                 else if (e is FamilyInstance fi)
                 {
                     Transform t = fi.GetTransform();
-                    bool turned = !t.BasisX.IsAlmostEqualTo(XYZ.BasisX) || !t.BasisY.IsAlmostEqualTo(XYZ.BasisY) || !t.BasisZ.IsAlmostEqualTo(XYZ.BasisZ);
+                    string turn = " z " + ModelText.Direction(t.BasisZ) + " x " + ModelText.Direction(t.BasisX);
+                    if (t.BasisZ.IsAlmostEqualTo(XYZ.BasisZ))
+                    {
+                        string angle = ModelText.Angle(Math.Atan2(t.BasisX.Y, t.BasisX.X));
+                        turn = angle == "0" ? "" : " rot " + angle;
+                    }
                     output.WriteLine((fi.Category.Id.IntegerValue == (int)BuiltInCategory.OST_DuctTerminal ? "terminal " : "fitting ")
                         + fi.Id + " " + ModelText.Quote(fi.Symbol.FamilyName) + " " + ModelText.Point(t.Origin)
-                        + (turned ? " z " + ModelText.Direction(t.BasisZ) + " x " + ModelText.Direction(t.BasisX) : "")
-                        + (t.HasReflection ? " mirrored" : ""));
+                        + turn + (t.HasReflection ? " mirrored" : ""));
                     foreach (Parameter p in fi.Parameters)
                         output.WriteLine("param " + fi.Id + " " + ModelText.Quote(p.Definition.Name) + " " + ModelText.Format(p.Kind, p.Value));
                 }
@@ -207,7 +213,8 @@ namespace RevitStandIn
                 int n = shape == "round" ? 4 : 5;
                 if (w.Count != n + 2 && w.Count != n + 4)
                     throw new FormatException("expected: duct ID SHAPE WIDTH HEIGHT|DIAMETER START END [type NAME]");
-                DuctType type = TypeNamed(w.Count > n + 2 ? Option(w, n + 2, "type") : shape) ?? throw new FormatException("no such duct type");
+                string typeName = w.Count > n + 2 ? Option(w, n + 2, "type") : shape;
+                DuctType type = TypeNamed(typeName) ?? throw new FormatException("no duct type " + typeName);
                 if (type.Shape != ModelText.Shape(shape))
                     throw new FormatException("duct type " + type.Name + " is not " + shape);
                 double width = ModelText.Length(w[3]), height = ModelText.Length(w[n - 1]);
@@ -383,12 +390,14 @@ namespace RevitStandIn
             switch (kind)
             {
                 case "length": return Mm((double)v);
-                case "angle": return Round((double)v * 180 / Math.PI, "0.##");
+                case "angle": return Angle((double)v);
                 case "number": return Round((double)v, "0.####");
                 case "integer": return ((int)v).ToString(inv);
             }
             return Quote((string)v);
         }
+
+        internal static string Angle(double radians) => Round(radians * 180 / Math.PI, "0.###");
 
         internal static string Mm(double feet) => Round(feet * MmPerFoot, "0.#");
 

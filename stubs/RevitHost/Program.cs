@@ -83,7 +83,7 @@ namespace RevitHost
             {
                 if (e is TargetInvocationException && e.InnerException != null)
                     e = e.InnerException;
-                Console.WriteLine("The command failed: " + e.GetType().Name + ": " + e.Message);
+                Console.Error.WriteLine("The command failed: " + e.GetType().Name + ": " + e.Message);
                 return 1;
             }
 
