@@ -270,12 +270,12 @@ namespace Autodesk.Revit.DB
         internal View(Document document, ViewType type, Level level) : base(document)
         {
             ViewType = type;
-            GenLevel = level;
+            GenLevel = type == ViewType.FloorPlan || type == ViewType.CeilingPlan ? level : null;
         }
 
         public ViewType ViewType { get; }
 
-        /// <summary>The level of a plan view; null in 3D, elevation and section views.</summary>
+        /// <summary>The level of a plan view; always null in 3D, elevation and section views.</summary>
         public Level GenLevel { get; }
 
         public override string Name => ViewType + (GenLevel != null ? " " + GenLevel.Name : "");

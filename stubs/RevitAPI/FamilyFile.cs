@@ -58,6 +58,8 @@ namespace RevitStandIn
                     throw new FormatException(path + ":" + (i + 1) + ": " + e.Message);
                 }
             }
+            if (def.Connectors.GroupBy(c => c.Id).Any(g => g.Count() > 1) || def.Parameters.GroupBy(p => p.Name).Any(g => g.Count() > 1))
+                throw new FormatException(path + ": a connector id or parameter name is used twice.");
             foreach (ConnectorDef c in def.Connectors)
                 foreach (string size in c.Sizes.OfType<string>())
                     if (def.Parameters.All(p => p.Name != size || p.Kind != "length"))

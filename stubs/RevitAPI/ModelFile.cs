@@ -6,9 +6,9 @@
 //
 //   level L1 0                       name, elevation
 //   view CeilingPlan L1              ViewType (FloorPlan, CeilingPlan, Elevation, ThreeD, Section),
-//                                    optional level (GenLevel); the first view is the active one
+//                                    optional level (GenLevel, plans only); the first view is active
 //   ducttype rect rect [connstyle 1] name, shape (rect|round|oval), DUCT_CONN_STYLE_TYPE;
-//                                    types "rect" and "round" exist unless the file defines them
+//                                    types "rect" and "round" are added if the file lacks them
 //   routing rect Elbows 矩形弯头 [...]  duct type, RoutingPreferenceRuleGroupType, family names in order
 //   duct 1 rect 800 400 0,0,3000 10000,0,3000 [type NAME]     id, shape, width height | diameter,
 //                                    start, end; type defaults to the one named like the shape
