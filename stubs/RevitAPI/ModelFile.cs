@@ -343,7 +343,7 @@ namespace RevitStandIn
         internal static double Length(string mm) => Number(mm) / MmPerFoot;
 
         internal static T Enum<T>(string s) where T : struct =>
-            System.Enum.TryParse(s, false, out T v) && System.Enum.IsDefined(typeof(T), v) && !char.IsDigit(s[0])
+            System.Enum.TryParse(s, false, out T v) && System.Enum.IsDefined(typeof(T), v) && s.Length > 0 && !char.IsDigit(s[0])
                 ? v : throw new FormatException("\"" + s + "\" is not one of " + string.Join(", ", System.Enum.GetNames(typeof(T))));
 
         /// <summary>x,y,z without converting units.</summary>
