@@ -68,8 +68,9 @@ namespace WelviVio.HVAC
             {
                 hWndRevit = new HYWindowHandle(Process.GetCurrentProcess().MainWindowHandle);
             }
+            HYDuctConnectTerminal.hWndRevit = hWndRevit;
 
-            BatchConnTerminalForm batchConnTerminalForm = new BatchConnTerminalForm();
+            ConnTerminalFormNew batchConnTerminalForm = new ConnTerminalFormNew();
             batchConnTerminalForm.Show(hWndRevit);
 
             // Focus is sent back to the Revit window so the next pick prompt receives input at
@@ -103,10 +104,10 @@ namespace WelviVio.HVAC
 
                     // The style is read again on every pass, so a change made in the dialog
                     // between picks applies to the next batch.
-                    BatchConnTerminalForm.ConnStyle connStyle = batchConnTerminalForm.BatchConnStyle;
+                    ConnTerminalFormNew.ConnStyle connStyle = batchConnTerminalForm.BatchConnStyle;
                     switch (connStyle)
                     {
-                        case BatchConnTerminalForm.ConnStyle.Fitting:
+                        case ConnTerminalFormNew.ConnStyle.Fitting:
                             {
                                 //显示软管参数
                                 batchConnTerminalForm.groupBox1.Enabled = true;
@@ -152,7 +153,7 @@ namespace WelviVio.HVAC
 
                                 break;
                             }
-                        case BatchConnTerminalForm.ConnStyle.OnDuct:
+                        case ConnTerminalFormNew.ConnStyle.OnDuct:
                             {
                                 //"风管开口"连接方式下，不显示软管参数
                                 batchConnTerminalForm.groupBox1.Enabled = false;
@@ -187,7 +188,7 @@ namespace WelviVio.HVAC
                                 }
                                 break;
                             }
-                        case BatchConnTerminalForm.ConnStyle.Intubation:
+                        case ConnTerminalFormNew.ConnStyle.Intubation:
                             {
                                 //导管连接散流器下，显示软管参数
                                 batchConnTerminalForm.groupBox1.Enabled = true;
@@ -230,6 +231,7 @@ namespace WelviVio.HVAC
                                 break;
                             }
                         default:
+                            m_RevitSelection.PickObject(ObjectType.Element, "本命令不支持开支管，请在面板上选择其他连接方式");
                             break;
                     }
                     // The selection is cleared before committing so that picks from this batch do

@@ -111,6 +111,7 @@ namespace WelviVio.HVAC
                     try
                     {
                         trans.Start();
+                        strErrorTips = "";
 
                         //选择模式
                         int iSelectMode = 0;
@@ -122,7 +123,7 @@ namespace WelviVio.HVAC
                         else
                         {
                             // The selection mode is journaled per iteration under CISELMDE, so
-                            // replay follows the recorded mode for modes 0 and 1.
+                            // replay follows the recorded mode.
                             iSelectMode = varCommandJournalData.GetValueByKey("CISELMDE" + i.ToString()).ToInt();
                         }
 
@@ -160,8 +161,7 @@ namespace WelviVio.HVAC
                                     terminalForm.groupBox1.Enabled = true;
                                     terminalForm.hyGroupBoxBlackSide2.Enabled = true;
 
-                                    // In replay the pick is skipped, so strErrorTips keeps the
-                                    // value left by the previous iteration.
+                                    // In replay the pick is skipped, so strErrorTips stays empty.
                                     if (!varCommandJournalData.BeReplay)
                                     {
                                         strErrorTips = check.SelectBatchConnElementSet(selection, ref selDuct, ref listSelTerminal, ref xyzPoint);
@@ -289,9 +289,7 @@ namespace WelviVio.HVAC
                                         {
                                             check.BatchConnCloseTerminal(item.Key, item.Value);
                                         }
-                                        // The too-far message replaces strErrorTips. The value
-                                        // therefore carries into the next iteration, where in
-                                        // replay no pick resets it.
+                                        // The too-far message replaces strErrorTips for this pass.
                                         if (listMaxDistanceTerminal != null && listMaxDistanceTerminal.Count > 0)
                                         {
                                             strErrorTips = $"有 {listMaxDistanceTerminal.Count} 个风口距离所属风管过远！";
@@ -658,7 +656,7 @@ namespace WelviVio.HVAC
                             doc.Regenerate();
                         }
                         // 单选
-                        else if (terminalForm.SelectMode == 2)
+                        else if (iSelectMode == 2)
                         {
                             strErrorTips = ProcessSingleTerminal(terminalForm, i);
                             // The flag is cleared after a single pick so that a later cancel is

@@ -187,7 +187,7 @@ namespace WelviVio.HVAC
 			}
 			else
 			{
-				dictionary = this.GetCoverDuctsOfTerminals(listDuct, terminals);
+				dictionary = this.GetSideDuctsOfTerminals(listDuct, terminals);
 			}
 			// An outlet is reported as missing here only if it is absent from the candidate map.
 			// Outlets with an empty candidate list are added later by GroupTerminalsByDuct when no
