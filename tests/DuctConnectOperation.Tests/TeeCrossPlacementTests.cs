@@ -1,0 +1,127 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Mechanical;
+using RevitStandIn;
+using WelviVio.HVAC;
+using WelviVio.Revit;
+using Xunit;
+
+namespace DuctConnectOperation.Tests
+{
+    /// <summary>
+    /// Tees and crosses placed through the alignment classes, as TeeConnOperation and
+    /// CrossConnOperation call them: main (duct 1, along X) picked twice and split, branches
+    /// meeting it at x = 5000.
+    /// </summary>
+    public class TeeCrossPlacementTests
+    {
+        internal const string Models = "view FloorPlan L1\nlevel L1 0\n";
+
+        private static readonly Dictionary<string, string> Model = new Dictionary<string, string>
+        {
+            ["rect"] = Models + "duct 1 rect 800 400 0,0,3000 10000,0,3000\n"
+                + "duct 2 rect 400 200 5000,500,3000 5000,5000,3000\nduct 3 rect 400 200 5000,-500,3000 5000,-5000,3000\n",
+            ["round"] = Models + "duct 1 round 400 0,0,3000 10000,0,3000\n"
+                + "duct 2 round 200 5000,500,3000 5000,5000,3000\nduct 3 round 200 5000,-500,3000 5000,-5000,3000\n"
+                + "duct 4 round 200 5500,500,3000 10000,5000,3000\n",
+        };
+
+        // Picks as "id@x,y" in mm at z = 3000; duct 1 is the main in every model.
+        [Theory]
+        [InlineData(ConnectDuctStyle.Y型TeeY, "rect", "2@5000,1000 1@3000,0 1@7000,0", "Y型三通")]
+        [InlineData(ConnectDuctStyle.T斜ShapeTee, "rect", "2@5000,1000 1@3000,0 1@7000,0", "T型三通")]
+        [InlineData(ConnectDuctStyle.T固定角ShapeTee, "rect", "1@3000,0 1@7000,0 2@5000,1000", "圆弧三通")]
+        [InlineData(ConnectDuctStyle.等径正斜三通短弯TeeSlanting, "rect", "1@7000,0 1@3000,0 3@5000,-1000", "门型直角三通")]
+        [InlineData(ConnectDuctStyle.等径斜ShapeTee, "rect", "1@3000,0 1@7000,0 3@5000,-1000", "套管三通")]
+        [InlineData(ConnectDuctStyle.等角斜ShapeTee, "round", "1@3000,0 1@7000,0 2@5000,1000", "通用 - 三通-J - 1支平")]
+        [InlineData(ConnectDuctStyle.X型TeeX, "round", "1@3000,0 1@7000,0 4@6000,1000", "斜插三通")]
+        [InlineData(ConnectDuctStyle.直交圆四通, "rect", "1@3000,0 1@7000,0 2@5000,1000 3@5000,-1000", "1基座矩形十字交叉")]
+        [InlineData(ConnectDuctStyle.圆交圆四通, "rect", "1@3000,0 1@7000,0 2@5000,1000 3@5000,-1000", "风管-管件-变径-变径管Z")]
+        [InlineData(ConnectDuctStyle.插接四通, "rect", "1@3000,0 1@7000,0 2@5000,1000 3@5000,-1000", "风管-管件-变径-变径管Z15")]
+        [InlineData(ConnectDuctStyle.直交四通, "round", "1@3000,0 1@7000,0 2@5000,1000 3@5000,-1000", "圆形套管四通")]
+        [InlineData(ConnectDuctStyle.斜交四通, "round", "1@3000,0 1@7000,0 2@5000,1000 3@5000,-1000", "圆形斜交四通")]
+        [InlineData(ConnectDuctStyle.异形四通, "round", "1@3000,0 1@7000,0 2@5000,1000 3@5000,-1000", "圆形异形四通")]
+        public void FittingJoinsEveryDuctEndAndSplitsTheMain(ConnectDuctStyle style, string model, string picks, string family)
+        {
+            var doc = ModelFile.Parse(Model[model], ".");
+            var axes = Ducts(doc).ToDictionary(d => d.Id, Axis);
+            List<Duct> ducts;
+            List<XYZ> points;
+            Picks(doc, picks, out ducts, out points);
+            using (var t = new Transaction(doc, "tee"))
+            {
+                t.Start();
+                var alignment = ConnAlignmentFactory.GetConnAlignment(style, doc);
+                FamilyInstance fi;
+                Assert.True(alignment.connectAlignment(ducts, points, out fi), alignment.ErrorString);
+                Assert.Equal(family, fi.Symbol.FamilyName);
+                Assert.Equal(axes.Count + 1, Ducts(doc).Count());
+                var joined = fi.GetConnectors().Select(c => Assert.Single(c.AllRefs.Cast<Connector>()).Owner).ToList();
+                Assert.Equal(fi.GetConnectors().Count(), joined.OfType<Duct>().Select(d => d.Id).Distinct().Count());
+                // Every duct, the two halves of the main included, still lies on its axis.
+                foreach (var duct in Ducts(doc))
+                {
+                    var axis = axes.ContainsKey(duct.Id) ? axes[duct.Id] : axes[new ElementId(1)];
+                    foreach (var end in duct.GetConnectors())
+                    {
+                        Assert.True(axis.Project(end.Origin).Distance < 1e-6, duct.Id + " left its axis");
+                    }
+                }
+                t.RollBack();
+            }
+        }
+
+        [Fact]
+        public void FailedPlacementIsUndoneByTheRollback()
+        {
+            var doc = ModelFile.Parse(Model["round"], ".");
+            var before = Print(doc);
+            List<Duct> ducts;
+            List<XYZ> points;
+            // The slanting tee family leaves at 45°; duct 2 meets the main at 90°.
+            Picks(doc, "1@3000,0 1@7000,0 2@5000,1000", out ducts, out points);
+            using (var t = new Transaction(doc, "tee"))
+            {
+                t.Start();
+                FamilyInstance fi;
+                Assert.False(new SlantingTeeRoundAlignment(doc).connectAlignment(ducts, points, out fi));
+                Assert.NotEqual(before, Print(doc));
+                t.RollBack();
+            }
+            Assert.Equal(before, Print(doc));
+        }
+
+        internal static IEnumerable<Duct> Ducts(Document doc)
+        {
+            return new FilteredElementCollector(doc).OfClass(typeof(Duct)).Cast<Duct>();
+        }
+
+        internal static Line Axis(Duct duct)
+        {
+            var curve = (duct.Location as LocationCurve).Curve;
+            return Line.CreateUnbound(curve.GetEndPoint(0), (curve.GetEndPoint(1) - curve.GetEndPoint(0)).Normalize());
+        }
+
+        internal static XYZ Mm(string xy)
+        {
+            var v = xy.Split(',').Select(s => double.Parse(s, CultureInfo.InvariantCulture) / 304.8).ToList();
+            return new XYZ(v[0], v[1], v.Count > 2 ? v[2] : 3000 / 304.8);
+        }
+
+        private static void Picks(Document doc, string picks, out List<Duct> ducts, out List<XYZ> points)
+        {
+            var items = picks.Split(' ').Select(p => p.Split('@')).ToList();
+            ducts = items.Select(p => (Duct)doc.GetElement(new ElementId(int.Parse(p[0])))).ToList();
+            points = items.Select(p => Mm(p[1])).ToList();
+        }
+
+        private static string Print(Document doc)
+        {
+            var text = new System.IO.StringWriter();
+            ModelFile.Print(doc, text);
+            return text.ToString();
+        }
+    }
+}
