@@ -12,20 +12,25 @@ namespace DuctConnectOperation.Tests
 {
     /// <summary>
     /// Tees and crosses placed through the alignment classes, as TeeConnOperation and
-    /// CrossConnOperation call them: main (duct 1, along X) picked twice and split, branches
-    /// meeting it at x = 5000.
+    /// CrossConnOperation call them: a main along X (duct 1 picked twice and split, or ducts 1
+    /// and 5) and branches meeting it at x = 5000.
     /// </summary>
     public class TeeCrossPlacementTests
     {
         internal const string Models = "view FloorPlan L1\nlevel L1 0\n";
 
+        private const string RectBranches = "duct 2 rect 400 200 5000,500,3000 5000,5000,3000\nduct 3 rect 400 200 5000,-500,3000 5000,-5000,3000\n";
+
+        private const string RoundBranches = "duct 2 round 200 5000,500,3000 5000,5000,3000\nduct 3 round 200 5000,-500,3000 5000,-5000,3000\n"
+            + "duct 4 round 200 5500,500,3000 10000,5000,3000\n";
+
+        // "apart": the main is two ducts, 1 and 5, with a gap at x = 5000.
         private static readonly Dictionary<string, string> Model = new Dictionary<string, string>
         {
-            ["rect"] = Models + "duct 1 rect 800 400 0,0,3000 10000,0,3000\n"
-                + "duct 2 rect 400 200 5000,500,3000 5000,5000,3000\nduct 3 rect 400 200 5000,-500,3000 5000,-5000,3000\n",
-            ["round"] = Models + "duct 1 round 400 0,0,3000 10000,0,3000\n"
-                + "duct 2 round 200 5000,500,3000 5000,5000,3000\nduct 3 round 200 5000,-500,3000 5000,-5000,3000\n"
-                + "duct 4 round 200 5500,500,3000 10000,5000,3000\n",
+            ["rect"] = Models + "duct 1 rect 800 400 0,0,3000 10000,0,3000\n" + RectBranches,
+            ["round"] = Models + "duct 1 round 400 0,0,3000 10000,0,3000\n" + RoundBranches,
+            ["rect apart"] = Models + "duct 1 rect 800 400 0,0,3000 4500,0,3000\nduct 5 rect 800 400 5500,0,3000 10000,0,3000\n" + RectBranches,
+            ["round apart"] = Models + "duct 1 round 400 0,0,3000 4500,0,3000\nduct 5 round 400 5500,0,3000 10000,0,3000\n" + RoundBranches,
         };
 
         // Picks as "id@x,y" in mm at z = 3000; duct 1 is the main in every model.
@@ -43,7 +48,12 @@ namespace DuctConnectOperation.Tests
         [InlineData(ConnectDuctStyle.直交四通, "round", "1@3000,0 1@7000,0 2@5000,1000 3@5000,-1000", "圆形套管四通")]
         [InlineData(ConnectDuctStyle.斜交四通, "round", "1@3000,0 1@7000,0 2@5000,1000 3@5000,-1000", "圆形斜交四通")]
         [InlineData(ConnectDuctStyle.异形四通, "round", "1@3000,0 1@7000,0 2@5000,1000 3@5000,-1000", "圆形异形四通")]
-        public void FittingJoinsEveryDuctEndAndSplitsTheMain(ConnectDuctStyle style, string model, string picks, string family)
+        [InlineData(ConnectDuctStyle.Y型TeeY, "rect apart", "2@5000,1000 1@3000,0 5@7000,0", "Y型三通")]
+        [InlineData(ConnectDuctStyle.T固定角ShapeTee, "rect apart", "1@3000,0 5@7000,0 2@5000,1000", "圆弧三通")]
+        [InlineData(ConnectDuctStyle.X型TeeX, "round apart", "1@3000,0 5@7000,0 4@6000,1000", "斜插三通")]
+        [InlineData(ConnectDuctStyle.直交圆四通, "rect apart", "1@3000,0 5@7000,0 2@5000,1000 3@5000,-1000", "1基座矩形十字交叉")]
+        [InlineData(ConnectDuctStyle.异形四通, "round apart", "1@3000,0 5@7000,0 2@5000,1000 3@5000,-1000", "圆形异形四通")]
+        public void FittingJoinsEveryDuctEndAndSplitsAMainPickedTwice(ConnectDuctStyle style, string model, string picks, string family)
         {
             var doc = ModelFile.Parse(Model[model], ".");
             var axes = Ducts(doc).ToDictionary(d => d.Id, Axis);
@@ -57,7 +67,8 @@ namespace DuctConnectOperation.Tests
                 FamilyInstance fi;
                 Assert.True(alignment.connectAlignment(ducts, points, out fi), alignment.ErrorString);
                 Assert.Equal(family, fi.Symbol.FamilyName);
-                Assert.Equal(axes.Count + 1, Ducts(doc).Count());
+                var split = ducts.Select(d => d.Id).Distinct().Count() < ducts.Count;
+                Assert.Equal(axes.Count + (split ? 1 : 0), Ducts(doc).Count());
                 var joined = fi.GetConnectors().Select(c => Assert.Single(c.AllRefs.Cast<Connector>()).Owner).ToList();
                 Assert.Equal(fi.GetConnectors().Count(), joined.OfType<Duct>().Select(d => d.Id).Distinct().Count());
                 // Every duct, the two halves of the main included, still lies on its axis.
