@@ -17,12 +17,12 @@ namespace WelviVio.Public
         RightDown,
         RightMiddle,
 
-        // SlantingTeeRoundAlignment names the horizontal Up/Down as Top/Bottom. They are the same
-        // values: its Top cases then size like the Up cases of ModifyYTeeSizeConnect and every
-        // case gets its vertical offsets. As distinct values only its *Middle cases could ever
-        // match and all Up/Down results would leave every offset at 0. (Its Bottom formula still
-        // centres sideways where ModifyYTeeSizeConnect sets Down flush, and its Middle formula is
-        // the flush one; left as written.)
+        // SlantingTeeRoundAlignment's switch names the horizontal Up/Down as Top/Bottom; they are
+        // the same values. As distinct values its Top/Bottom cases could never match, since
+        // GetOneAlignInNineAlignments only gives the Up/Down names, and every Up/Down result would
+        // leave all three offsets at 0. As aliases its Top cases size as the Up cases of
+        // ModifyYTeeSizeConnect do, and every case sets the vertical offsets; its Bottom formula
+        // (centred) and Middle formula (one side flush) stay as the maker wrote them.
         LeftTop = LeftUp,
         LeftBottom = LeftDown,
         MiddleTop = MiddleUp,
