@@ -24,12 +24,13 @@ namespace DuctConnectOperation.Tests
         private const string RoundBranches = "duct 2 round 200 5000,500,3000 5000,5000,3000\nduct 3 round 200 5000,-500,3000 5000,-5000,3000\n"
             + "duct 4 round 200 5500,500,3000 10000,5000,3000\n";
 
-        // "apart": the main is two ducts, 1 and 5, with a gap at x = 5000.
+        // "apart": the main is two ducts, 1 and 5, with a gap at x = 5000; "3D": no view level.
         private static readonly Dictionary<string, string> Model = new Dictionary<string, string>
         {
             ["rect"] = Models + "duct 1 rect 800 400 0,0,3000 10000,0,3000\n" + RectBranches,
             ["round"] = Models + "duct 1 round 400 0,0,3000 10000,0,3000\n" + RoundBranches,
             ["rect apart"] = Models + "duct 1 rect 800 400 0,0,3000 4500,0,3000\nduct 5 rect 800 400 5500,0,3000 10000,0,3000\n" + RectBranches,
+            ["rect 3D"] = "view ThreeD\nlevel L1 0\nlevel L2 2500\nduct 1 rect 800 400 0,0,3000 10000,0,3000\n" + RectBranches,
             ["round apart"] = Models + "duct 1 round 400 0,0,3000 4500,0,3000\nduct 5 round 400 5500,0,3000 10000,0,3000\n" + RoundBranches,
         };
 
@@ -48,6 +49,7 @@ namespace DuctConnectOperation.Tests
         [InlineData(ConnectDuctStyle.直交四通, "round", "1@3000,0 1@7000,0 2@5000,1000 3@5000,-1000", "圆形套管四通")]
         [InlineData(ConnectDuctStyle.斜交四通, "round", "1@3000,0 1@7000,0 2@5000,1000 3@5000,-1000", "圆形斜交四通")]
         [InlineData(ConnectDuctStyle.异形四通, "round", "1@3000,0 1@7000,0 2@5000,1000 3@5000,-1000", "圆形异形四通")]
+        [InlineData(ConnectDuctStyle.插接四通, "rect 3D", "1@3000,0 1@7000,0 2@5000,1000 3@5000,-1000", "风管-管件-变径-变径管Z15")]
         [InlineData(ConnectDuctStyle.Y型TeeY, "rect apart", "2@5000,1000 1@3000,0 5@7000,0", "Y型三通")]
         [InlineData(ConnectDuctStyle.T固定角ShapeTee, "rect apart", "1@3000,0 5@7000,0 2@5000,1000", "圆弧三通")]
         [InlineData(ConnectDuctStyle.X型TeeX, "round apart", "1@3000,0 5@7000,0 4@6000,1000", "斜插三通")]
