@@ -11,7 +11,7 @@ namespace DuctConnectOperation.Tests
 {
     /// <summary>
     /// The rules the placement rests on: which duct end is meant, the split, the alignment
-    /// classification and the plan intersection.
+    /// classification, lines and the plan intersection.
     /// </summary>
     public class GeometryRulesTests
     {
@@ -74,6 +74,18 @@ namespace DuctConnectOperation.Tests
             var alignment = new DetermineTwoDuctsAlignment(XYZ.BasisX, (Duct)doc.GetElement(new ElementId(1)), (Duct)doc.GetElement(new ElementId(2)));
             var found = vertical ? alignment.GetVerticalAlignmentsByTwoDucts() : alignment.GetHorizontalAlignmentsByTwoDucts();
             Assert.Equal(expected, string.Join(" ", found));
+        }
+
+        [Fact]
+        public void UnboundLineProjectsBeyondTheEndsButStillTestsTheSegment()
+        {
+            var line = new HYLine(XYZ.Zero, new XYZ(10, 0, 0));
+            Assert.True(line.GetProject(new XYZ(12, 3, 0)).IsAlmostEqualTo(new XYZ(10, 0, 0)));
+            line.MakeUnBound();
+            var foot = line.GetProject(new XYZ(12, 3, 0));
+            Assert.True(foot.IsAlmostEqualTo(new XYZ(12, 0, 0)));
+            Assert.False(line.IsPointOnLine(foot));
+            Assert.True(new HYLine(Line.CreateUnbound(XYZ.Zero, XYZ.BasisX)).IsPointOnLine(foot));
         }
 
         [Fact]
