@@ -23,30 +23,35 @@ namespace WelviVio.Revit
 
         /// <summary>
         /// Copies the rules of the group (1 Elbows, 4 Transitions, 5 TransitionsRectangularToRound,
-        /// 6 Junctions) and removes them from the type, so the type's own fitting is not used.
+        /// 6 Junctions). The rules stay on the type: the standard path of the same operation reads
+        /// rule 0 of that group after this call.
         /// </summary>
         public static IList<RoutingPreferenceRule> GetSegmentRuleFitting(MEPCurveType type, int group)
         {
             var manager = type.RoutingPreferenceManager;
             var groupType = GroupType(group);
             var rules = new List<RoutingPreferenceRule>();
-            while (manager.GetNumberOfRules(groupType) > 0)
+            for (var i = 0; i < manager.GetNumberOfRules(groupType); i++)
             {
-                rules.Add(manager.GetRule(groupType, 0));
-                manager.RemoveRule(groupType, 0);
+                rules.Add(manager.GetRule(groupType, i));
             }
             return rules;
         }
 
         /// <summary>
-        /// Puts saved rules back at the head of the group, in their order.
+        /// Makes the group hold exactly the saved rules, in their order.
         /// </summary>
         public static void SetSegmentRuleFitting(MEPCurveType type, int group, IList<RoutingPreferenceRule> rules)
         {
+            var manager = type.RoutingPreferenceManager;
             var groupType = GroupType(group);
+            while (manager.GetNumberOfRules(groupType) > 0)
+            {
+                manager.RemoveRule(groupType, 0);
+            }
             for (var i = 0; i < rules.Count; i++)
             {
-                type.RoutingPreferenceManager.AddRule(groupType, rules[i], i);
+                manager.AddRule(groupType, rules[i], i);
             }
         }
 

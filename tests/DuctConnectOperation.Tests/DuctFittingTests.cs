@@ -105,6 +105,21 @@ namespace DuctConnectOperation.Tests
         }
 
         [Fact]
+        public void ElbowFromTheRoutingPreferencesWhenStandardIsTicked()
+        {
+            FamilyFile.SearchFolders.Add(WelviVio.LIB.Product.FamilyLocation);
+            try
+            {
+                Document doc = Run(Elbow + "routing rect Elbows 矩形分流弯头\n", ConnSelectStyle.Elbow, ConnectDuctStyle.shortElbow, false, "1 2\n", true);
+                Joined(doc, "矩形分流弯头", 2);
+            }
+            finally
+            {
+                FamilyFile.SearchFolders.Clear();
+            }
+        }
+
+        [Fact]
         public void TakeOffOnTheMainJoinsTheBranch()
         {
             Document doc = Run(Main, ConnSelectStyle.Lateral, ConnectDuctStyle.None, false, "2 1\n");
