@@ -94,7 +94,7 @@ namespace WelviVio.HVAC
             FamilySymbol fs = HYRevitTools.GetFamilySymbol(familyName, doc);
             if (fs == null)
             {
-                string path = Path.Combine(Product.FamilyLocation, RevitVersion.Version, "风管", familyName + ".rfa");
+                string path = Path.Combine(Product.FamilyLocation, RevitVersion.Version, "风管", familyName.Replace(".rfa", "") + ".rfa");
                 Family family;
                 if (!File.Exists(path) || !doc.LoadFamily(path, out family))
                 {

@@ -16,7 +16,7 @@ namespace WelviVio.HVAC
         /// </summary>
         public override string GetNineFamilyName()
         {
-            return "1基座矩形十字交叉";
+            return "1基座矩形十字交叉.rfa";
         }
     }
 }

@@ -17,7 +17,7 @@ namespace WelviVio.HVAC
         /// </summary>
         public override string GetNineFamilyName()
         {
-            return "通用 - 三通-J - 1支平";
+            return "通用 - 三通-J - 1支平.rfa";
         }
     }
 }
