@@ -160,23 +160,24 @@ namespace WelviVio.HVAC
 			nShape = -1;
 			InitializeComponent();
 			new HYProcessTools().ShowInTaskbarChange(this);
+			filePath += "\\";
 			if (pointSelect)
 			{
-				btnShape_RR2.Image = Image.FromFile(filePath + "\\Img\\RR2_Point.gif");
-				btnShape_LL2.Image = Image.FromFile(filePath + "\\Img\\LL2_Point.gif");
-				btnShape_RL2.Image = Image.FromFile(filePath + "\\Img\\RL2_Point.gif");
-				btnShape_LR2.Image = Image.FromFile(filePath + "\\Img\\LR2_Point.gif");
-				btnShape_LL.Image = Image.FromFile(filePath + "\\Img\\LL_Point.gif");
-				btnShape_RR.Image = Image.FromFile(filePath + "\\Img\\RR_Point.gif");
+				btnShape_RR2.Image = Image.FromFile(filePath + "Img\\RR2_Point.gif");
+				btnShape_LL2.Image = Image.FromFile(filePath + "Img\\LL2_Point.gif");
+				btnShape_RL2.Image = Image.FromFile(filePath + "Img\\RL2_Point.gif");
+				btnShape_LR2.Image = Image.FromFile(filePath + "Img\\LR2_Point.gif");
+				btnShape_LL.Image = Image.FromFile(filePath + "Img\\LL_Point.gif");
+				btnShape_RR.Image = Image.FromFile(filePath + "Img\\RR_Point.gif");
 			}
 			else
 			{
-				btnShape_RR2.Image = Image.FromFile(filePath + "\\Img\\RR2.gif");
-				btnShape_LL2.Image = Image.FromFile(filePath + "\\Img\\LL2.gif");
-				btnShape_RL2.Image = Image.FromFile(filePath + "\\Img\\RL2.gif");
-				btnShape_LR2.Image = Image.FromFile(filePath + "\\Img\\LR2.gif");
-				btnShape_LL.Image = Image.FromFile(filePath + "\\Img\\LL.gif");
-				btnShape_RR.Image = Image.FromFile(filePath + "\\Img\\RR.gif");
+				btnShape_RR2.Image = Image.FromFile(filePath + "Img\\RR2.gif");
+				btnShape_LL2.Image = Image.FromFile(filePath + "Img\\LL2.gif");
+				btnShape_RL2.Image = Image.FromFile(filePath + "Img\\RL2.gif");
+				btnShape_LR2.Image = Image.FromFile(filePath + "Img\\LR2.gif");
+				btnShape_LL.Image = Image.FromFile(filePath + "Img\\LL.gif");
+				btnShape_RR.Image = Image.FromFile(filePath + "Img\\RR.gif");
 			}
 			Icon = WelviVio.LIB.Resource.WelviVioIcon;
 		}
