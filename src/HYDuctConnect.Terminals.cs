@@ -179,12 +179,12 @@ namespace WelviVio.HVAC
                 Connector drop = LeadTo(duct, neck, corner, made);
                 if (SameSection(end, neck))
                 {
-                    Fit(Symbol(duct, RoutingPreferenceRuleGroupType.Elbows, ShapeName(end.Shape) + "圆弧弯头"), made, null, end, drop);
+                    Fit(Symbol(duct, end.Shape, RoutingPreferenceRuleGroupType.Elbows, ShapeName(end.Shape) + "圆弧弯头"), made, null, end, drop);
                     return;
                 }
                 Duct leg = NewDuct(duct, neck, corner, end.Origin, made);
-                Fit(Symbol(duct, RoutingPreferenceRuleGroupType.Elbows, ShapeName(neck.Shape) + "圆弧弯头"), made, null, drop, leg.ConnectorManager.Lookup(0));
-                Fit(Symbol(duct, null, TransitionName(end.Shape, neck.Shape)), made, null, end, leg.ConnectorManager.Lookup(1));
+                Fit(Symbol(duct, neck.Shape, RoutingPreferenceRuleGroupType.Elbows, ShapeName(neck.Shape) + "圆弧弯头"), made, null, drop, leg.ConnectorManager.Lookup(0));
+                Fit(Symbol(duct, end.Shape, null, TransitionName(end.Shape, neck.Shape)), made, null, end, leg.ConnectorManager.Lookup(1));
             });
         }
 
@@ -228,7 +228,7 @@ namespace WelviVio.HVAC
                 XYZ foot = sec.Foot(p1, sec.Zc);
                 Connector e1 = LeadTo(duct, n1, foot, made), e2 = LeadTo(duct, n2, foot, made);
                 List<Connector> run = Split(duct, foot, null);
-                Fit(Symbol(duct, RoutingPreferenceRuleGroupType.Crosses, BranchFittingName(run[0].Shape, n1.Shape, "四通")), made, null, run[0], run[1], e1, e2);
+                Fit(Symbol(duct, n1.Shape, RoutingPreferenceRuleGroupType.Crosses, BranchFittingName(run[0].Shape, n1.Shape, "四通")), made, null, run[0], run[1], e1, e2);
             });
         }
 
@@ -267,7 +267,7 @@ namespace WelviVio.HVAC
                 {
                     throw Refuse("风口未贴在风管上，请先移动风口！");
                 }
-                FamilyInstance tap = Fit(Symbol(duct, null, ShapeName(neck.Shape) + "风管侧接"), made, face, neck);
+                FamilyInstance tap = Fit(Symbol(duct, neck.Shape, null, ShapeName(neck.Shape) + "风管侧接"), made, face, neck);
                 Connector c = tap.MEPModel.ConnectorManager.Connectors.Cast<Connector>().First(x => x.IsConnectedTo(neck));
                 ElementTransformUtils.MoveElement(duct.Document, terminal.Id, c.Origin - neck.Origin);
             });
@@ -323,12 +323,12 @@ namespace WelviVio.HVAC
                 Connector end = LeadTo(duct, neck, target, m);
                 if (start == TerminalStart.TakeOff)
                 {
-                    Fit(Symbol(duct, null, ShapeName(neck.Shape) + "风管侧接"), m, target, end);
+                    Fit(Symbol(duct, neck.Shape, null, ShapeName(neck.Shape) + "风管侧接"), m, target, end);
                 }
                 else if (start == TerminalStart.Tee)
                 {
                     List<Connector> halves = Split(duct, target, run);
-                    Fit(Symbol(duct, RoutingPreferenceRuleGroupType.Junctions, BranchFittingName(halves[0].Shape, end.Shape, "三通")), m, null, halves[0], halves[1], end);
+                    Fit(Symbol(duct, end.Shape, RoutingPreferenceRuleGroupType.Junctions, BranchFittingName(halves[0].Shape, end.Shape, "三通")), m, null, halves[0], halves[1], end);
                 }
             }, out made);
         }
@@ -357,7 +357,7 @@ namespace WelviVio.HVAC
                 throw Refuse("支管须穿过风管，无法连接！");
             }
             Duct second = NewDuct(duct, neck, corner, target, made);
-            Fit(Symbol(duct, RoutingPreferenceRuleGroupType.Elbows, ShapeName(neck.Shape) + "圆弧弯头"), made, null, first.ConnectorManager.Lookup(1), second.ConnectorManager.Lookup(0));
+            Fit(Symbol(duct, neck.Shape, RoutingPreferenceRuleGroupType.Elbows, ShapeName(neck.Shape) + "圆弧弯头"), made, null, first.ConnectorManager.Lookup(1), second.ConnectorManager.Lookup(0));
             return second.ConnectorManager.Lookup(1);
         }
 
@@ -409,13 +409,15 @@ namespace WelviVio.HVAC
         }
 
         /// <summary>
-        /// The fitting of the routing preferences of the duct's type for that group when the terminal form's option
-        /// (isPerp) asks for the type's default fittings and the type has one; else the add-in's family of that name.
+        /// The first fitting of that routing-preference group of the duct type of the given shape (TypeFor) when the
+        /// terminal form's option (isPerp) asks for the types' default fittings, the fitting joins ducts of that one
+        /// shape (the duct's own for a tee or cross) and the type has one; else the add-in's family of that name.
         /// </summary>
-        private FamilySymbol Symbol(Duct duct, RoutingPreferenceRuleGroupType? group, string name)
+        private FamilySymbol Symbol(Duct duct, ConnectorProfileType shape, RoutingPreferenceRuleGroupType? group, string name)
         {
-            RoutingPreferenceManager rules = duct.DuctType.RoutingPreferenceManager;
-            if (isPerp && group.HasValue && rules.GetNumberOfRules(group.Value) > 0)
+            bool mixed = group != RoutingPreferenceRuleGroupType.Elbows && shape != duct.DuctType.Shape;
+            RoutingPreferenceManager rules = TypeFor(duct, shape).RoutingPreferenceManager;
+            if (isPerp && group.HasValue && !mixed && rules.GetNumberOfRules(group.Value) > 0)
             {
                 FamilySymbol fs = duct.Document.GetElement(rules.GetRule(group.Value, 0).MEPPartId) as FamilySymbol;
                 if (fs != null)
