@@ -20,7 +20,8 @@ namespace WelviVio.HVAC
     /// <item>the branch starts from a take-off on the face, from a tee that splits the duct at the branch's foot
     /// on the axis, or directly from the face (intubation, no fitting).</item>
     /// </list>
-    /// Each member works in a SubTransaction and leaves nothing behind when it fails; msg then says why.
+    /// Each member works in a SubTransaction and leaves nothing behind when it fails; msg then says why. supportSeven
+    /// (是否支持7管连接) is accepted for the callers: every route here is at most one turn (a "7") either way.
     /// </summary>
     public partial class HYDuctConnect
     {
