@@ -30,10 +30,11 @@ namespace Autodesk.Revit.DB
     }
 
     /// <summary>
-    /// One end of a duct or one connector of a family instance; one object per (element, id).
-    /// Origin and CoordinateSystem are worked out from the owner each time they are read. A round
-    /// connector reports Width = Height = diameter; a rectangular or oval one Radius = 0. Joining a
-    /// duct end to a family instance's connector moves the duct end onto that connector.
+    /// One end of a duct, a curve connector on its side, or one connector of a family instance; one
+    /// object per (element, id). Origin and CoordinateSystem are worked out from the owner each time
+    /// they are read. A round connector reports Width = Height = diameter; a rectangular or oval one
+    /// Radius = 0. Joining a duct end (or curve connector) to a family instance's connector moves it
+    /// onto that connector.
     /// </summary>
     public class Connector
     {
@@ -54,7 +55,7 @@ namespace Autodesk.Revit.DB
         public double Height => Owner.ConnectorSize(Id).Last();
         public double Radius => Shape == ConnectorProfileType.Round ? Owner.ConnectorSize(Id)[0] / 2 : 0;
         public Domain Domain => Domain.DomainHvac;
-        public ConnectorType ConnectorType => ConnectorType.End;
+        public ConnectorType ConnectorType => Owner is MEPCurve && Id > 1 ? ConnectorType.Curve : ConnectorType.End;
         public bool IsConnected => Refs.Count > 0;
         public ConnectorSet AllRefs => new ConnectorSet(Refs);
         public bool IsConnectedTo(Connector connector) => Refs.Contains(connector);
@@ -72,9 +73,9 @@ namespace Autodesk.Revit.DB
             Refs.Add(connector);
             connector.Refs.Add(this);
             if (Owner is MEPCurve curve && connector.Owner is FamilyInstance)
-                curve.MoveEnd(Id, connector.Origin);
+                curve.Follow(Id, connector);
             if (connector.Owner is MEPCurve other && Owner is FamilyInstance)
-                other.MoveEnd(connector.Id, Origin);
+                other.Follow(connector.Id, this);
         }
 
         public void DisconnectFrom(Connector connector)

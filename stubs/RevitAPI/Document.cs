@@ -48,12 +48,18 @@ namespace Autodesk.Revit.DB
         {
         }
 
-        /// <summary>Deletes the element after disconnecting it; returns the deleted id.</summary>
+        /// <summary>Deletes the element after disconnecting it (the curve connectors it was joined to go
+        /// too); returns the deleted id.</summary>
         public ICollection<ElementId> Delete(ElementId elementId)
         {
             Element e = GetElement(elementId) ?? throw new Exceptions.ArgumentException("There is no element " + elementId + ".");
-            foreach (Connector c in e.OwnConnectors)
+            foreach (Connector c in e.OwnConnectors.ToList())
+            {
+                var curves = c.Refs.Where(o => o.ConnectorType == ConnectorType.Curve).ToList();
                 c.DisconnectAll();
+                foreach (Connector o in curves)
+                    ((MEPCurve)o.Owner).RemoveCurveConnector(o);
+            }
             Changing(() => Insert(e));
             Remove(e);
             return new List<ElementId> { elementId };
@@ -225,6 +231,42 @@ namespace Autodesk.Revit.Creation
                 throw new Exceptions.ArgumentException("The family symbol is null.");
             var fi = new FamilyInstance(document, symbol, Transform.CreateTranslation(location), level ?? document.LevelAt(location.Z), host);
             document.AddElement(fi);
+            return fi;
+        }
+
+        /// <summary>
+        /// A take-off on the curve for the branch end <paramref name="connector"/> (free, BasisZ pointing
+        /// at the curve): the first Junctions rule of the curve's type whose family is TapPerpendicular
+        /// or TapAdjustable. A take-off family has its origin on the main's surface, connector 1 on the
+        /// branch side and connector 2 at the origin pointing into the main. The instance goes where
+        /// the branch's axis enters the curve (MEPCurve.Entry), connector 2 along the branch's
+        /// direction, connector 1's width axis along the end's and the family as upright as it can be.
+        /// The curve gets a curve connector there joined to connector 2; the branch end is joined to
+        /// connector 1 (a duct end moves onto it).
+        /// </summary>
+        public FamilyInstance NewTakeoffFitting(Connector connector, MEPCurve curve)
+        {
+            if (connector == null || curve == null)
+                throw new Exceptions.ArgumentException("The connector or the curve is null.");
+            if (connector.IsConnected)
+                throw new Exceptions.InvalidOperationException("The connector is already connected.");
+            var rules = (document.GetElement(curve.GetTypeId()) as MEPCurveType)?.RoutingPreferenceManager.Rules(RoutingPreferenceRuleGroupType.Junctions);
+            FamilySymbol symbol = rules?.Select(r => document.GetElement(r.MEPPartId) as FamilySymbol).FirstOrDefault(s =>
+                s != null && (s.Family.Def.PartType == PartType.TapPerpendicular || s.Family.Def.PartType == PartType.TapAdjustable))
+                ?? throw new Exceptions.InvalidOperationException("The duct type has no take-off (TapPerpendicular or TapAdjustable) in its Junctions rules.");
+            ConnectorDef c1 = symbol.Family.Def.Connectors.FirstOrDefault(c => c.Id == 1);
+            if (c1 == null || symbol.Family.Def.Connectors.All(c => c.Id != 2))
+                throw new Exceptions.InvalidOperationException("The take-off family " + symbol.Name + " lacks connector 1 or 2.");
+            Transform end = connector.CoordinateSystem;
+            XYZ at = curve.Entry(end.Origin, end.BasisZ) ?? throw new Exceptions.ArgumentException("The branch does not point at the duct.");
+            var family = new Transform(XYZ.Zero, c1.BasisZ, c1.BasisX, c1.BasisZ.CrossProduct(c1.BasisX)).Inverse;
+            Func<double, Transform> turn = s => new Transform(at, -end.BasisZ, end.BasisX * s, end.BasisX.CrossProduct(end.BasisZ) * s).Multiply(family);
+            Transform t = turn(1).BasisZ.Z > turn(-1).BasisZ.Z + 1e-9 ? turn(1) : turn(-1);
+            var fi = new FamilyInstance(document, symbol, t, curve.ReferenceLevel ?? document.LevelAt(at.Z), null);
+            document.AddElement(fi);
+            Connector c2 = fi.Manager.Lookup(2);
+            curve.AddCurveConnector(0, c2).ConnectTo(c2);
+            connector.ConnectTo(fi.Manager.Lookup(1));
             return fi;
         }
     }

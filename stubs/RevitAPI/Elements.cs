@@ -411,7 +411,8 @@ namespace Autodesk.Revit.DB
 
     /// <summary>
     /// A placed family: a transform (insertion point, rotation, maybe a reflection), its family's
-    /// parameters (one set per instance) and connectors. Moving it moves the duct ends joined to it.
+    /// parameters (one set per instance) and connectors. Moving it moves the duct ends and curve
+    /// connectors joined to it.
     /// </summary>
     public class FamilyInstance : Element
     {
@@ -517,13 +518,13 @@ namespace Autodesk.Revit.DB
             return copy;
         }
 
-        /// <summary>Puts every duct end joined to this instance onto the connector it is joined to.</summary>
+        /// <summary>Puts every duct end or curve connector joined to this instance onto the connector it is joined to.</summary>
         internal void SnapDucts()
         {
             foreach (Connector c in OwnConnectors)
                 foreach (Connector other in c.Refs)
                     if (other.Owner is MEPCurve curve)
-                        curve.MoveEnd(other.Id, c.Origin);
+                        curve.Follow(other.Id, c);
         }
 
         ConnectorDef DefOf(int id) => Def.Connectors.First(d => d.Id == id);

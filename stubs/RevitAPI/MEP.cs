@@ -11,10 +11,17 @@ namespace Autodesk.Revit.DB
     /// of the run along its axis, BasisY is the part of global +Z square to it (global +Y when the
     /// run is vertical), BasisX = BasisY × BasisZ. A round run reports Width = Height = Diameter, a
     /// rectangular or oval one Diameter = 0.
+    /// Curve connectors (ConnectorType.Curve, ids 2, 3, …) sit on the side where a take-off joins the
+    /// run: each keeps a point of the axis (its anchor) and a frame fixed in the run's cross-section
+    /// frame there (connector 1's bases). A new shape of the run projects the anchors onto the new
+    /// axis; moving or turning the run carries them along; a family connector joined to one puts it
+    /// onto itself, facing it (as it puts duct ends). A curve connector has the shape and size of
+    /// the connector it is joined to (else those it was made with).
     /// </summary>
     public class MEPCurve : Element
     {
         readonly Connector[] ends;
+        readonly List<Tap> taps = new List<Tap>();
         XYZ start, end;
         double width, height;
 
@@ -73,34 +80,171 @@ namespace Autodesk.Revit.DB
             height = h;
         }
 
-        internal void SetEnds(XYZ s, XYZ e)
+        internal void SetEnds(XYZ s, XYZ e) => SetEnds(s, e, null);
+
+        /// <summary>New ends; the anchors, moved by <paramref name="moved"/> if given, go onto the new axis.</summary>
+        void SetEnds(XYZ s, XYZ e, Transform moved)
         {
             if (s.IsAlmostEqualTo(start) && e.IsAlmostEqualTo(end))
                 return;
             XYZ oldS = start, oldE = end;
-            Document.Changing(() => { start = oldS; end = oldE; });
+            var kept = taps.ToList();
+            var anchors = kept.Select(t => t.Anchor).ToList();
+            Document.Changing(() =>
+            {
+                start = oldS;
+                end = oldE;
+                for (int i = 0; i < kept.Count; i++)
+                    kept[i].Anchor = anchors[i];
+            });
             start = s;
             end = e;
+            foreach (Tap t in taps)
+                t.Anchor = OnAxis(moved != null ? moved.OfPoint(t.Anchor) : t.Anchor);
         }
 
-        internal void MoveEnd(int id, XYZ point) => SetEnds(id == 0 ? point : start, id == 0 ? end : point);
+        /// <summary>Puts connector id onto the family connector it is joined to: an end moves there, a
+        /// curve connector takes its place, facing it.</summary>
+        internal void Follow(int id, Connector other)
+        {
+            if (id < 2)
+                SetEnds(id == 0 ? other.Origin : start, id == 0 ? end : other.Origin);
+            else
+                Place(taps.First(t => t.Connector.Id == id), Facing(other.CoordinateSystem));
+        }
 
-        internal override IEnumerable<Connector> OwnConnectors => ends;
+        /// <summary>A new curve connector facing the family connector; id 0 takes the next free id.</summary>
+        internal Connector AddCurveConnector(int id, Connector facing) =>
+            AddCurveConnector(id, Facing(facing.CoordinateSystem), facing.Shape, facing.Owner.ConnectorSize(facing.Id));
 
-        internal override void Apply(Transform t) => SetEnds(t.OfPoint(start), t.OfPoint(end));
+        internal Connector AddCurveConnector(int id, Transform frame, ConnectorProfileType shape, double[] size)
+        {
+            id = id != 0 ? id : OwnConnectors.Max(c => c.Id) + 1;
+            if (id < 2 || OwnConnectors.Any(c => c.Id == id))
+                throw new Exceptions.ArgumentException("Element " + Id + " has a connector " + id + " already.");
+            var tap = new Tap { Connector = new Connector(this, id), Shape = shape, Size = size };
+            Document.Changing(() => taps.Remove(tap));
+            taps.Add(tap);
+            Place(tap, frame);
+            return tap.Connector;
+        }
+
+        /// <summary>Disconnects the curve connector and takes it off the run.</summary>
+        internal void RemoveCurveConnector(Connector c)
+        {
+            Tap tap = taps.First(t => t.Connector == c);
+            c.DisconnectAll();
+            int i = taps.IndexOf(tap);
+            Document.Changing(() => taps.Insert(i, tap));
+            taps.Remove(tap);
+        }
+
+        /// <summary>
+        /// Where the line from o along d enters the run (a face of the box of a rectangular or oval
+        /// run, the cylinder of a round one) between its ends; null when the line misses it or
+        /// points away from it.
+        /// </summary>
+        internal XYZ Entry(XYZ o, XYZ d)
+        {
+            Transform f = Axes(start);
+            XYZ p = o - start;
+            double px = p.DotProduct(f.BasisX), py = p.DotProduct(f.BasisY), dx = d.DotProduct(f.BasisX), dy = d.DotProduct(f.BasisY);
+            double tin = double.NegativeInfinity, tout = double.PositiveInfinity;
+            if (Shape == ConnectorProfileType.Round)
+            {
+                double a = dx * dx + dy * dy, b = px * dx + py * dy, disc = b * b - a * (px * px + py * py - width * width / 4);
+                if (a < 1e-12 || disc < 0)
+                    return null;
+                tin = (-b - Math.Sqrt(disc)) / a;
+                tout = (-b + Math.Sqrt(disc)) / a;
+            }
+            else
+            {
+                foreach (var slab in new[] { new[] { px, dx, width / 2 }, new[] { py, dy, height / 2 } })
+                {
+                    if (Math.Abs(slab[1]) < 1e-12)
+                    {
+                        if (Math.Abs(slab[0]) > slab[2])
+                            return null;
+                        continue;
+                    }
+                    double t1 = (-slab[2] - slab[0]) / slab[1], t2 = (slab[2] - slab[0]) / slab[1];
+                    tin = Math.Max(tin, Math.Min(t1, t2));
+                    tout = Math.Min(tout, Math.Max(t1, t2));
+                }
+            }
+            XYZ at = o + d * tin;
+            double s = (at - start).DotProduct(f.BasisZ);
+            return tin <= tout && tout > 1e-9 && s >= 0 && s <= Line.Length ? at : null;
+        }
+
+        internal override IEnumerable<Connector> OwnConnectors => ends.Concat(taps.Select(t => t.Connector));
+
+        internal override void Apply(Transform t) => SetEnds(t.OfPoint(start), t.OfPoint(end), t);
 
         internal override Transform ConnectorFrame(int id)
         {
+            Tap tap = taps.FirstOrDefault(t => t.Connector.Id == id);
+            if (tap != null)
+                return Axes(tap.Anchor).Multiply(tap.Local);
             XYZ z = (id == 0 ? start - end : end - start).Normalize();
             XYZ y = XYZ.BasisZ - z * z.Z;
             y = y.IsZeroLength() ? XYZ.BasisY : y.Normalize();
             return new Transform(id == 0 ? start : end, y.CrossProduct(z), y, z);
         }
 
-        internal override ConnectorProfileType ConnectorShape(int id) => Shape;
+        internal override ConnectorProfileType ConnectorShape(int id) =>
+            id < 2 ? Shape : Joined(id)?.Shape ?? taps.First(t => t.Connector.Id == id).Shape;
 
-        internal override double[] ConnectorSize(int id) =>
-            Shape == ConnectorProfileType.Round ? new[] { width } : new[] { width, height };
+        internal override double[] ConnectorSize(int id)
+        {
+            if (id > 1)
+            {
+                Connector other = Joined(id);
+                return other != null ? other.Owner.ConnectorSize(other.Id) : taps.First(t => t.Connector.Id == id).Size;
+            }
+            return Shape == ConnectorProfileType.Round ? new[] { width } : new[] { width, height };
+        }
+
+        Connector Joined(int id) => taps.First(t => t.Connector.Id == id).Connector.Refs.FirstOrDefault(c => c.Owner is FamilyInstance);
+
+        /// <summary>Connector 1's bases at a point.</summary>
+        Transform Axes(XYZ origin)
+        {
+            Transform f = ConnectorFrame(1);
+            return new Transform(origin, f.BasisX, f.BasisY, f.BasisZ);
+        }
+
+        XYZ OnAxis(XYZ p)
+        {
+            XYZ u = (end - start).Normalize();
+            return start + u * (p - start).DotProduct(u);
+        }
+
+        void Place(Tap tap, Transform frame)
+        {
+            XYZ oldAnchor = tap.Anchor;
+            Transform oldLocal = tap.Local;
+            Document.Changing(() =>
+            {
+                tap.Anchor = oldAnchor;
+                tap.Local = oldLocal;
+            });
+            tap.Anchor = OnAxis(frame.Origin);
+            tap.Local = Axes(tap.Anchor).Inverse.Multiply(frame);
+        }
+
+        /// <summary>The frame of a connector that faces the one of <paramref name="f"/>.</summary>
+        static Transform Facing(Transform f) => new Transform(f.Origin, f.BasisX, -f.BasisY, -f.BasisZ);
+
+        class Tap
+        {
+            public Connector Connector;
+            public XYZ Anchor;
+            public Transform Local;
+            public ConnectorProfileType Shape;
+            public double[] Size;
+        }
 
         internal override Parameter MakeBuiltIn(BuiltInParameter parameterId)
         {
@@ -328,7 +472,8 @@ namespace Autodesk.Revit.DB.Mechanical
         /// <summary>
         /// Splits a duct at the point (projected onto its axis; it must fall inside the duct). The
         /// original keeps start→point; a new duct of the same type, size and level gets point→end and
-        /// takes over the connections of the original's end. Returns the new duct's id.
+        /// takes over the connections of the original's end, and the curve connectors past the point
+        /// with theirs (numbered anew). Returns the new duct's id.
         /// </summary>
         public static ElementId BreakCurve(Document document, ElementId ductId, XYZ point)
         {
@@ -346,6 +491,14 @@ namespace Autodesk.Revit.DB.Mechanical
             piece.SetEnds(at.XYZPoint, end);
             foreach (Connector c in joined)
                 piece.ConnectorManager.Lookup(1).ConnectTo(c);
+            foreach (Connector c in duct.OwnConnectors.Where(c => c.Id > 1 && (c.Origin - at.XYZPoint).DotProduct(line.Direction) > 0).ToList())
+            {
+                var refs = c.Refs.ToList();
+                Connector moved = piece.AddCurveConnector(0, c.CoordinateSystem, c.Shape, duct.ConnectorSize(c.Id));
+                duct.RemoveCurveConnector(c);
+                foreach (Connector o in refs)
+                    moved.ConnectTo(o);
+            }
             return piece.Id;
         }
     }

@@ -18,7 +18,9 @@
 //                                    category decides). Its axes: x, y = z × x (negated if mirrored)
 //                                    and z, then turned by rot about global Z; default: no turn
 //   param 7 弯头半径 150              instance parameter value (length mm, angle deg, number, integer, text)
-//   connect 1:1 7:2                  element:connector joined to element:connector
+//   connect 1:1 7:2                  element:connector joined to element:connector; a duct's curve
+//                                    connector (id 2, 3, …) that does not exist yet is made at the
+//                                    other side's connector, facing it (connect 1:2 27:2)
 //
 // Ducts and instances belong to the highest level at or below them (else the lowest level). Without
 // a level line there is "level L1 0"; without a view line, "view FloorPlan <first level>". Families
@@ -202,7 +204,7 @@ namespace RevitStandIn
                     case "connect":
                         if (w.Count != 3)
                             throw new FormatException("expected: connect ID:CONNECTOR ID:CONNECTOR");
-                        Connector(w[1]).ConnectTo(Connector(w[2]));
+                        Connector(w[1], w[2]).ConnectTo(Connector(w[2], w[1]));
                         break;
                 }
             }
@@ -284,13 +286,18 @@ namespace RevitStandIn
 
             Element Element(string id) => doc.GetElement(new ElementId(ModelText.Int(id))) ?? throw new FormatException("no element " + id);
 
-            Connector Connector(string s)
+            /// <summary>The connector s; a missing curve connector of a duct is made facing <paramref name="other"/>.</summary>
+            Connector Connector(string s, string other = null)
             {
                 string[] parts = s.Split(':');
                 if (parts.Length != 2)
                     throw new FormatException("expected ID:CONNECTOR instead of " + s);
-                return Element(parts[0]).OwnConnectors.FirstOrDefault(c => c.Id == ModelText.Int(parts[1]))
-                    ?? throw new FormatException("element " + parts[0] + " has no connector " + parts[1]);
+                Element e = Element(parts[0]);
+                int id = ModelText.Int(parts[1]);
+                Connector c = e.OwnConnectors.FirstOrDefault(x => x.Id == id);
+                if (c == null && id > 1 && e is MEPCurve curve && other != null && Connector(other).Owner is FamilyInstance)
+                    c = curve.AddCurveConnector(id, Connector(other));
+                return c ?? throw new FormatException("element " + parts[0] + " has no connector " + parts[1]);
             }
         }
     }
