@@ -40,9 +40,8 @@ namespace WelviVio.HVAC
         /// so that each of them points exactly against its end (BasisZ opposite, tolerance 0.001); for rectangular
         /// pairs a rotation that keeps the widths parallel is preferred (otherwise width and height are swapped when
         /// the fitting is sized), then one that keeps the family upright. The fitting's own connector angles must therefore match the ducts' angles.</item>
-        /// <item>Position: when <paramref name="at"/> is given, the family origin (insertion point) goes there;
-        /// otherwise every fitting connector is put on its end's axis (least squares), and a free direction left by
-        /// parallel axes is filled by centring the fitting between the ends. A connector further than 3 mm from its
+        /// <item>Position: every fitting connector is put on its end's axis (least squares), and a free direction left
+        /// by parallel axes is filled by centring the fitting between the ends. A connector further than 3 mm from its
         /// axis fails ("axes don't meet"). A duct end may move along its axis (that is how the fitting trims or
         /// extends it) but the duct must keep 10 mm of length.</item>
         /// <item>Sizes: the instance parameters 风管宽度-接连接件{Id}, 风管高度-接连接件{Id} (rect) and 风管直径-接连接件{Id}
@@ -55,25 +54,14 @@ namespace WelviVio.HVAC
         /// <param name="doc">文档</param>
         /// <param name="fs">管件类型</param>
         /// <param name="ends">要连接的端部连接件</param>
-        /// <param name="at">族原点位置，null 时按风管轴线求位置</param>
         /// <param name="err">错误信息</param>
         /// <returns>管件，失败为 null</returns>
-        internal static FamilyInstance Place(Document doc, FamilySymbol fs, IList<Connector> ends, XYZ at, out string err)
+        internal static FamilyInstance Place(Document doc, FamilySymbol fs, IList<Connector> ends, out string err)
         {
-            err = "";
-            if (fs == null)
+            err = Refused(fs, ends);
+            if (err != "")
             {
-                err = "未找到管件族！";
                 return null;
-            }
-            if (ends.Count == 0 || ends.Any(e => e == null || e.IsConnected))
-            {
-                err = "风管端部已有连接构件，请断开后再操作！";
-                return null;
-            }
-            if (!fs.IsActive)
-            {
-                fs.Activate();
             }
             Level level = (ends[0].Owner as MEPCurve)?.ReferenceLevel ?? doc.ActiveView?.GenLevel
                 ?? new FilteredElementCollector(doc).OfClass(typeof(Level)).FirstElement() as Level;
@@ -85,11 +73,7 @@ namespace WelviVio.HVAC
                 doc.Delete(fi.Id);
                 return null;
             }
-            if (at != null)
-            {
-                ElementTransformUtils.MoveElement(doc, fi.Id, at - (fi.Location as LocationPoint).Point);
-            }
-            err = Move(doc, fi, ends, matched, at == null);
+            err = Move(doc, fi, ends, matched);
             if (err != "")
             {
                 doc.Delete(fi.Id);
@@ -101,6 +85,69 @@ namespace WelviVio.HVAC
                 ends[i].ConnectTo(matched[i]);
             }
             return fi;
+        }
+
+        /// <summary>
+        /// 侧接：puts the take-off fs on the main with Document.Create.NewTakeoffFitting for the free branch end (its
+        /// BasisZ pointing at the main; a duct end or a terminal's connector). The call takes the take-off from the main
+        /// type's Junctions rules, so fs goes first there for the call and is taken out right after. Connector 1's size
+        /// parameters are then set from the end (connector 2, joined to the main's new curve connector, follows them
+        /// in the add-in's families), and a branch duct must keep 10 mm. On failure it returns null with
+        /// <paramref name="err"/> set; the callers' SubTransaction undoes what was done.
+        /// </summary>
+        internal static FamilyInstance TakeOff(FamilySymbol fs, Connector end, Duct main, out string err)
+        {
+            err = Refused(fs, new[] { end });
+            if (err != "")
+            {
+                return null;
+            }
+            XYZ dz = end.CoordinateSystem.BasisZ;
+            RoutingPreferenceManager rules = main.DuctType.RoutingPreferenceManager;
+            rules.AddRule(RoutingPreferenceRuleGroupType.Junctions, new RoutingPreferenceRule(fs.Id, ""), 0);
+            FamilyInstance fi;
+            try
+            {
+                fi = main.Document.Create.NewTakeoffFitting(end, main);
+            }
+            catch (Exception ex)
+            {
+                err = "无法放置侧接管件：" + ex.Message;
+                return null;
+            }
+            finally
+            {
+                rules.RemoveRule(RoutingPreferenceRuleGroupType.Junctions, 0);
+            }
+            Connector c = fi.MEPModel.ConnectorManager.Lookup(1);
+            Size(fi, c, end);
+            Connector far = OtherEnd(end);
+            if (far != null && (c.Origin - far.Origin).DotProduct(dz) < MinLength)
+            {
+                err = "风管长度不足，无法放置管件！";
+                return null;
+            }
+            return fi;
+        }
+
+        /// <summary>
+        /// "" when the fitting can join the ends: there is a symbol (activated here) and the ends are free.
+        /// </summary>
+        private static string Refused(FamilySymbol fs, IList<Connector> ends)
+        {
+            if (fs == null)
+            {
+                return "未找到管件族！";
+            }
+            if (ends.Count == 0 || ends.Any(e => e == null || e.IsConnected))
+            {
+                return "风管端部已有连接构件，请断开后再操作！";
+            }
+            if (!fs.IsActive)
+            {
+                fs.Activate();
+            }
+            return "";
         }
 
         /// <summary>
@@ -185,52 +232,49 @@ namespace WelviVio.HVAC
         /// Moves the turned fitting so its connectors lie on the ends' axes, then checks that they do and that the
         /// ducts keep a length.
         /// </summary>
-        private static string Move(Document doc, FamilyInstance fi, IList<Connector> ends, List<Connector> matched, bool solve)
+        private static string Move(Document doc, FamilyInstance fi, IList<Connector> ends, List<Connector> matched)
         {
-            if (solve)
+            // Least squares: the sum over the pairs of the squared distance from connector + t to the end's axis
+            // is least where A t = b. Solved by refinement from the centring move, so that directions the axes
+            // leave free keep the centring.
+            double[,] a = new double[3, 3];
+            double[] b = new double[3];
+            XYZ t = XYZ.Zero;
+            for (int i = 0; i < ends.Count; i++)
             {
-                // Least squares: the sum over the pairs of the squared distance from connector + t to the end's axis
-                // is least where A t = b. Solved by refinement from the centring move, so that directions the axes
-                // leave free keep the centring.
-                double[,] a = new double[3, 3];
-                double[] b = new double[3];
-                XYZ t = XYZ.Zero;
-                for (int i = 0; i < ends.Count; i++)
-                {
-                    XYZ dz = ends[i].CoordinateSystem.BasisZ;
-                    double[] u = { dz.X, dz.Y, dz.Z };
-                    XYZ g = ends[i].Origin - matched[i].Origin;
-                    double[] v = { g.X, g.Y, g.Z };
-                    t += g / ends.Count;
-                    for (int r = 0; r < 3; r++)
-                    {
-                        for (int c = 0; c < 3; c++)
-                        {
-                            double p = (r == c ? 1 : 0) - u[r] * u[c];
-                            a[r, c] += p;
-                            b[r] += p * v[c];
-                        }
-                    }
-                }
-                double[,] damped = (double[,])a.Clone();
+                XYZ dz = ends[i].CoordinateSystem.BasisZ;
+                double[] u = { dz.X, dz.Y, dz.Z };
+                XYZ g = ends[i].Origin - matched[i].Origin;
+                double[] v = { g.X, g.Y, g.Z };
+                t += g / ends.Count;
                 for (int r = 0; r < 3; r++)
                 {
-                    damped[r, r] += 1e-3;
-                }
-                for (int k = 0; k < 8; k++)
-                {
-                    double[] x = { t.X, t.Y, t.Z };
-                    double[] res = new double[3];
-                    for (int r = 0; r < 3; r++)
+                    for (int c = 0; c < 3; c++)
                     {
-                        res[r] = b[r] - a[r, 0] * x[0] - a[r, 1] * x[1] - a[r, 2] * x[2];
+                        double p = (r == c ? 1 : 0) - u[r] * u[c];
+                        a[r, c] += p;
+                        b[r] += p * v[c];
                     }
-                    t += Solve(damped, res);
                 }
-                if (!t.IsZeroLength())
+            }
+            double[,] damped = (double[,])a.Clone();
+            for (int r = 0; r < 3; r++)
+            {
+                damped[r, r] += 1e-3;
+            }
+            for (int k = 0; k < 8; k++)
+            {
+                double[] x = { t.X, t.Y, t.Z };
+                double[] res = new double[3];
+                for (int r = 0; r < 3; r++)
                 {
-                    ElementTransformUtils.MoveElement(doc, fi.Id, t);
+                    res[r] = b[r] - a[r, 0] * x[0] - a[r, 1] * x[1] - a[r, 2] * x[2];
                 }
+                t += Solve(damped, res);
+            }
+            if (!t.IsZeroLength())
+            {
+                ElementTransformUtils.MoveElement(doc, fi.Id, t);
             }
             for (int i = 0; i < ends.Count; i++)
             {
@@ -274,12 +318,13 @@ namespace WelviVio.HVAC
         }
 
         /// <summary>
-        /// The other end connector of the duct that owns <paramref name="end"/>, or null when the owner is no duct.
+        /// The other end connector of the duct that owns <paramref name="end"/>, or null when the owner is no duct or
+        /// it is a curve connector.
         /// </summary>
         internal static Connector OtherEnd(Connector end)
         {
             MEPCurve curve = end.Owner as MEPCurve;
-            return curve == null ? null : curve.ConnectorManager.Lookup(end.Id == 0 ? 1 : 0);
+            return curve == null || end.ConnectorType != ConnectorType.End ? null : curve.ConnectorManager.Lookup(end.Id == 0 ? 1 : 0);
         }
 
         /// <summary>

@@ -268,7 +268,7 @@ namespace WelviVio.HVAC
                 {
                     throw Refuse("风口未贴在风管上，请先移动风口！");
                 }
-                FamilyInstance tap = Fit(Symbol(duct, neck.Shape, null, ShapeName(neck.Shape) + "风管侧接"), made, face, neck);
+                FamilyInstance tap = Fit(Symbol(duct, neck.Shape, null, ShapeName(neck.Shape) + "风管侧接"), made, duct, neck);
                 Connector c = tap.MEPModel.ConnectorManager.Connectors.Cast<Connector>().First(x => x.IsConnectedTo(neck));
                 ElementTransformUtils.MoveElement(duct.Document, terminal.Id, c.Origin - neck.Origin);
             });
@@ -324,7 +324,7 @@ namespace WelviVio.HVAC
                 Connector end = LeadTo(duct, neck, target, m);
                 if (start == TerminalStart.TakeOff)
                 {
-                    Fit(Symbol(duct, neck.Shape, null, ShapeName(neck.Shape) + "风管侧接"), m, target, end);
+                    Fit(Symbol(duct, neck.Shape, null, ShapeName(neck.Shape) + "风管侧接"), m, duct, end);
                 }
                 else if (start == TerminalStart.Tee)
                 {
@@ -430,10 +430,14 @@ namespace WelviVio.HVAC
             return new ConnectDuctManage().GetFamilySymbol(name, duct.Document, out err) ?? throw Refuse(err);
         }
 
-        private static FamilyInstance Fit(FamilySymbol fs, List<Element> made, XYZ at, params Connector[] ends)
+        /// <summary>
+        /// The fitting joining the ends, or, when main is given, the take-off on it for the one end.
+        /// </summary>
+        private static FamilyInstance Fit(FamilySymbol fs, List<Element> made, Duct main, params Connector[] ends)
         {
             string err;
-            FamilyInstance fi = FittingPlacement.Place(ends[0].Owner.Document, fs, ends, at, out err);
+            FamilyInstance fi = main != null ? FittingPlacement.TakeOff(fs, ends[0], main, out err)
+                : FittingPlacement.Place(ends[0].Owner.Document, fs, ends, out err);
             if (fi == null)
             {
                 throw Refuse(err);

@@ -45,7 +45,7 @@ namespace WelviVio.HVAC
                     return Fail(err);
                 }
                 var ends = new List<Connector> { FittingPlacement.FacingEnd(ducts[0], Pick(pts, 0), p), FittingPlacement.FacingEnd(ducts[1], Pick(pts, 1), p) };
-                return Place(fs, ends, null);
+                return Place(fs, ends);
             });
         }
 
@@ -77,12 +77,8 @@ namespace WelviVio.HVAC
                 {
                     return Fail("侧接的支管必须与主管垂直！");
                 }
-                // The take-off's origin sits on the main's face that the branch comes to.
-                Connector mc = FittingPlacement.End(main, 0);
-                Transform cs = mc.CoordinateSystem;
-                double half = mc.Shape == ConnectorProfileType.Round ? mc.Radius
-                    : Math.Abs(d.DotProduct(cs.BasisX)) * mc.Width / 2 + Math.Abs(d.DotProduct(cs.BasisY)) * mc.Height / 2;
-                return Place(fs, new List<Connector> { end }, p - d * half);
+                // NewTakeoffFitting puts the take-off's origin on the main's face that the branch comes to.
+                return Tuple.Create(FittingPlacement.TakeOff(fs, end, main, out err), err);
             });
         }
 
@@ -149,7 +145,7 @@ namespace WelviVio.HVAC
                 XYZ p = FittingPlacement.Meet(ducts[a[0]], ducts[b[0]], out err);
                 List<Connector> ends = p == null ? null : RunEnds(ducts, pts, a[0], a[1], p, out err);
                 List<Connector> endsB = ends == null ? null : RunEnds(ducts, pts, b[0], b[1], p, out err);
-                return endsB == null ? Fail(err) : Place(fs, ends.Concat(endsB).ToList(), null);
+                return endsB == null ? Fail(err) : Place(fs, ends.Concat(endsB).ToList());
             });
             if (fi == null)
             {
@@ -170,7 +166,7 @@ namespace WelviVio.HVAC
                 {
                     return Fail("变径连接需要同一直线上的两根风管！");
                 }
-                return Place(fs, NearestEnds(ducts[0], ducts[1]), null);
+                return Place(fs, NearestEnds(ducts[0], ducts[1]));
             });
         }
 
@@ -193,13 +189,13 @@ namespace WelviVio.HVAC
                 Document doc = ducts[0].Document;
                 Duct link = doc.GetElement(ElementTransformUtils.CopyElement(doc, ducts[0].Id, XYZ.Zero).First()) as Duct;
                 (link.Location as LocationCurve).Curve = Line.CreateBound(pa, pb);
-                var first = Place(fs, new List<Connector> { ends[0], FittingPlacement.End(link, 0) }, null);
+                var first = Place(fs, new List<Connector> { ends[0], FittingPlacement.End(link, 0) });
                 if (first.Item1 == null)
                 {
                     return first;
                 }
                 result.Add(first.Item1);
-                return Place(fs, new List<Connector> { FittingPlacement.End(link, 1), ends[1] }, null);
+                return Place(fs, new List<Connector> { FittingPlacement.End(link, 1), ends[1] });
             });
             if (second == null)
             {
@@ -234,7 +230,7 @@ namespace WelviVio.HVAC
                         return Fail(err);
                     }
                     ends.Add(FittingPlacement.FacingEnd(ducts[k], Pick(pts, k), p));
-                    return Place(fs, ends, null);
+                    return Place(fs, ends);
                 }
             }
             return Fail("未找到相互平行的主管和与之相交的支管！");
@@ -291,10 +287,10 @@ namespace WelviVio.HVAC
             return Tuple.Create<FamilyInstance, string>(null, err);
         }
 
-        private static Tuple<FamilyInstance, string> Place(FamilySymbol fs, List<Connector> ends, XYZ at)
+        private static Tuple<FamilyInstance, string> Place(FamilySymbol fs, List<Connector> ends)
         {
             string err;
-            FamilyInstance fi = FittingPlacement.Place(ends[0].Owner.Document, fs, ends, at, out err);
+            FamilyInstance fi = FittingPlacement.Place(ends[0].Owner.Document, fs, ends, out err);
             return Tuple.Create(fi, err);
         }
 

@@ -42,11 +42,11 @@ namespace WelviVio.Revit
         }
 
         /// <summary>
-        /// The duct's end connectors, start first.
+        /// The duct's end connectors, start first (no curve connectors of take-offs).
         /// </summary>
         public List<Connector> GetDuctConnector(Duct duct)
         {
-            return duct.GetConnectors().ToList();
+            return duct.GetConnectors().Where(c => c.ConnectorType == ConnectorType.End).ToList();
         }
 
         /// <summary>

@@ -80,11 +80,11 @@ namespace WelviVio.Revit
         }
 
         /// <summary>
-        /// The duct's connectors by Id.
+        /// The duct's end connectors by Id (no curve connectors of take-offs).
         /// </summary>
         public static List<Connector> GetConnectorAll(Duct duct)
         {
-            return duct.GetConnectors().ToList();
+            return duct.GetConnectors().Where(c => c.ConnectorType == ConnectorType.End).ToList();
         }
 
         /// <summary>

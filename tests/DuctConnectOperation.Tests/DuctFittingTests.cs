@@ -123,8 +123,9 @@ namespace DuctConnectOperation.Tests
         public void TakeOffOnTheMainJoinsTheBranch()
         {
             Document doc = Run(Main, ConnSelectStyle.Lateral, ConnectDuctStyle.None, false, "2 1\n");
-            FamilyInstance fi = Joined(doc, "矩形天圆地方侧接", 1);
+            FamilyInstance fi = Joined(doc, "矩形天圆地方侧接", 2);
             Assert.True(fi.GetTransform().Origin.IsAlmostEqualTo(Mm(5000, 400, 3000), 1e-6));
+            Assert.Equal(1, fi.MEPModel.ConnectorManager.Lookup(2).AllRefs.Cast<Connector>().Single().Owner.Id.IntegerValue);
             Assert.Equal(2, Ducts(doc).Count);
         }
 

@@ -124,15 +124,16 @@ namespace DuctConnectOperation.Tests
         }
 
         /// <summary>
-        /// The elements joined to the terminal, connector by connector, and whether they reach its main (the duct
-        /// along X at y mm, 400 mm high, half as wide): a piece of the main, or a take-off or a branch end on its face.
+        /// The elements joined to the terminal, connector by connector (not on through a main's curve connector), and
+        /// whether they reach its main (the duct along X at y mm, 400 mm high, half as wide): a piece of the main, a
+        /// take-off joined to it, or a branch end on its face.
         /// </summary>
         private static List<string> Joined(Document doc, int terminal, double y, double half = 400)
         {
             var seen = new List<Element> { doc.GetElement(new ElementId(terminal)) };
             for (int i = 0; i < seen.Count; i++)
             {
-                foreach (Connector o in seen[i].GetConnectors().SelectMany(c => c.AllRefs.Cast<Connector>()))
+                foreach (Connector o in seen[i].GetConnectors().SelectMany(c => c.AllRefs.Cast<Connector>()).Where(c => c.ConnectorType == ConnectorType.End))
                 {
                     if (seen.All(e => e.Id != o.Owner.Id))
                     {
@@ -144,7 +145,8 @@ namespace DuctConnectOperation.Tests
                 && (Math.Abs(Math.Abs(p.Y * 304.8 - y) - half) < 0.5 || Math.Abs(p.Z * 304.8 - 2800) < 0.5);
             Assert.True(seen.Skip(1).Any(e => e is Duct d ? d.GetConnectors().All(c => Math.Abs(c.Origin.Y * 304.8 - y) < 0.5 && Math.Abs(c.Origin.Z * 304.8 - 3000) < 0.5)
                     || d.GetConnectors().Any(c => !c.IsConnected && face(c.Origin))
-                : face(((FamilyInstance)e).GetTransform().Origin)), "terminal " + terminal + " does not reach its main");
+                : e.GetConnectors().Any(c => c.AllRefs.Cast<Connector>().Any(o => o.ConnectorType == ConnectorType.Curve && Math.Abs(o.Owner.GetConnectors().First().Origin.Y * 304.8 - y) < 0.5))),
+                "terminal " + terminal + " does not reach its main");
             return seen.Skip(1).Select(e => e is Duct ? "duct" : ((FamilyInstance)e).Symbol.FamilyName).ToList();
         }
 
