@@ -18,7 +18,7 @@ namespace WelviVio.HVAC
     /// turns and runs square to the duct into its side; a horizontal neck facing the duct runs straight in at
     /// its own height;</item>
     /// <item>the branch starts from a take-off on the face, from a tee that splits the duct at the branch's foot
-    /// on the axis, or directly from the face (intubation, no fitting).</item>
+    /// on the axis, or from a zero-length insert (插管) on the face (intubation).</item>
     /// </list>
     /// Each member works in a SubTransaction and leaves nothing behind when it fails; msg then says why. supportSeven
     /// (是否支持7管连接) is accepted for the callers: every route here is at most one turn (a "7") either way.
@@ -330,6 +330,10 @@ namespace WelviVio.HVAC
                 {
                     List<Connector> halves = Split(duct, target, run);
                     Fit(Symbol(duct, end.Shape, RoutingPreferenceRuleGroupType.Junctions, BranchFittingName(halves[0].Shape, end.Shape, "三通")), m, null, halves[0], halves[1], end);
+                }
+                else
+                {
+                    Fit(Symbol(duct, neck.Shape, null, ShapeName(neck.Shape) + "风管插管"), m, duct, end);
                 }
             }, out made);
         }

@@ -44,7 +44,7 @@ namespace WelviVio.HVAC
         }
 
         /// <summary>
-        /// 旁接支管批量连接风口: each terminal gets a branch duct straight from the duct's face, no fitting. Returns how
+        /// 旁接支管批量连接风口: each terminal gets a branch duct straight from an insert (插管) on the duct's face. Returns how
         /// many were connected.
         /// </summary>
         public int BatchConnTerminalByJoint(Duct duct, List<FamilyInstance> terminals, int terminalConnType, int alignType)
@@ -80,7 +80,7 @@ namespace WelviVio.HVAC
         }
 
         /// <summary>
-        /// 直接连接风口（插管）: a branch duct straight from the duct's face to the terminal, no fitting at the duct;
+        /// 直接连接风口（插管）: a branch duct straight from an insert (插管) on the duct's face to the terminal;
         /// created receives the new elements.
         /// </summary>
         public bool DirectConnectTerminal(Duct duct, FamilyInstance terminal, ref string msg, ref IList<Element> created, bool supportSeven = false)

@@ -125,10 +125,10 @@ namespace DuctConnectOperation.Tests
 
         /// <summary>
         /// The elements joined to the terminal, connector by connector (not on through a main's curve connector), and
-        /// whether they reach its main (the duct along X at y mm, 400 mm high, half as wide): a piece of the main, a
-        /// take-off joined to it, or a branch end on its face.
+        /// whether they reach its main (the duct along X at y mm): a piece of the main or a take-off or insert joined
+        /// to it.
         /// </summary>
-        private static List<string> Joined(Document doc, int terminal, double y, double half = 400)
+        private static List<string> Joined(Document doc, int terminal, double y)
         {
             var seen = new List<Element> { doc.GetElement(new ElementId(terminal)) };
             for (int i = 0; i < seen.Count; i++)
@@ -141,10 +141,7 @@ namespace DuctConnectOperation.Tests
                     }
                 }
             }
-            Func<XYZ, bool> face = p => Math.Abs(p.Y * 304.8 - y) <= half + 0.5 && Math.Abs(p.Z * 304.8 - 3000) <= 200.5
-                && (Math.Abs(Math.Abs(p.Y * 304.8 - y) - half) < 0.5 || Math.Abs(p.Z * 304.8 - 2800) < 0.5);
             Assert.True(seen.Skip(1).Any(e => e is Duct d ? d.GetConnectors().All(c => Math.Abs(c.Origin.Y * 304.8 - y) < 0.5 && Math.Abs(c.Origin.Z * 304.8 - 3000) < 0.5)
-                    || d.GetConnectors().Any(c => !c.IsConnected && face(c.Origin))
                 : e.GetConnectors().Any(c => c.AllRefs.Cast<Connector>().Any(o => o.ConnectorType == ConnectorType.Curve && Math.Abs(o.Owner.GetConnectors().First().Origin.Y * 304.8 - y) < 0.5))),
                 "terminal " + terminal + " does not reach its main");
             return seen.Skip(1).Select(e => e is Duct ? "duct" : ((FamilyInstance)e).Symbol.FamilyName).ToList();
@@ -158,8 +155,8 @@ namespace DuctConnectOperation.Tests
             Assert.Contains("天圆地方", Joined(doc, 14, 0));
             Assert.Equal(new[] { "圆形风管侧接" }, Joined(doc, 21, 10000));
             Assert.Equal(new[] { "圆形风管侧接" }, Joined(doc, 22, 10000));
-            Assert.Equal(new[] { "duct", "圆形圆弧弯头", "duct" }, Joined(doc, 31, 20000));
-            Assert.Equal(new[] { "duct" }, Joined(doc, 32, 20000));
+            Assert.Equal(new[] { "duct", "圆形圆弧弯头", "duct", "圆形风管插管" }, Joined(doc, 31, 20000));
+            Assert.Equal(new[] { "duct", "圆形风管插管" }, Joined(doc, 32, 20000));
             Assert.Equal(new[] { "duct", "圆形风管侧接" }, Joined(doc, 41, 30000));
             Assert.Equal(new[] { "duct", "圆形圆弧弯头", "duct", "圆形风管侧接" }, Joined(doc, 42, 30000));
             Assert.Empty(messages);
@@ -198,7 +195,7 @@ namespace DuctConnectOperation.Tests
             Assert.Contains("天圆地方", Joined(doc, 14, 0));
             Assert.Contains("矩形风管圆形支管三通", Joined(doc, 12, 0));
             Assert.Equal(new[] { "圆形风管侧接" }, Joined(doc, 21, 10000));
-            Assert.Equal(new[] { "duct", "圆形圆弧弯头", "duct" }, Joined(doc, 31, 20000));
+            Assert.Equal(new[] { "duct", "圆形圆弧弯头", "duct", "圆形风管插管" }, Joined(doc, 31, 20000));
             Assert.Equal(new[] { "duct", "圆形风管侧接" }, Joined(doc, 41, 30000));
             Assert.Equal(new[] { "duct", "圆形圆弧弯头", "duct", "圆形风管侧接" }, Joined(doc, 42, 30000));
             Assert.Empty(messages);
@@ -218,7 +215,7 @@ namespace DuctConnectOperation.Tests
             Assert.Contains("圆_异径大圆_圆", Joined(doc, 21, 0));
             Assert.Equal(new[] { "duct", "圆形风管侧接" }, Joined(doc, 22, 0));
             Assert.Equal(new[] { "圆形风管侧接" }, Joined(doc, 26, 0));
-            Assert.Equal(new[] { "duct", "圆形圆弧弯头", "duct" }, Joined(doc, 27, 0, 200));
+            Assert.Equal(new[] { "duct", "圆形圆弧弯头", "duct", "圆形风管插管" }, Joined(doc, 27, 0));
             Assert.Contains("圆形三通", Joined(doc, 23, 0));
             Assert.Contains("圆形四通", Joined(doc, 24, 10000));
             Assert.Contains("圆形四通", Joined(doc, 25, 10000));
@@ -236,7 +233,7 @@ namespace DuctConnectOperation.Tests
             Assert.Contains("矩形风管圆形支管三通", Joined(doc, 11, 0));
             Assert.Contains("天圆地方", Joined(doc, 14, 0));
             Assert.Equal(new[] { "圆形风管侧接" }, Joined(doc, 21, 10000));
-            Assert.Equal(new[] { "duct" }, Joined(doc, 32, 20000));
+            Assert.Equal(new[] { "duct", "圆形风管插管" }, Joined(doc, 32, 20000));
             Assert.Contains("本命令不支持开支管", prompts);
             Assert.Empty(messages);
         }
@@ -312,7 +309,7 @@ namespace DuctConnectOperation.Tests
             Document replayed = Load(model);
             Run(new HYDuctConnectTerminal(), replayed, "", new Dictionary<string, string>(journal));
             Assert.Single(messages);
-            Assert.Equal(new[] { "duct" }, Joined(replayed, 32, 20000));
+            Assert.Equal(new[] { "duct", "圆形风管插管" }, Joined(replayed, 32, 20000));
             Assert.Equal(Print(recorded), Print(replayed));
 
             Save("TakeOff", "2");
