@@ -64,7 +64,9 @@ namespace WelviVio.HVAC
 
         /// <summary>
         /// 检查风口与风管的位置. location: 33 (Not) when the neck stands over or under the duct's plan outline,
-        /// else 11 (SideLeftTop) or 22 (SideRightBottom) by the side it is on as the plan is drawn. Returns "" when
+        /// 22 (SideRightBottom) when it is beside the duct, on either side, between its ends, and 11 (SideLeftTop)
+        /// when it is past an end (the callers measure 11 from the nearer end and join 22/33 at the side or
+        /// bottom). Returns "" when
         /// the terminal can be joined that way, else why not:
         /// too far (over 3000 mm from the outline or below the bottom), above the duct's axis height, overlapping
         /// the duct, or beside it but past its ends. Under the outline, a vertical neck gives "Intaken" (take-off or
@@ -81,7 +83,8 @@ namespace WelviVio.HVAC
             var sec = new DuctSection(duct);
             XYZ p = neck.Origin;
             bool flat = IsFlat(neck);
-            location = sec.Over(p) ? (int)DuctConnectionLocation.Not : sec.Side(p);
+            location = sec.Over(p) ? (int)DuctConnectionLocation.Not
+                : sec.Alongside(p) ? (int)DuctConnectionLocation.SideRightBottom : (int)DuctConnectionLocation.SideLeftTop;
             string why = Reach(sec, p);
             if (why != "")
             {

@@ -1,8 +1,8 @@
 namespace WelviVio.Revit
 {
     /// <summary>
-    /// 风口相对风管的位置（HYDuctConnect.CheckTerminalBeCovered 给出）: beside the duct on its top/left or
-    /// bottom/right side as the plan is drawn, or not beside it (over or under its outline).
+    /// 风口相对风管的位置（HYDuctConnect.CheckTerminalBeCovered 给出）: past an end of the duct (11), beside it
+    /// between its ends (22), or not beside it (33, over or under its outline).
     /// </summary>
     public enum DuctConnectionLocation
     {

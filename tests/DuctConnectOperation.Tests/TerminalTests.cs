@@ -241,7 +241,7 @@ namespace DuctConnectOperation.Tests
         [Fact]
         public void LocationCodesAndMessages()
         {
-            Document doc = Load("level L1 0\nduct 1 rect 800 400 0,0,3000 12000,0,3000\nduct 2 rect 800 400 12000,3500,3000 0,3500,3000\n"
+            Document doc = Load("level L1 0\nduct 1 rect 800 400 0,0,3000 12000,0,3000\n"
                 + "terminal 11 风口 2000,0,2050\nterminal 12 风口 3000,100,2500\nterminal 13 风口 4000,1500,2050\nterminal 14 风口 4000,-1500,2050\n"
                 + "terminal 15 风口 5000,0,3300\nterminal 16 风口 6000,-5000,2050\nterminal 17 EQ夹爪式风口_侧送 7000,0,2500\nterminal 18 风口 13000,0,2050\n");
             var connect = new HYDuctConnect();
@@ -254,14 +254,13 @@ namespace DuctConnectOperation.Tests
             Assert.Equal("33 Intaken", check(1, 11, false));
             Assert.Equal("33 风口离风管底面超过300mm，不能挂接！", check(1, 11, true));
             Assert.Equal("33 ", check(1, 12, true));
-            Assert.Equal("11 ", check(1, 13, false));
+            Assert.Equal("22 ", check(1, 13, false));
             Assert.Equal("22 ", check(1, 14, false));
             Assert.Equal("22 风口接口竖直，不能挂接在风管侧面！", check(1, 14, true));
             Assert.Equal("33 风口高于风管！", check(1, 15, false));
             Assert.Equal("22 风口距离风管过远！", check(1, 16, false));
             Assert.Equal("33 ", check(1, 17, false));
-            Assert.Equal("22 风口不在风管侧面范围内！", check(1, 18, false));
-            Assert.Equal("22 ", check(2, 13, false));
+            Assert.Equal("11 风口不在风管侧面范围内！", check(1, 18, false));
             Assert.True(connect.IsElbow((Duct)doc.GetElement(new ElementId(1)), (FamilyInstance)doc.GetElement(new ElementId(18))));
         }
 
