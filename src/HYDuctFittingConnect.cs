@@ -54,7 +54,7 @@ namespace WelviVio.HVAC
             try
             {
                 // The loop ends when the user cancels a pick the palette did not cancel, or closes the palette.
-                new ConnectDucs(uiApp, form).Execute(null);
+                new ConnectDucs(uiApp, form).Execute(new HYRevitCode.EntQuickSel());
                 return Result.Succeeded;
             }
             catch (Exception ex)
