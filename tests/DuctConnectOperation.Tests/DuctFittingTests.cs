@@ -72,6 +72,26 @@ namespace DuctConnectOperation.Tests
         }
 
         [Fact]
+        public void CommandRunsThePaletteLoopUntilEsc()
+        {
+            Open(new System.Windows.Forms.Form { Text = "Revit" });
+            Settings.WriteDuctConnStyle("LeftElbow");
+            Settings.WriteDuctConnSelectStyle("1");
+            Document doc = ModelFile.Parse(Elbow, ConfigHome);
+            Session.Picks = new StringReader("1 2\nesc\nesc\n");
+            Session.Prompts = new StringWriter();
+            string message = "";
+            Autodesk.Revit.UI.Result result;
+            using (new MessageBoxCloser())
+            {
+                result = new HYDuctFittingConnect().Execute(Session.CreateCommandData(doc), ref message, new ElementSet());
+            }
+            Assert.Equal(Autodesk.Revit.UI.Result.Succeeded, result);
+            Joined(doc, "矩形圆弧弯头", 2);
+            Assert.DoesNotContain(System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>(), f => f is ConnDuctFrom);
+        }
+
+        [Fact]
         public void ElbowJoinsTwoPerpendicularDucts()
         {
             Document doc = Run(Elbow, ConnSelectStyle.Elbow, ConnectDuctStyle.shortElbow, false, "1 2\n");
