@@ -46,7 +46,7 @@ namespace WelviVio.Revit
         /// </summary>
         public List<Connector> GetDuctConnector(Duct duct)
         {
-            return duct.GetConnectors().Where(c => c.ConnectorType == ConnectorType.End).ToList();
+            return HYRevitTools.GetConnectorAll(duct);
         }
 
         /// <summary>
