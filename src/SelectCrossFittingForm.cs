@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using HYRevitCode.FormUtility;
 using WelviVio.LIB;
 using WelviVio.LIB.HYControls;
 using WelviVio.DataModel;
@@ -531,18 +532,21 @@ namespace WelviVio.HVAC
 		{
 			Button button = null;
 			TabControl tabControl = sender as TabControl;
+			double fxDpi = 1;
+			double fyDpi = 1;
+			WinDPIManager.GetWinFormXYDpi(ref fxDpi, ref fyDpi);
 			if (tabControl.SelectedTab.Name == "tabPage2")
 			{
 				button = magicWindApplicationObject.GetButtonByConnStyle2(DisplayedConnectStyle, grbRectangleWidth);
-				tabControl.Size = new Size(467, 300);
-				Size = new Size(493, 347);
+				tabControl.Size = new Size(Convert.ToInt32(467 * fxDpi), Convert.ToInt32(300 * fyDpi));
+				Size = new Size(Convert.ToInt32(493 * fxDpi), Convert.ToInt32(347 * fyDpi));
 				magicWindApplicationObject.SetTextBoxEnabled(grbRectangleWidth, button);
 			}
 			if (tabControl.SelectedTab.Name == "tabPage1")
 			{
 				button = magicWindApplicationObject.GetButtonByConnStyle2(DisplayedConnectStyle2, grbShape0);
-				tabControl.Size = new Size(467, 267);
-				Size = new Size(493, 312);
+				tabControl.Size = new Size(Convert.ToInt32(467 * fxDpi), Convert.ToInt32(267 * fyDpi));
+				Size = new Size(Convert.ToInt32(493 * fxDpi), Convert.ToInt32(312 * fyDpi));
 				magicWindApplicationObject.SetTextBoxEnabled(grbShape0, button);
 			}
 			if (button != null)

@@ -2,6 +2,7 @@
 
 namespace WelviVio.HVAC
 {
+    using HYRevitCode.FormUtility;
     using WelviVio.Controls;
     using WelviVio.DataModel;
     using WelviVio.LIB;
@@ -465,21 +466,24 @@ namespace WelviVio.HVAC
         {
             Button button = null;
             TabControl control = o as TabControl;
+            double fxDpi = 1;
+            double fyDpi = 1;
+            WinDPIManager.GetWinFormXYDpi(ref fxDpi, ref fyDpi);
             if (control.SelectedTab.Name == RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(14390))
             {
                 // The button is found from the tab's own stored style rather than ductConn.
                 // ductConn is not changed here, so it keeps the previous tab's style until a
                 // button is clicked.
                 button = this.connectManage.GetButtonByConnStyle2(this.roundTeeStyle, this.grpRound);
-                control.Size = new Size(0x1d3, 270);
-                base.Size = new Size(0x1ee, 0x13b);
+                control.Size = new Size(Convert.ToInt32(0x1d3 * fxDpi), Convert.ToInt32(270 * fyDpi));
+                base.Size = new Size(Convert.ToInt32(0x1ee * fxDpi), Convert.ToInt32(0x13b * fyDpi));
                 this.connectManage.SetTextBoxEnabled(this.grpRound, button);
             }
             if (control.SelectedTab.Name == RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(14408))
             {
                 button = this.connectManage.GetButtonByConnStyle2(this.rectTeeStyle, this.grpRectangular);
-                control.Size = new Size(0x1d3, 0x1c4);
-                base.Size = new Size(0x1ee, 0x1f1);
+                control.Size = new Size(Convert.ToInt32(0x1d3 * fxDpi), Convert.ToInt32(0x1c4 * fyDpi));
+                base.Size = new Size(Convert.ToInt32(0x1ee * fxDpi), Convert.ToInt32(0x1f1 * fyDpi));
                 this.connectManage.SetTextBoxEnabled(this.grpRectangular, button);
             }
             if (button != null)

@@ -144,7 +144,8 @@ namespace Autodesk.Revit.UI.Selection
     /// Lines of <see cref="Session.Picks"/>, read one at a time by a background thread so that the
     /// waiting pick keeps the windows answering (Application.DoEvents every 10 ms) and can watch for
     /// an Escape sent through the user32 stand-in. A line read after its pick was cancelled is kept
-    /// for the next pick.
+    /// for the next pick, and so is an Escape sent while no pick waits, as Revit keeps a key pressed
+    /// while it is busy; the end of the command drops it (see <see cref="Session.Picks"/>).
     /// </summary>
     static class PickInput
     {
@@ -158,7 +159,6 @@ namespace Autodesk.Revit.UI.Selection
 
         internal static void Start()
         {
-            TakeEscape();
             if (reader == Session.Picks)
                 return;
             reader = Session.Picks;
@@ -213,7 +213,7 @@ namespace Autodesk.Revit.UI.Selection
             }
         }
 
-        static bool TakeEscape()
+        internal static bool TakeEscape()
         {
             if (noUser32)
                 return false;

@@ -12,11 +12,19 @@ namespace RevitStandIn
         static TextReader picks;
         static TextWriter prompts;
 
-        /// <summary>The lines picks are read from (default: standard input).</summary>
+        /// <summary>
+        /// The lines picks are read from (default: standard input). Setting it starts the input of a new
+        /// command: an Escape that the last command left pending is dropped, as the host drops it when a
+        /// command ends.
+        /// </summary>
         public static TextReader Picks
         {
             get => picks ?? Console.In;
-            set => picks = value;
+            set
+            {
+                picks = value;
+                Autodesk.Revit.UI.Selection.PickInput.TakeEscape();
+            }
         }
 
         /// <summary>Where pick prompts and refusals are written (default: standard output).</summary>

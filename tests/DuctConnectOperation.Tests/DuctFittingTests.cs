@@ -78,7 +78,8 @@ namespace DuctConnectOperation.Tests
             Settings.WriteDuctConnStyle("LeftElbow");
             Settings.WriteDuctConnSelectStyle("1");
             Document doc = ModelFile.Parse(Elbow, ConfigHome);
-            Session.Picks = new StringReader("1 2\nesc\nesc\n");
+            var picks = new StringReader("1 2\nesc\n2 1\n");
+            Session.Picks = picks;
             Session.Prompts = new StringWriter();
             string message = "";
             Autodesk.Revit.UI.Result result;
@@ -88,6 +89,7 @@ namespace DuctConnectOperation.Tests
             }
             Assert.Equal(Autodesk.Revit.UI.Result.Succeeded, result);
             Joined(doc, "矩形圆弧弯头", 2);
+            Assert.Equal("2 1\n", picks.ReadToEnd());
             Assert.DoesNotContain(System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>(), f => f is ConnDuctFrom);
         }
 

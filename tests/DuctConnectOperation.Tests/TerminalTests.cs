@@ -168,7 +168,7 @@ namespace DuctConnectOperation.Tests
             Save("Fitting", "0");
             Document doc = Load(Four);
             Result result = Run(new HYDuctConnectTerminal(), doc, "1 11 12 13 14\n1 0 0 3000\n2 21 22\n3 31 32\n4 41 42\nesc\n", null,
-                3, "OnDuct", 5, "Intubation", 7, "TakeOff");
+                4, "OnDuct", 6, "Intubation", 8, "TakeOff");
             Assert.Equal(Result.Succeeded, result);
             AssertAllJoined(doc);
             Assert.Contains("Pick several: 12104", prompts);
@@ -180,7 +180,7 @@ namespace DuctConnectOperation.Tests
             Save("Fitting", "1");
             Document doc = Load(Four);
             Run(new HYDuctConnectTerminal(), doc, "1 11 12 13 14\n1 0 0 3000\n2 21 22\n3 31 32\n4 41 42\nesc\n", null,
-                3, "OnDuct", 5, "Intubation", 7, "TakeOff");
+                4, "OnDuct", 6, "Intubation", 8, "TakeOff");
             AssertAllJoined(doc);
             Assert.Contains("Pick several: 12232", prompts);
         }
@@ -191,7 +191,7 @@ namespace DuctConnectOperation.Tests
             Save("Fitting", "2");
             Document doc = Load(Four);
             Run(new HYDuctConnectTerminal(), doc, "1 12000 0 3000\n14\n1 5000 0 3000\n12\n2\n21\n3\n31\n4\n41\n4\n42\nesc\n", null,
-                5, "OnDuct", 8, "Intubation", 11, "TakeOff");
+                6, "OnDuct", 9, "Intubation", 12, "TakeOff");
             Assert.Contains("天圆地方", Joined(doc, 14, 0));
             Assert.Contains("矩形风管圆形支管三通", Joined(doc, 12, 0));
             Assert.Equal(new[] { "圆形风管侧接" }, Joined(doc, 21, 10000));
@@ -228,7 +228,7 @@ namespace DuctConnectOperation.Tests
             Save("Fitting", "2");
             Document doc = Load(Four);
             Result result = Run(new HYDuctConnectAirrTerminalByRectangle(), doc, "1 11 12 13 14\n1 0 0 3000\n2 21 22\n3 31 32\nesc\n", null,
-                3, "OnDuct", 5, "Intubation", 7, "TakeOff");
+                4, "OnDuct", 6, "Intubation", 8, "TakeOff");
             Assert.Equal(Result.Succeeded, result);
             Assert.Contains("矩形风管圆形支管三通", Joined(doc, 11, 0));
             Assert.Contains("天圆地方", Joined(doc, 14, 0));
@@ -285,7 +285,7 @@ namespace DuctConnectOperation.Tests
             Document doc = Load(Four + "terminal 15 风口 10000,0,3300\nterminal 16 风口 6000,-5000,2050\nterminal 17 风口 4000,200,2050\n"
                 + "terminal 23 风口 8000,10000,2050\n");
             string before = Print(doc);
-            Run(new HYDuctConnectTerminal(), doc, "1 11 15 16 17\n1 0 0 3000\n2 21 23\nesc\n", null, 3, "OnDuct");
+            Run(new HYDuctConnectTerminal(), doc, "1 11 15 16 17\n1 0 0 3000\n2 21 23\nesc\n", null, 4, "OnDuct");
             Assert.Equal(new[] { "附近没有开口可连接！\n有 1 个风口因在风管上方而跳过连接。", "有 2 个风口附近没有开口可连接！", "有 1 个风口距离所属风管过远！" }, messages);
             Joined(doc, 11, 0);
             Joined(doc, 21, 10000);
@@ -303,7 +303,7 @@ namespace DuctConnectOperation.Tests
             Save("OnDuct", "0");
             var journal = new Dictionary<string, string>();
             Document recorded = Load(model);
-            Run(new HYDuctConnectTerminal(), recorded, "2 21 23\n3 31 32\nesc\n", journal, 2, "Intubation");
+            Run(new HYDuctConnectTerminal(), recorded, "2 21 23\n3 31 32\nesc\n", journal, 3, "Intubation");
             Assert.Single(messages);
             Document replayed = Load(model);
             Run(new HYDuctConnectTerminal(), replayed, "", new Dictionary<string, string>(journal));
