@@ -178,7 +178,7 @@ namespace WelviVio.HVAC
                     return bSuccess;
                 }
             }
-            string family = cdm.GetFittingName(connStyle);
+            string family = cdm.GetFittingName(ductShape == 0 ? ConnectDuctStyle.回转圆_弧偏心_圆 : connStyle);
             if (family == "")
             {
                 ErrorString = "错误提示:该连接方式未找到相应的三维族";

@@ -161,6 +161,17 @@ namespace DuctConnectOperation.Tests
             Assert.True(((Line)((LocationCurve)link.Location).Curve).Direction.IsAlmostEqualTo(XYZ.BasisY, 1e-9));
         }
 
+        [Theory]
+        [InlineData(true, "1\n2\n")]
+        [InlineData(false, "1 2\n1\n")]
+        public void RoundReturnBendTakesTheRoundFamily(bool pointSel, string picks)
+        {
+            string model = "duct 1 round 400 0,0,3000 5000,0,3000\nduct 2 round 400 5000,2000,3000 0,2000,3000\n";
+            Document doc = Run(model, ConnSelectStyle.Back, ConnectDuctStyle.回转矩_弧偏心_矩, pointSel, picks);
+            Assert.Equal(2, Fittings(doc).Count(e => e.Symbol.FamilyName == "回转圆_弧偏心_圆" && e.MEPModel.ConnectorManager.Connectors.Cast<Connector>().All(c => c.IsConnected)));
+            Assert.Single(Ducts(doc), d => d.Id.IntegerValue > 2);
+        }
+
         [Fact]
         public void ReducerJoinsTwoSizesOnOneLine()
         {
