@@ -34,7 +34,7 @@ namespace WelviVio.HVAC
         public static extern void keybd_event(byte bVk, byte bScan, int dwFlags, int dwExtraInfo);
         [DllImport("user32.dll", EntryPoint = "SendMessageA")]
         public static extern int SendMessage(IntPtr hwnd, int wMsg, IntPtr wParam, IntPtr lParam);
-        public bool isPicking = true;
+        public bool isPicking = false;
         /// <summary>
         /// The document is kept in doc. The constructor without parameters leaves doc null.
         /// </summary>
