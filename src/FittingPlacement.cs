@@ -204,11 +204,6 @@ namespace WelviVio.HVAC
             {
                 Line line = Line.CreateBound(o, o + axis);
                 ElementTransformUtils.RotateElement(doc, fi.Id, line, angle);
-                if (!Facing(ends, matched))
-                {
-                    // The other sense of rotation, in case the host turns the other way round.
-                    ElementTransformUtils.RotateElement(doc, fi.Id, line, -2 * angle);
-                }
             }
             return Facing(ends, matched) ? "" : "管件的连接件与风管的形状或方向不符！";
         }

@@ -28,22 +28,19 @@ namespace HYRevitCode.FormUtility
         }
 
         /// <summary>
-        /// Puts back the saved location, when it lies on a screen, and the flagged controls' state.
+        /// Puts back the saved location and the flagged controls' state.
         /// False when nothing usable was saved.
         /// </summary>
         public bool SetControlInfoToForm()
         {
             XElement root;
+            Point location;
             try
             {
                 root = XDocument.Load(filePath).Root;
+                location = new Point((int)root.Attribute("X"), (int)root.Attribute("Y"));
             }
             catch (Exception)
-            {
-                return false;
-            }
-            Point location = new Point((int?)root.Attribute("X") ?? int.MinValue, (int?)root.Attribute("Y") ?? int.MinValue);
-            if (!Screen.AllScreens.Any(screen => screen.WorkingArea.Contains(location)))
             {
                 return false;
             }

@@ -113,9 +113,6 @@ namespace Autodesk.Revit.DB
             items = connectors.OrderBy(c => c.Owner.Id.IntegerValue).ThenBy(c => c.Id).ToList();
         }
 
-        public int Size => items.Count;
-        public bool IsEmpty => items.Count == 0;
-        public bool Contains(Connector item) => items.Contains(item);
         public ConnectorSetIterator ForwardIterator() => new ConnectorSetIterator(items);
         public IEnumerator GetEnumerator() => items.GetEnumerator();
     }

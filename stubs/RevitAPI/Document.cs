@@ -41,8 +41,6 @@ namespace Autodesk.Revit.DB
 
         public Element GetElement(Reference reference) => GetElement(reference?.ElementId);
 
-        public Element GetElement(string uniqueId) => elements.Values.FirstOrDefault(e => e.UniqueId == uniqueId);
-
         /// <summary>Geometry is worked out when it is read, so there is nothing to regenerate.</summary>
         public void Regenerate()
         {
@@ -65,8 +63,6 @@ namespace Autodesk.Revit.DB
             return new List<ElementId> { elementId };
         }
 
-        public ICollection<ElementId> Delete(ICollection<ElementId> elementIds) =>
-            elementIds.ToList().SelectMany(id => Delete(id)).ToList();
 
         /// <summary>
         /// Loads a family file (see <see cref="FamilyFile"/>); the family is named after the file.
@@ -163,10 +159,8 @@ namespace Autodesk.Revit.DB
 
         public FilteredElementCollector OfClass(Type type) => Where(type.IsInstanceOfType);
         public FilteredElementCollector OfCategory(BuiltInCategory category) => Where(e => e.Category?.Id.IntegerValue == (int)category);
-        public FilteredElementCollector WhereElementIsElementType() => Where(e => e is ElementType);
         public FilteredElementCollector WhereElementIsNotElementType() => Where(e => !(e is ElementType));
         public IList<Element> ToElements() => found.ToList();
-        public ICollection<ElementId> ToElementIds() => found.Select(e => e.Id).ToList();
         public Element FirstElement() => found.FirstOrDefault();
         public IEnumerator<Element> GetEnumerator() => found.ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

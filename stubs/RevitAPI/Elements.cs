@@ -154,7 +154,6 @@ namespace Autodesk.Revit.DB
 
         public double AsDouble() => StorageType == StorageType.Double ? (double)Value : StorageType == StorageType.Integer ? (int)Value : 0;
         public int AsInteger() => StorageType == StorageType.Integer ? (int)Value : 0;
-        public string AsString() => StorageType == StorageType.String ? (string)Value : null;
 
         bool Store(object v)
         {
@@ -295,12 +294,6 @@ namespace Autodesk.Revit.DB
             Owner.Apply(Transform.CreateTranslation(translation));
             return true;
         }
-
-        public bool Rotate(Line axis, double angle)
-        {
-            Owner.Apply(Transform.CreateRotationAtPoint(axis.Direction, angle, axis.Origin));
-            return true;
-        }
     }
 
     /// <summary>The insertion point of a family instance (live).</summary>
@@ -317,9 +310,6 @@ namespace Autodesk.Revit.DB
             get => Instance.GetTransform().Origin;
             set => Owner.Apply(Transform.CreateTranslation(value - Point));
         }
-
-        /// <summary>The angle of the instance's X axis about global Z.</summary>
-        public double Rotation => Math.Atan2(Instance.GetTransform().BasisX.Y, Instance.GetTransform().BasisX.X);
     }
 
     /// <summary>The line of a duct (live); setting it moves the duct, its connections are kept.</summary>
@@ -352,7 +342,6 @@ namespace Autodesk.Revit.DB
         internal FamilyDef Def { get; }
         internal FamilySymbol Symbol { get; set; }
         public override string Name => Def.Name;
-        public ISet<ElementId> GetFamilySymbolIds() => new HashSet<ElementId> { Symbol.Id };
     }
 
     public class FamilySymbol : ElementType
@@ -444,9 +433,6 @@ namespace Autodesk.Revit.DB
         public override ElementId LevelId => Level != null ? Level.Id : ElementId.InvalidElementId;
         public override ElementId GetTypeId() => symbol.Id;
         public Transform GetTransform() => transform;
-        public bool Mirrored => transform.HasReflection;
-        public XYZ FacingOrientation => transform.BasisY;
-        public XYZ HandOrientation => transform.BasisX;
 
         /// <summary>Setting it keeps the connections of connector ids the new family also has.</summary>
         public FamilySymbol Symbol

@@ -106,8 +106,6 @@ namespace Autodesk.Revit.DB
         public XYZ BasisY { get; }
         public XYZ BasisZ { get; }
 
-        public static Transform Identity => new Transform(XYZ.Zero, XYZ.BasisX, XYZ.BasisY, XYZ.BasisZ);
-
         public bool HasReflection => BasisX.CrossProduct(BasisY).DotProduct(BasisZ) < 0;
 
         public XYZ OfVector(XYZ v) => BasisX * v.X + BasisY * v.Y + BasisZ * v.Z;

@@ -45,7 +45,6 @@ namespace Autodesk.Revit.DB
         public ConnectorManager ConnectorManager { get; }
         public Level ReferenceLevel { get; }
         public override ElementId LevelId => ReferenceLevel != null ? ReferenceLevel.Id : ElementId.InvalidElementId;
-        public MEPSystem MEPSystem => null;
 
         public double Diameter
         {
@@ -266,14 +265,6 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    /// <summary>Placeholder type of <see cref="MEPCurve.MEPSystem"/> (the stand-in has no systems).</summary>
-    public class MEPSystem : Element
-    {
-        MEPSystem() : base(null)
-        {
-        }
-    }
-
     public class MEPCurveType : ElementType
     {
         internal MEPCurveType(Document document) : base(document)
@@ -300,11 +291,9 @@ namespace Autodesk.Revit.DB
         public RoutingPreferenceRule(ElementId partId, string description)
         {
             MEPPartId = partId;
-            Description = description;
         }
 
         public ElementId MEPPartId { get; }
-        public string Description { get; }
     }
 
     /// <summary>The fitting rules of a duct type, an ordered list per group.</summary>

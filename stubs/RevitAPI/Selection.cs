@@ -56,8 +56,6 @@ namespace Autodesk.Revit.UI.Selection
             this.document = document;
         }
 
-        public ICollection<ElementId> GetElementIds() => selected.ToList();
-
         public void SetElementIds(ICollection<ElementId> elementIds) => selected = elementIds.ToList();
 
         public Reference PickObject(ObjectType objectType, string statusPrompt) => PickObject(objectType, null, statusPrompt);

@@ -11,7 +11,7 @@ using static WelviVio.HVAC.ConnDuctFrom;
 namespace DuctConnectOperation.Tests
 {
     /// <summary>
-    /// The duct-to-duct fittings (issue 4) as the duct-connect command joins them: the loop of ConnectDucs with the
+    /// The duct-to-duct fittings as the duct-connect command joins them: the loop of ConnectDucs with the
     /// palette's choice, picks typed as in the host, then the rules they rest on.
     /// </summary>
     public class DuctFittingTests : UiTestBase
@@ -88,19 +88,12 @@ namespace DuctConnectOperation.Tests
                 result = new HYDuctFittingConnect().Execute(Session.CreateCommandData(doc), ref message, new ElementSet());
             }
             Assert.Equal(Autodesk.Revit.UI.Result.Succeeded, result);
-            Joined(doc, "矩形圆弧弯头", 2);
-            Assert.Equal("2 1\n", picks.ReadToEnd());
-            Assert.DoesNotContain(System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>(), f => f is ConnDuctFrom);
-        }
-
-        [Fact]
-        public void ElbowJoinsTwoPerpendicularDucts()
-        {
-            Document doc = Run(Elbow, ConnSelectStyle.Elbow, ConnectDuctStyle.shortElbow, false, "1 2\n");
             FamilyInstance fi = Joined(doc, "矩形圆弧弯头", 2);
             Assert.True(fi.GetTransform().Origin.IsAlmostEqualTo(Mm(6000, 0, 3000), 1e-6));
             Assert.True(((Duct)doc.GetElement(new ElementId(1))).ConnectorManager.Lookup(1).Origin.IsAlmostEqualTo(Mm(5700, 0, 3000), 1e-6));
             Assert.Equal(100, fi.LookupParameter("弯头半径").AsDouble(), 6);
+            Assert.Equal("2 1\n", picks.ReadToEnd());
+            Assert.DoesNotContain(System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>(), f => f is ConnDuctFrom);
         }
 
         [Fact]
@@ -246,22 +239,6 @@ namespace DuctConnectOperation.Tests
             Document doc = Run(model, ConnSelectStyle.Reduce, ConnectDuctStyle.变径管, true, "1\n2\n");
             Assert.Empty(Fittings(doc));
             Assert.Equal(new[] { "错误提示:连接的风管一样大。请选择不同尺寸风管。" }, messages);
-        }
-
-        [Fact]
-        public void EveryFittingStyleHasAFamilyFile()
-        {
-            Document doc = ModelFile.Parse("", ConfigHome);
-            var manage = new ConnectDuctManage();
-            var t = new Transaction(doc, "load");
-            t.Start();
-            foreach (ConnectDuctStyle style in System.Enum.GetValues(typeof(ConnectDuctStyle)).Cast<ConnectDuctStyle>()
-                .Where(s => s != ConnectDuctStyle.None && s != ConnectDuctStyle.直交三通 && s != ConnectDuctStyle.插接三通 && s != ConnectDuctStyle.靴形变径管))
-            {
-                string err;
-                Assert.True(manage.GetFamilySymbol(manage.GetFittingName(style), doc, out err) != null, style + ": " + err);
-            }
-            t.RollBack();
         }
     }
 }

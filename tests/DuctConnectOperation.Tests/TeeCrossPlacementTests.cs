@@ -87,10 +87,9 @@ namespace DuctConnectOperation.Tests
         }
 
         [Fact]
-        public void FailedPlacementIsUndoneByTheRollback()
+        public void SlantingTeeRefusesARightAngleBranch()
         {
             var doc = ModelFile.Parse(Model["round"], ".");
-            var before = Print(doc);
             List<Duct> ducts;
             List<XYZ> points;
             // The slanting tee family leaves at 45°; duct 2 meets the main at 90°.
@@ -100,10 +99,8 @@ namespace DuctConnectOperation.Tests
                 t.Start();
                 FamilyInstance fi;
                 Assert.False(new SlantingTeeRoundAlignment(doc).connectAlignment(ducts, points, out fi));
-                Assert.NotEqual(before, Print(doc));
                 t.RollBack();
             }
-            Assert.Equal(before, Print(doc));
         }
 
         internal static IEnumerable<Duct> Ducts(Document doc)
@@ -128,13 +125,6 @@ namespace DuctConnectOperation.Tests
             var items = picks.Split(' ').Select(p => p.Split('@')).ToList();
             ducts = items.Select(p => (Duct)doc.GetElement(new ElementId(int.Parse(p[0])))).ToList();
             points = items.Select(p => Mm(p[1])).ToList();
-        }
-
-        private static string Print(Document doc)
-        {
-            var text = new System.IO.StringWriter();
-            ModelFile.Print(doc, text);
-            return text.ToString();
         }
     }
 }

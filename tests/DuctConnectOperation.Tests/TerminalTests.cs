@@ -16,7 +16,7 @@ using Xunit;
 namespace DuctConnectOperation.Tests
 {
     /// <summary>
-    /// The three air-terminal commands (issue 5) run as the host runs them – settings saved first, picks typed, the
+    /// The three air-terminal commands run as the host runs them – settings saved first, picks typed, the
     /// palette's style buttons clicked while a pick waits, message boxes and the alignment dialog answered – then the
     /// rules they rest on.
     /// </summary>
