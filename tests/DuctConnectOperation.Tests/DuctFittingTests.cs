@@ -71,14 +71,20 @@ namespace DuctConnectOperation.Tests
             return new XYZ(x, y, z) / 304.8;
         }
 
-        [Fact]
-        public void CommandRunsThePaletteLoopUntilEsc()
+        /// <summary>
+        /// One esc ends the loop in either pick mode: the palette's own Escape on loading (pick ducts) is taken as its
+        /// own, and a pick typed after the esc is left unread.
+        /// </summary>
+        [Theory]
+        [InlineData("1", "1 2\n")]
+        [InlineData("2", "1 4800 0 3000\n2 6000 1200 3000\n")]
+        public void CommandRunsThePaletteLoopUntilEsc(string mode, string join)
         {
             Open(new System.Windows.Forms.Form { Text = "Revit" });
             Settings.WriteDuctConnStyle("LeftElbow");
-            Settings.WriteDuctConnSelectStyle("1");
+            Settings.WriteDuctConnSelectStyle(mode);
             Document doc = ModelFile.Parse(Elbow, ConfigHome);
-            var picks = new StringReader("1 2\nesc\n2 1\n");
+            var picks = new StringReader(join + "esc\n2 1\n");
             Session.Picks = picks;
             Session.Prompts = new StringWriter();
             string message = "";
