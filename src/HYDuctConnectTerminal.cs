@@ -423,14 +423,25 @@ namespace WelviVio.HVAC
                             string strWriteTranName = "TransName";
                             string strWriteTerminalKey = "CITEFitting";
                             XYZ xyzPointWrite = null;
-                            // In box-select mode the perpendicular flag and the connection style
-                            // are taken from the form even during replay. Only the selections and
-                            // the integer options are journaled here.
-                            bool bisPerp = terminalForm.Flag;
+                            // As in mode 0, the perpendicular flag and the connection style are
+                            // journaled per iteration and read back during replay.
+                            bool bisPerp = false;
+                            ConnTerminalFormNew.ConnStyle eConnectStyle = ConnTerminalFormNew.ConnStyle.Fitting;
+                            if (!varCommandJournalData.BeReplay)
+                            {
+                                eConnectStyle = terminalForm.BatchConnStyle;
+                                bisPerp = terminalForm.Flag;
+                                varCommandJournalData.WriteMapData(strWriteTranName + "CIISPP" + i.ToString(), bisPerp.ToString());
+                                varCommandJournalData.WriteMapData(strWriteTranName + "CIBATTYP" + i.ToString(), eConnectStyle.ToString());
+                            }
+                            else
+                            {
+                                bisPerp = varCommandJournalData.GetValueByKey(strWriteTranName + "CIISPP" + i.ToString()).ToBool();
+                                string strValue = varCommandJournalData.GetValueByKey(strWriteTranName + "CIBATTYP" + i.ToString());
+                                eConnectStyle = (ConnTerminalFormNew.ConnStyle)System.Enum.Parse(typeof(ConnTerminalFormNew.ConnStyle), strValue);
+                            }
                             HYDuctConnectUtil util = new HYDuctConnectUtil(bisPerp);
-                            // This switch reads BatchConnStyle from the form, not from the
-                            // journal.
-                            switch (terminalForm.BatchConnStyle)
+                            switch (eConnectStyle)
                             {
                                 case ConnTerminalFormNew.ConnStyle.Fitting:
                                     strWriteTerminalKey = "CITEFitting";

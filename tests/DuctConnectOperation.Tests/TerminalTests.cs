@@ -320,6 +320,16 @@ namespace DuctConnectOperation.Tests
             Run(new HYDuctConnectTerminal(), replayed, "", new Dictionary<string, string>(journal));
             Assert.Equal(new[] { "duct", "圆形风管侧接" }, Joined(replayed, 41, 30000));
             Assert.Equal(Print(recorded), Print(replayed));
+
+            Save("OnDuct", "1");
+            journal.Clear();
+            recorded = Load(model);
+            Run(new HYDuctConnectTerminal(), recorded, "2 21 23\n3 31 32\nesc\n", journal, 2, "Intubation");
+            Save("Fitting", "1");
+            replayed = Load(model);
+            Assert.Equal(Result.Succeeded, Run(new HYDuctConnectTerminal(), replayed, "", new Dictionary<string, string>(journal)));
+            Assert.Equal(new[] { "圆形风管侧接" }, Joined(replayed, 21, 10000));
+            Assert.Equal(Print(recorded), Print(replayed));
         }
 
         private static string Print(Document doc)
