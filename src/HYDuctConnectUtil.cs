@@ -8,7 +8,8 @@ namespace WelviVio.HVAC
     /// <summary>
     /// 风口连接工具：single and batch connections of terminals to a duct, by the routes of HYDuctConnect. The
     /// terminal connection type (1 traditional, 0 flexible; supportSeven) is accepted for the callers: the routes
-    /// here are rigid ducts and fittings either way. A location passed in is judged again from the model.
+    /// here are rigid ducts and fittings either way. A location passed in is judged again from the model. The batches
+    /// count a terminal whose connector is already connected as connected and leave it alone.
     /// </summary>
     public class HYDuctConnectUtil
     {
@@ -36,8 +37,8 @@ namespace WelviVio.HVAC
                 Duct piece = Piece(run, terminal);
                 string msg = "";
                 List<Element> made;
-                bool ok = connect.IsElbow(piece, terminal) ? connect.DuctConnectTerminalByElbow(piece, terminal, ref msg, alignType)
-                    : connect.Join(piece, terminal, ductConnectType == 1 ? HYDuctConnect.TerminalStart.TakeOff : HYDuctConnect.TerminalStart.Tee, alignType, run, ref msg, out made);
+                bool ok = connect.GetValidConnector(terminal)?.IsConnected == true || (connect.IsElbow(piece, terminal) ? connect.DuctConnectTerminalByElbow(piece, terminal, ref msg, alignType)
+                    : connect.Join(piece, terminal, ductConnectType == 1 ? HYDuctConnect.TerminalStart.TakeOff : HYDuctConnect.TerminalStart.Tee, alignType, run, ref msg, out made));
                 count += ok ? 1 : 0;
             }
             return count;
@@ -115,7 +116,7 @@ namespace WelviVio.HVAC
             {
                 string msg = "";
                 List<Element> made;
-                count += connect.Join(duct, terminal, start, alignType, null, ref msg, out made) ? 1 : 0;
+                count += connect.GetValidConnector(terminal)?.IsConnected == true || connect.Join(duct, terminal, start, alignType, null, ref msg, out made) ? 1 : 0;
             }
             return count;
         }

@@ -166,12 +166,15 @@ namespace DuctConnectOperation.Tests
         public void WindowBatchConnectsEveryStyle()
         {
             Save("Fitting", "0");
-            Document doc = Load(Four);
+            Document doc = Load(Four + "terminal 43 风口 9000,30000,2050\n");
             Result result = Run(new HYDuctConnectTerminal(), doc, "1 11 12 13 14\n1 0 0 3000\n2 21 22\n3 31 32\n4 41 42\nesc\n", null,
                 3, "OnDuct", 5, "Intubation", 7, "TakeOff");
             Assert.Equal(Result.Succeeded, result);
             AssertAllJoined(doc);
             Assert.Contains("Pick several: 12104", prompts);
+            Run(new HYDuctConnectTerminal(), doc, "3 31 32\n4 41 42 43\nesc\n", null, 1, "Intubation", 3, "TakeOff");
+            Assert.Equal(new[] { "duct", "圆形风管侧接" }, Joined(doc, 43, 30000));
+            AssertAllJoined(doc);
         }
 
         [Fact]
