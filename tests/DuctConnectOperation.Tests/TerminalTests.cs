@@ -166,12 +166,15 @@ namespace DuctConnectOperation.Tests
         public void WindowBatchConnectsEveryStyle()
         {
             Save("Fitting", "0");
-            Document doc = Load(Four);
+            Document doc = Load(Four + "terminal 43 风口 9000,30000,2050\n");
             Result result = Run(new HYDuctConnectTerminal(), doc, "1 11 12 13 14\n1 0 0 3000\n2 21 22\n3 31 32\n4 41 42\nesc\n", null,
                 4, "OnDuct", 6, "Intubation", 8, "TakeOff");
             Assert.Equal(Result.Succeeded, result);
             AssertAllJoined(doc);
             Assert.Contains("Pick several: 12104", prompts);
+            Run(new HYDuctConnectTerminal(), doc, "3 31 32\n4 41 42 43\nesc\n", null, 1, "Intubation", 3, "TakeOff");
+            Assert.Equal(new[] { "duct", "圆形风管侧接" }, Joined(doc, 43, 30000));
+            AssertAllJoined(doc);
         }
 
         [Fact]
@@ -319,6 +322,16 @@ namespace DuctConnectOperation.Tests
             replayed = Load(model);
             Run(new HYDuctConnectTerminal(), replayed, "", new Dictionary<string, string>(journal));
             Assert.Equal(new[] { "duct", "圆形风管侧接" }, Joined(replayed, 41, 30000));
+            Assert.Equal(Print(recorded), Print(replayed));
+
+            Save("OnDuct", "1");
+            journal.Clear();
+            recorded = Load(model);
+            Run(new HYDuctConnectTerminal(), recorded, "2 21 23\n3 31 32\nesc\n", journal, 2, "Intubation");
+            Save("Fitting", "1");
+            replayed = Load(model);
+            Assert.Equal(Result.Succeeded, Run(new HYDuctConnectTerminal(), replayed, "", new Dictionary<string, string>(journal)));
+            Assert.Equal(new[] { "圆形风管侧接" }, Joined(replayed, 21, 10000));
             Assert.Equal(Print(recorded), Print(replayed));
         }
 
