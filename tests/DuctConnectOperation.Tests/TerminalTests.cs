@@ -172,7 +172,7 @@ namespace DuctConnectOperation.Tests
             Assert.Equal(Result.Succeeded, result);
             AssertAllJoined(doc);
             Assert.Contains("Pick several: 12104", prompts);
-            Run(new HYDuctConnectTerminal(), doc, "3 31 32\n4 41 42 43\nesc\n", null, 1, "Intubation", 3, "TakeOff");
+            Run(new HYDuctConnectTerminal(), doc, "3 31 32\n4 41 42 43\nesc\n", null, 2, "Intubation", 4, "TakeOff");
             Assert.Equal(new[] { "duct", "圆形风管侧接" }, Joined(doc, 43, 30000));
             AssertAllJoined(doc);
         }
@@ -327,7 +327,7 @@ namespace DuctConnectOperation.Tests
             Save("OnDuct", "1");
             journal.Clear();
             recorded = Load(model);
-            Run(new HYDuctConnectTerminal(), recorded, "2 21 23\n3 31 32\nesc\n", journal, 2, "Intubation");
+            Run(new HYDuctConnectTerminal(), recorded, "2 21 23\n3 31 32\nesc\n", journal, 3, "Intubation");
             Save("Fitting", "1");
             replayed = Load(model);
             Assert.Equal(Result.Succeeded, Run(new HYDuctConnectTerminal(), replayed, "", new Dictionary<string, string>(journal)));
