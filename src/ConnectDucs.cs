@@ -132,6 +132,8 @@ namespace WelviVio.HVAC
                         else
                         {
                             HYMessageBox.Show(LanguageTwo.GetLanguage(5422), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            _trans.RollBack();
+                            break;
                         }
                     }
                     catch (Autodesk.Revit.Exceptions.OperationCanceledException e)

@@ -218,8 +218,9 @@ namespace WelviVio.HVAC
             {
                 // The family comes from the first Crosses rule (index 0) in the first duct's
                 // routing preferences. That makes the type's preferred cross fitting the source
-                // here, not the chosen style.
-                famliy = WelviVio.Revit.RevitDocumentExtension.GetElementById(this.UIDoc.Document, SelectedDucts[0].DuctType.RoutingPreferenceManager.GetRule(RoutingPreferenceRuleGroupType.Crosses, 0).MEPPartId) as Autodesk.Revit.DB.FamilySymbol;
+                // here, not the chosen style. A type without a Crosses rule leaves famliy null.
+                if (SelectedDucts[0].DuctType.RoutingPreferenceManager.GetNumberOfRules(RoutingPreferenceRuleGroupType.Crosses) > 0)
+                    famliy = WelviVio.Revit.RevitDocumentExtension.GetElementById(this.UIDoc.Document, SelectedDucts[0].DuctType.RoutingPreferenceManager.GetRule(RoutingPreferenceRuleGroupType.Crosses, 0).MEPPartId) as Autodesk.Revit.DB.FamilySymbol;
                 if (famliy == null)
                 {
                     this.ErrorString = "一管多用风管类型未载入！";
@@ -355,12 +356,12 @@ namespace WelviVio.HVAC
 
 
 
-                // A single value sets 直径 directly from the entered text.
+                // A single value sets 直径, in millimetres like the values below.
                 if (textBoxValue.Count == 1)
                 {
                     //圆交圆
                     Parameter pfi = fi.GetParameter("直径");
-                    if (pfi != null) pfi.Set(Convert.ToDouble(textBoxValue[0]));
+                    if (pfi != null) pfi.Set(Convert.ToDouble(textBoxValue[0]) / 304.8);
                 }
                 else if (textBoxValue.Count == 4)
                 {

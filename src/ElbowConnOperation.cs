@@ -162,9 +162,10 @@ namespace WelviVio.HVAC
             // checks below are skipped.
             if (ConnForm.Flag)
             {
-                // GetRule(…, 0) assumes the Elbows group has at least one rule; an id that is not
-                // a FamilySymbol gives null and ends here.
-                symbol = UIDoc.Document.GetElementById((SelectedDucts[0].DuctType).RoutingPreferenceManager.GetRule(RoutingPreferenceRuleGroupType.Elbows, 0).MEPPartId) as FamilySymbol;
+                // A type without an Elbows rule, or an id that is not a FamilySymbol, gives null
+                // and ends here.
+                if ((SelectedDucts[0].DuctType).RoutingPreferenceManager.GetNumberOfRules(RoutingPreferenceRuleGroupType.Elbows) > 0)
+                    symbol = UIDoc.Document.GetElementById((SelectedDucts[0].DuctType).RoutingPreferenceManager.GetRule(RoutingPreferenceRuleGroupType.Elbows, 0).MEPPartId) as FamilySymbol;
                 if (symbol == null)
                 {
                     ErrorString = "配置中没有指定管件";
@@ -219,9 +220,9 @@ namespace WelviVio.HVAC
                 symbol = ductConnectManage.GetFamilySymbol(fittingName, UIDoc.Document, out info);
             }
 
-            // info is overwritten by this call, so any message from GetFamilySymbol is lost;
-            // ErrorString later receives only the placement message.
-            fi = ductConnect.NewElbowFitting(SelectedDucts, SelectedPoints, symbol, out info);
+            // Without a symbol nothing is placed and info keeps the message from GetFamilySymbol;
+            // ErrorString later receives it or the placement message.
+            fi = symbol == null ? null : ductConnect.NewElbowFitting(SelectedDucts, SelectedPoints, symbol, out info);
 
             // The symbol is assigned again after placement and the document regenerated so the
             // instance reflects the chosen type before its parameters are set below.

@@ -17,7 +17,7 @@ namespace WelviVio.HVAC
         /// </summary>
         public override string GetNineFamilyName()
         {
-            return "风管-管件-变径-变径管Z15.rfa";
+            return "矩形套管十字交叉.rfa";
         }
     }
 }

@@ -220,9 +220,9 @@ namespace WelviVio.HVAC
                 }
                 symbol = ductConnectManage.GetFamilySymbol(fittingName, UIDoc.Document, out info);
             }
-            // As in the elbow case, info is overwritten here, so a lookup message from
-            // GetFamilySymbol does not reach ErrorString.
-            fi = ductConnect.NewTakeOffFitting(SelectedDucts, SelectedPoints, symbol, out info);
+            // As in the elbow case, without a symbol nothing is placed and the lookup message
+            // from GetFamilySymbol reaches ErrorString.
+            fi = symbol == null ? null : ductConnect.NewTakeOffFitting(SelectedDucts, SelectedPoints, symbol, out info);
 
             if (fi != null && symbol != null)
             {

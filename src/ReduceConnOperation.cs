@@ -179,8 +179,10 @@ namespace WelviVio.HVAC
             // style.
             if (ConnForm.Flag)
             {
-                // GetRule with index 0 expects at least one Transitions rule on the duct type.
-                fs = UIDoc.Document.GetElementById(SelectedDucts[0].DuctType.RoutingPreferenceManager.GetRule(RoutingPreferenceRuleGroupType.Transitions, 0).MEPPartId) as FamilySymbol;
+                // The first Transitions rule gives the fitting; a type without one leaves fs null
+                // and ends below.
+                if (SelectedDucts[0].DuctType.RoutingPreferenceManager.GetNumberOfRules(RoutingPreferenceRuleGroupType.Transitions) > 0)
+                    fs = UIDoc.Document.GetElementById(SelectedDucts[0].DuctType.RoutingPreferenceManager.GetRule(RoutingPreferenceRuleGroupType.Transitions, 0).MEPPartId) as FamilySymbol;
                 if (fs == null)
                 {
                     ErrorString = "错误提示:管段和尺寸中未找到风管首数。";
@@ -211,7 +213,7 @@ namespace WelviVio.HVAC
             }
             // fs may be null here when the family lookup failed. The error text for that case is
             // the one left in strError.
-            fi = dc.NewTransitionFitting(SelectedDucts, true, fs, out strError);
+            fi = fs == null ? null : dc.NewTransitionFitting(SelectedDucts, true, fs, out strError);
 
             if (fi != null && fs != null)
             {

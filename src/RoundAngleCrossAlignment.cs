@@ -16,7 +16,7 @@ namespace WelviVio.HVAC
         /// </summary>
         public override string GetNineFamilyName()
         {
-            return "风管-管件-变径-变径管Z.rfa";
+            return "圆角十字交叉.rfa";
         }
     }
 }

@@ -138,9 +138,10 @@ namespace WelviVio.HVAC
 
             if (ConnForm.Flag)
             {
-                // GetRule with index 0 expects at least one rectangular-to-round transition rule
-                // on the duct type.
-                fs = UIDoc.Document.GetElementById(SelectedDucts[0].DuctType.RoutingPreferenceManager.GetRule(RoutingPreferenceRuleGroupType.TransitionsRectangularToRound, 0).MEPPartId) as FamilySymbol;
+                // The first rectangular-to-round transition rule gives the fitting; a type without
+                // one leaves fs null and ends below.
+                if (SelectedDucts[0].DuctType.RoutingPreferenceManager.GetNumberOfRules(RoutingPreferenceRuleGroupType.TransitionsRectangularToRound) > 0)
+                    fs = UIDoc.Document.GetElementById(SelectedDucts[0].DuctType.RoutingPreferenceManager.GetRule(RoutingPreferenceRuleGroupType.TransitionsRectangularToRound, 0).MEPPartId) as FamilySymbol;
                 if (fs == null)
                 {
                     ErrorString = "错误提示:管段和尺寸中未找到风管方圆变首数。";
@@ -160,7 +161,7 @@ namespace WelviVio.HVAC
 
                 fs = cdm.GetFamilySymbol(family, UIDoc.Document, out strError);
             }
-            fi = dc.NewTransitionFitting(SelectedDucts, true, fs, out strError);
+            fi = fs == null ? null : dc.NewTransitionFitting(SelectedDucts, true, fs, out strError);
             if (fi != null && fs != null)
             {
                 bSuccess = true;

@@ -270,9 +270,12 @@ namespace WelviVio.HVAC
                 MEPCurveType iSyemType = SelectedDucts[0].DuctType as MEPCurveType;
                 RoutingPreferenceRuleGroupType rType = RoutingPreferenceRuleGroupType.Junctions;
                 RoutingPreferenceManager routM = iSyemType.RoutingPreferenceManager;
-                RoutingPreferenceRule rule = routM.GetRule(rType, 0);
-                ElementId id = rule.MEPPartId;
-                fs = UIDoc.Document.GetElementById(id) as FamilySymbol;
+                if (routM.GetNumberOfRules(rType) > 0)
+                {
+                    RoutingPreferenceRule rule = routM.GetRule(rType, 0);
+                    ElementId id = rule.MEPPartId;
+                    fs = UIDoc.Document.GetElementById(id) as FamilySymbol;
+                }
 
                 //如果没有获取管件类型，返回0
                 if (fs == null)
@@ -333,6 +336,10 @@ namespace WelviVio.HVAC
                                     fi = duct.NewTeeFittingHT(SelectedDucts, SelectedPoints, temp, ref errorString, true);
                                     ErrorString = errorString;
                                     flagReturn = fi != null;
+                                }
+                                else
+                                {
+                                    ErrorString = "立管与主管不在同一直线上，无法生成三通！";
                                 }
                             }
                             else
@@ -400,19 +407,19 @@ namespace WelviVio.HVAC
                                 // Defaults fill in blank entries before AddRange. Which assignment
                                 // branch runs below depends only on how many entries the settings
                                 // method returned: one, two or three.
-                                if (texts[0] == null || texts[0] == "") texts[0] = "20mm";
+                                if (texts[0] == null || texts[0] == "") texts[0] = "20";
                                 _listConnParam.AddRange(texts);
                                 break;
                             //get Y型三通配置参数
                             case ConnectDuctStyle.Y型TeeY:
                                 texts = set.GetYShapeTeeFittingText();
-                                if (texts[0] == null || texts[0] == "") texts[0] = "20mm";
+                                if (texts[0] == null || texts[0] == "") texts[0] = "20";
                                 _listConnParam.AddRange(texts);
                                 break;
                             //get一般三通配置参数
                             case ConnectDuctStyle.等角TeeF:
                                 texts = set.GetCommonTeeFittingText();
-                                if (texts[0] == null || texts[0] == "") texts[0] = "20mm";
+                                if (texts[0] == null || texts[0] == "") texts[0] = "20";
                                 _listConnParam.AddRange(texts);
                                 break;
                             //get斜向三通配置参数
@@ -457,7 +464,7 @@ namespace WelviVio.HVAC
                             //get 等角三通（圆形）的属性
                             case ConnectDuctStyle.一般TeeF:
                                 texts = set.GetCommonTeeRoundFittingText();
-                                if (texts[0] == null || texts[0] == "") texts[0] = "20mm";
+                                if (texts[0] == null || texts[0] == "") texts[0] = "20";
                                 _listConnParam.AddRange(texts);
                                 break;
                             default: break;
@@ -470,7 +477,7 @@ namespace WelviVio.HVAC
                         Parameter paramL = fi.GetParameter("附加分支长度");
                         if (paramL != null)
                         {
-                            paramL.Set(Convert.ToDouble(_listConnParam[0]));
+                            paramL.Set(Convert.ToDouble(_listConnParam[0]) / 304.8);
                         }
                     }
                     //对斜向三通的参数赋值

@@ -18,6 +18,7 @@ namespace DuctConnectOperation.Tests
     {
         private const string Elbow = "duct 1 rect 800 400 0,0,3000 5000,0,3000\nduct 2 rect 800 400 6000,1000,3000 6000,6000,3000\n";
         private const string Main = "duct 1 rect 800 400 0,0,3000 10000,0,3000\nduct 2 rect 400 400 5000,1000,3000 5000,5000,3000\n";
+        private const string Cross = "duct 1 rect 800 400 0,0,3000 10000,0,3000\nduct 2 rect 800 400 5000,-5000,3000 5000,5000,3000\n";
         private List<string> messages;
 
         /// <summary>
@@ -106,16 +107,32 @@ namespace DuctConnectOperation.Tests
         public void TeeSplitsTheMainPickedTwice()
         {
             Document doc = Run(Main, ConnSelectStyle.Tee, ConnectDuctStyle.等角TeeF, true, "1 2000 0 3000\n1 8000 0 3000\n2\n");
-            Joined(doc, "矩形三通", 3);
+            Assert.Equal(20 / 304.8, Joined(doc, "矩形三通", 3).LookupParameter("附加分支长度").AsDouble(), 6);
             List<Duct> ducts = Ducts(doc);
             Assert.Equal(3, ducts.Count);
             Assert.Equal(4700 / 304.8, ducts[0].Location is LocationCurve lc ? lc.Curve.Length : 0, 6);
         }
 
         [Fact]
+        public void RoundCornerCrossTakesItsDiameterInMillimetres()
+        {
+            Settings.WriteRoundAngleCrossFittingText(new[] { "1000" });
+            Document doc = Run(Cross, ConnSelectStyle.Cross, ConnectDuctStyle.圆交圆四通, false, "1 2\n");
+            Assert.Equal(1000 / 304.8, Joined(doc, "圆角十字交叉", 4).LookupParameter("直径").AsDouble(), 6);
+        }
+
+        [Fact]
+        public void ARiserBranchGetsTheRiserTee()
+        {
+            string model = "duct 1 rect 800 400 0,0,3000 10000,0,3000\nduct 2 rect 400 400 5000,0,3500 5000,0,6000\n";
+            Document doc = Run(model, ConnSelectStyle.Tee, ConnectDuctStyle.T斜ShapeTee, true, "1 3000 0 3000\n1 7000 0 3000\n2\n");
+            Joined(doc, "RE矩形斜三通-T形", 3);
+        }
+
+        [Fact]
         public void CrossFromTheRoutingPreferencesWhenStandardIsTicked()
         {
-            string model = "duct 1 rect 800 400 0,0,3000 10000,0,3000\nduct 2 rect 800 400 5000,-5000,3000 5000,5000,3000\nrouting rect Crosses 矩形四通\n";
+            string model = Cross + "routing rect Crosses 矩形四通\n";
             Directory.CreateDirectory(ConfigHome);
             File.WriteAllText(Path.Combine(ConfigHome, "矩形四通.rfa"), "category DuctFitting\nparttype Cross\n"
                 + "connector 1 origin -500,0,0 z -1,0,0 x 0,-1,0 rect 800 400\nconnector 2 origin 500,0,0 z 1,0,0 x 0,1,0 rect 800 400\n"
@@ -227,6 +244,31 @@ namespace DuctConnectOperation.Tests
             Assert.Single(Ducts(doc), d => d.Id.IntegerValue == 1 && d.ConnectorManager.Lookup(1).Origin.IsAlmostEqualTo(Mm(10000, 0, 3000), 1e-6));
             Assert.Equal(2, Ducts(doc).Count);
             Assert.Contains("风管长度不足，无法放置管件！", messages);
+        }
+
+        /// <summary>
+        /// A join that places nothing rolls back and says why: the placement's reason when the fitting does not fit,
+        /// the missing fitting when "standard" is ticked and the duct type has no rule of that group.
+        /// </summary>
+        [Theory]
+        [InlineData(ConnSelectStyle.Elbow, ConnectDuctStyle.shortElbow, false, "rect 800 400", "1\n2\n", "两根风管平行，无法相交连接！")]
+        [InlineData(ConnSelectStyle.Reduce, ConnectDuctStyle.变径管, false, "rect 500 300", "1\n2\n", "变径连接需要同一直线上的两根风管！")]
+        [InlineData(ConnSelectStyle.Round, ConnectDuctStyle.天圆地方, false, "round 400", "1\n2\n", "变径连接需要同一直线上的两根风管！")]
+        [InlineData(ConnSelectStyle.Round, ConnectDuctStyle.天圆地方, true, "round 400", "1\n2\n", "错误提示:管段和尺寸中未找到风管方圆变首数。")]
+        [InlineData(ConnSelectStyle.Reduce, ConnectDuctStyle.变径管, true, "rect 500 300", "1\n2\n", "错误提示:管段和尺寸中未找到风管首数。")]
+        [InlineData(ConnSelectStyle.Elbow, ConnectDuctStyle.shortElbow, true, Elbow, "1 2\n", "配置中没有指定管件")]
+        [InlineData(ConnSelectStyle.Tee, ConnectDuctStyle.等角TeeF, true, Main, "1 2\n", "未找到可用申铝风管异径弯头！")]
+        [InlineData(ConnSelectStyle.Cross, ConnectDuctStyle.直交圆四通, true, Cross, "1 2\n", "一管多用风管类型未载入！")]
+        public void AJoinThatPlacesNothingSaysWhy(ConnSelectStyle conn, ConnectDuctStyle style, bool standard, string model, string picks, string message)
+        {
+            // A size alone: a duct offset beside and parallel to duct 1.
+            if (!model.StartsWith("duct"))
+            {
+                model = "duct 1 rect 800 400 0,0,3000 5000,0,3000\nduct 2 " + model + " 6000,2000,3000 10000,2000,3000\n";
+            }
+            Document doc = Run(model, conn, style, !picks.Contains(" "), picks, standard);
+            Assert.Empty(Fittings(doc));
+            Assert.Equal(new[] { message }, messages);
         }
 
         [Fact]
