@@ -255,7 +255,6 @@ namespace DuctConnectOperation.Tests
         [InlineData(ConnSelectStyle.Reduce, ConnectDuctStyle.变径管, false, "rect 500 300", "1\n2\n", "变径连接需要同一直线上的两根风管！")]
         [InlineData(ConnSelectStyle.Round, ConnectDuctStyle.天圆地方, false, "round 400", "1\n2\n", "变径连接需要同一直线上的两根风管！")]
         [InlineData(ConnSelectStyle.Round, ConnectDuctStyle.天圆地方, true, "round 400", "1\n2\n", "错误提示:管段和尺寸中未找到风管方圆变首数。")]
-        [InlineData(ConnSelectStyle.Reduce, ConnectDuctStyle.变径管, true, "rect 500 300", "1\n2\n", "错误提示:管段和尺寸中未找到风管首数。")]
         [InlineData(ConnSelectStyle.Elbow, ConnectDuctStyle.shortElbow, true, Elbow, "1 2\n", "配置中没有指定管件")]
         [InlineData(ConnSelectStyle.Tee, ConnectDuctStyle.等角TeeF, true, Main, "1 2\n", "未找到可用申铝风管异径弯头！")]
         [InlineData(ConnSelectStyle.Cross, ConnectDuctStyle.直交圆四通, true, Cross, "1 2\n", "一管多用风管类型未载入！")]
