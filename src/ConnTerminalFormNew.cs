@@ -274,9 +274,9 @@ namespace WelviVio.HVAC
         /// </summary>
         private void Main_MouseLeave(object sender, EventArgs e)
         {
-            // Cursor.Position is in screen coordinates while ClientRectangle is in client
-            // coordinates, so this check compares the two as they stand.
-            if (!this.ClientRectangle.Contains(Cursor.Position))
+            // Cursor.Position is in screen coordinates, so it is turned into client coordinates
+            // before it is tested against ClientRectangle.
+            if (!this.ClientRectangle.Contains(this.PointToClient(Cursor.Position)))
             {
                 SendMessage(HYDuctConnectTerminal.hWndRevit.Handle, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);//将运算权限交还给主成序
             }
