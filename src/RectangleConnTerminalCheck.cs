@@ -459,15 +459,16 @@ namespace WelviVio.HVAC
 						if (isFirst)
 						{
 							// The first duct is taken even if its distance is -1. Later ducts
-							// replace it only with a distance that is not -1 and is strictly
-							// smaller, so on equal distances the earlier duct wins.
+							// replace it with a distance that is not -1 and is strictly smaller,
+							// or that is not -1 while the kept one is, so on equal distances the
+							// earlier duct wins.
 							minDistance = this.GetTerminalDuctDistance(terminal, ducts[i]);
 							duct = ducts[i];
 						}
 						else
 						{
 							distance = this.GetTerminalDuctDistance(terminal, ducts[i]);
-							bool isCloser = distance != -1.0 && distance < minDistance;
+							bool isCloser = distance != -1.0 && (distance < minDistance || minDistance == -1.0);
 							if (isCloser)
 							{
 								minDistance = this.GetTerminalDuctDistance(terminal, ducts[i]);
