@@ -217,8 +217,13 @@ namespace WelviVio.HVAC
                     if (location == (int)DuctConnectionLocation.Not && !string.IsNullOrEmpty(str))
                     {
                         frmConnAlign = new FormConnAlign();
+                        // A dismissed alignment dialog clears the cover-check text, so the pass is
+                        // a quiet no-op as in the other styles.
                         if (frmConnAlign.ShowDialog() != DialogResult.OK)
+                        {
+                            str = string.Empty;
                             break;
+                        }
                         success = instance.DuctConnectAirTerminalTakeOff(duct, terminals[0], ref str, frmConnAlign.AlignType);
                     }
                     else
