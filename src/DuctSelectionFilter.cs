@@ -1,3 +1,4 @@
+using System;
 using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.DB.Plumbing;
@@ -180,12 +181,11 @@ namespace WelviVio.HVAC
                 Connector conn = HYRevitTools.GetElementConnector(Domain.DomainHvac, elem);
 
 
-                // X、Y向基准方向余弦完全为0
+                // X、Y向基准方向余弦为0
                 XYZ zBasis = conn.CoordinateSystem.BasisZ;
-                // Exact floating-point comparison: a connector whose Z axis is tilted even
-                // slightly, such as (1e-9, 0, 1), fails this test. It passes only when the axis
-                // lies along global Z, up or down.
-                if (zBasis.X == 0 && zBasis.Y == 0 && zBasis.Z != 0)
+                // X and Y are compared with a 1e-9 tolerance, so rounding such as (1e-12, 0, 1)
+                // still passes. It passes only when the axis lies along global Z, up or down.
+                if (Math.Abs(zBasis.X) < 1e-9 && Math.Abs(zBasis.Y) < 1e-9 && zBasis.Z != 0)
                 {
                     return true;
                 }
@@ -250,10 +250,10 @@ namespace WelviVio.HVAC
 
                 // Z向基准方向余弦为0
                 XYZ zBasis = conn.CoordinateSystem.BasisZ;
-                // The axis must lie exactly in the XY plane, so (0.7, 0.7, 0) passes and (1, 0,
-                // 1e-9) fails. Because of the exact comparison, a terminal can match neither the
-                // horizontal filter nor this one.
-                if (zBasis.Z == 0)
+                // The axis must lie in the XY plane within a 1e-9 tolerance, so (0.7, 0.7, 0) and
+                // (1, 0, 1e-12) pass. A tilted terminal matches neither the horizontal filter nor
+                // this one.
+                if (Math.Abs(zBasis.Z) < 1e-9)
                 {
                     return true;
                 }
@@ -367,9 +367,9 @@ namespace WelviVio.HVAC
 
                 // 判断：Z方向余弦不为0，X、Y方向余弦为0.
                 XYZ zBasis = conn.CoordinateSystem.BasisZ;
-                // This is the same exact Z-axis test used by
-                // DuctTerminalHorizontalSelectionFilter; the two checks must be changed together.
-                if (zBasis.X == 0 && zBasis.Y == 0 && zBasis.Z != 0)
+                // This is the same Z-axis test used by DuctTerminalHorizontalSelectionFilter;
+                // the two checks must be changed together.
+                if (Math.Abs(zBasis.X) < 1e-9 && Math.Abs(zBasis.Y) < 1e-9 && zBasis.Z != 0)
                 {
                     return true;
                 }
@@ -431,9 +431,9 @@ namespace WelviVio.HVAC
 
                 // Z方向余弦为0
                 XYZ zBasis = conn.CoordinateSystem.BasisZ;
-                // This is the same exact zero-Z test used by DuctTerminalVerticalSelectionFilter;
+                // This is the same zero-Z test used by DuctTerminalVerticalSelectionFilter;
                 // the two checks must be changed together.
-                if (zBasis.Z == 0)
+                if (Math.Abs(zBasis.Z) < 1e-9)
                 {
                     return true;
                 }
