@@ -100,6 +100,7 @@ namespace WelviVio.HVAC
                     int ictimes = varCommandJournalData.GetIntValue("CICNT");
                     if (i >= ictimes)
                     {
+                        terminalForm.Close();
                         break;
                     }
                 }
