@@ -112,7 +112,9 @@ namespace WelviVio.HVAC
                     try
                     {
                         trans.Start();
-                        strErrorTips = "";
+                        // A replayed pass starts from the message its pick gave when recorded
+                        // (CISELERR), so a pass that ended there is skipped again.
+                        strErrorTips = varCommandJournalData.GetValueByKey("CISELERR" + i.ToString());
 
                         //选择模式
                         int iSelectMode = 0;
@@ -162,10 +164,12 @@ namespace WelviVio.HVAC
                                     terminalForm.groupBox1.Enabled = true;
                                     terminalForm.hyGroupBoxBlackSide2.Enabled = true;
 
-                                    // In replay the pick is skipped, so strErrorTips stays empty.
+                                    // In replay the pick is skipped, so strErrorTips keeps the
+                                    // recorded message.
                                     if (!varCommandJournalData.BeReplay)
                                     {
                                         strErrorTips = check.SelectBatchConnElementSet(selection, ref selDuct, ref listSelTerminal, ref xyzPoint);
+                                        varCommandJournalData.WriteMapData("CISELERR" + i.ToString(), strErrorTips);
                                     }
                                     if (!string.IsNullOrEmpty(strErrorTips))
                                     {
@@ -262,6 +266,7 @@ namespace WelviVio.HVAC
                                     if (!varCommandJournalData.BeReplay)
                                     {
                                         strErrorTips = check.SelectBatchConnElementSet(selection, ref listSelLateralDuct, ref listSelTerminal);
+                                        varCommandJournalData.WriteMapData("CISELERR" + i.ToString(), strErrorTips);
                                     }
                                     if (!string.IsNullOrEmpty(strErrorTips))
                                     {
@@ -306,6 +311,7 @@ namespace WelviVio.HVAC
                                     if (!varCommandJournalData.BeReplay)
                                     {
                                         strErrorTips = check.SelectBatchConnElementSet(selection, ref listSelBranchDuct, ref listSelTerminal);
+                                        varCommandJournalData.WriteMapData("CISELERR" + i.ToString(), strErrorTips);
                                     }
                                     if (!string.IsNullOrEmpty(strErrorTips))
                                     {
@@ -359,6 +365,7 @@ namespace WelviVio.HVAC
                                     if (!varCommandJournalData.BeReplay)
                                     {
                                         strErrorTips = check.SelectBatchConnElementSet(selection, ref listSelTakeOffDuct, ref listSelTerminal);
+                                        varCommandJournalData.WriteMapData("CISELERR" + i.ToString(), strErrorTips);
                                     }
                                     if (!string.IsNullOrEmpty(strErrorTips))
                                     {
@@ -451,6 +458,7 @@ namespace WelviVio.HVAC
                                     if (!varCommandJournalData.BeReplay)
                                     {
                                         strErrorTips = check.SelectBatchConnElementSetFinish(doc, selection, ref selDuct, ref listSelTerminal, ref xyzPointWrite);
+                                        varCommandJournalData.WriteMapData("CISELERR" + i.ToString(), strErrorTips);
                                     }
                                     if (!string.IsNullOrEmpty(strErrorTips))
                                     {
@@ -530,6 +538,7 @@ namespace WelviVio.HVAC
                                     if (!varCommandJournalData.BeReplay)
                                     {
                                         strErrorTips = check.SelectBatchConnElementSet(doc, selection, ref listSelDuct1, ref listSelTerminal);
+                                        varCommandJournalData.WriteMapData("CISELERR" + i.ToString(), strErrorTips);
                                     }
                                     if (!string.IsNullOrEmpty(strErrorTips))
                                     {
@@ -570,6 +579,7 @@ namespace WelviVio.HVAC
                                     if (!varCommandJournalData.BeReplay)
                                     {
                                         strErrorTips = check.SelectBatchConnElementSet(doc, selection, ref listSelDuct2, ref listSelTerminal);
+                                        varCommandJournalData.WriteMapData("CISELERR" + i.ToString(), strErrorTips);
                                     }
                                     if (!string.IsNullOrEmpty(strErrorTips))
                                     {
@@ -620,6 +630,7 @@ namespace WelviVio.HVAC
                                     if (!varCommandJournalData.BeReplay)
                                     {
                                         strErrorTips = check.SelectBatchConnElementSet(doc, selection, ref listSelDuct3, ref listSelTerminal);
+                                        varCommandJournalData.WriteMapData("CISELERR" + i.ToString(), strErrorTips);
                                     }
                                     if (!string.IsNullOrEmpty(strErrorTips))
                                     {
@@ -796,6 +807,7 @@ namespace WelviVio.HVAC
             if (!varCommandJournalData.BeReplay)
             {
                 strErrorTips = pickTerminalAndDuct(terminalForm, out ductSel, out listSelTerminal, out iConnectType, out xyzPoint, i);
+                varCommandJournalData.WriteMapData("CISELERR" + i.ToString(), strErrorTips);
                 varCommandJournalData.WriteDuctValue("CIPTDR" + i.ToString(), ductSel);
                 varCommandJournalData.WriteTerminals(listSelTerminal, i, "CIBTTSL");
                 varCommandJournalData.WritePointValue("CIPTPT" + i.ToString(), xyzPoint);
@@ -803,6 +815,7 @@ namespace WelviVio.HVAC
             }
             else
             {
+                strErrorTips = varCommandJournalData.GetValueByKey("CISELERR" + i.ToString());
                 ductSel = varCommandJournalData.GetDuctValue("CIPTDR" + i.ToString());
                 varCommandJournalData.GetTerminals(ref listSelTerminal, i, "CIBTTSL");
                 xyzPoint = varCommandJournalData.GetPointValue("CIPTPT" + i.ToString());

@@ -317,7 +317,7 @@ namespace DuctConnectOperation.Tests
             Save("TakeOff", "2");
             journal.Clear();
             recorded = Load(model);
-            Run(new HYDuctConnectTerminal(), recorded, "4\n41\nesc\n", journal);
+            Run(new HYDuctConnectTerminal(), recorded, "1 6000 0 3000\n22\n4\n41\nesc\n", journal);
             Save("TakeOff", "0");
             replayed = Load(model);
             Run(new HYDuctConnectTerminal(), replayed, "", new Dictionary<string, string>(journal));
@@ -332,6 +332,15 @@ namespace DuctConnectOperation.Tests
             replayed = Load(model);
             Assert.Equal(Result.Succeeded, Run(new HYDuctConnectTerminal(), replayed, "", new Dictionary<string, string>(journal)));
             Assert.Equal(new[] { "圆形风管侧接" }, Joined(replayed, 21, 10000));
+            Assert.Equal(Print(recorded), Print(replayed));
+
+            Save("Fitting", "0");
+            journal.Clear();
+            recorded = Load(model);
+            Run(new HYDuctConnectTerminal(), recorded, "11 12\n1 11 12\n1 0 0 3000\nesc\n", journal);
+            replayed = Load(model);
+            Assert.Equal(Result.Succeeded, Run(new HYDuctConnectTerminal(), replayed, "", new Dictionary<string, string>(journal)));
+            Assert.Single(messages);
             Assert.Equal(Print(recorded), Print(replayed));
         }
 
