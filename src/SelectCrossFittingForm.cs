@@ -526,7 +526,8 @@ namespace WelviVio.HVAC
 		/// <summary>
 		/// The tabs differ in height: tabPage2's groups are 256 high and tabPage1's are 225. The
 		/// tab control and the form are resized to fit. SelectedIndexChanged does not fire for the
-		/// designer's initial index 0, so the form starts at tabPage1's size.
+		/// designer's initial index 0, so the form starts at tabPage1's size. ductConn and
+		/// listConnParam take the shown tab's style and sizes.
 		/// </summary>
 		private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
 		{
@@ -541,6 +542,7 @@ namespace WelviVio.HVAC
 				tabControl.Size = new Size(Convert.ToInt32(467 * fxDpi), Convert.ToInt32(300 * fyDpi));
 				Size = new Size(Convert.ToInt32(493 * fxDpi), Convert.ToInt32(347 * fyDpi));
 				magicWindApplicationObject.SetTextBoxEnabled(grbRectangleWidth, button);
+				ductConn = DisplayedConnectStyle;
 			}
 			if (tabControl.SelectedTab.Name == "tabPage1")
 			{
@@ -548,11 +550,13 @@ namespace WelviVio.HVAC
 				tabControl.Size = new Size(Convert.ToInt32(467 * fxDpi), Convert.ToInt32(267 * fyDpi));
 				Size = new Size(Convert.ToInt32(493 * fxDpi), Convert.ToInt32(312 * fyDpi));
 				magicWindApplicationObject.SetTextBoxEnabled(grbShape0, button);
+				ductConn = DisplayedConnectStyle2;
 			}
 			if (button != null)
 			{
 				magicWindApplicationObject.SelectButton(button);
 			}
+			label_TextChanged(sender, e);
 		}
 
 		/// <summary>

@@ -193,7 +193,7 @@ namespace WelviVio.HVAC
             {
                 rightConn.ChangeButtnBackColor2(this.grpRectElbow, b);
                 connectStyle = rightConn.GetConnectStyle(b);
-                // ductConn always follows the last click on either tab, while connectStyle and
+                // ductConn follows the last click and the tab shown, while connectStyle and
                 // connectStyle2 each keep the choice for their own shape.
                 this.ductConn = connectStyle;
                 this.listConnParam = rightConn.GetGroupboxTextBoxList(this.grpRectElbow, b);
@@ -272,9 +272,8 @@ namespace WelviVio.HVAC
                 c.WriteDuctShapeStyle("0");
                 con1 = this.grpRoundElbow;
             }
-            // The button is looked up from ductConn, which holds whichever style was last chosen
-            // on either tab, and is searched in the group of the tab that is showing when the form
-            // closes.
+            // The button is looked up from ductConn, the style of the tab that is showing when the
+            // form closes, and is searched in that tab's group.
             Button button = rightConn.GetButtonByConnStyle2(this.ductConn, con1);
             TextBox textBox = rightConn.GetTextNullTextBox(con1, button);
             // A non-null result means a required text box in the chosen fitting's group is empty,
@@ -341,16 +340,20 @@ namespace WelviVio.HVAC
             {
                 useButton = rightConn.GetButtonByConnStyle2(this.connectStyle2, this.grpRoundElbow);
                 rightConn.SetTextBoxEnabled(this.grpRoundElbow, useButton);
+                this.ductConn = this.connectStyle2;
             }
             if (tabControl.SelectedTab.Name == "tabPage1")//矩形风管的弯头
             {
                 useButton = rightConn.GetButtonByConnStyle2(this.connectStyle, this.grpRectElbow);
                 rightConn.SetTextBoxEnabled(this.grpRectElbow, useButton);
+                this.ductConn = this.connectStyle;
             }
             if (useButton != null)
             {
                 rightConn.SelectButton(useButton);
             }
+            // The dialog's output follows the tab shown: its style above, its sizes here.
+            TextBox_TextChanged(o, s);
         }
 
 
@@ -405,8 +408,8 @@ namespace WelviVio.HVAC
             { con1 = this.grpRectElbow; }
             if (this.tabControl.SelectedTab.Name == "tabPage2")
             { con1 = this.grpRoundElbow; }
-            // ductConn may belong to the other shape if the tab changed without a click, and then
-            // the lookup in con1 may find no button.
+            // ductConn is the style of the tab shown; the lookup in con1 finds no button when that
+            // tab has no style chosen.
             Button button = rightConn.GetButtonByConnStyle2(ductConn, con1);
             this.listConnParam = rightConn.GetGroupboxTextBoxList(con1, button);
         }

@@ -471,13 +471,13 @@ namespace WelviVio.HVAC
             WinDPIManager.GetWinFormXYDpi(ref fxDpi, ref fyDpi);
             if (control.SelectedTab.Name == RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(14390))
             {
-                // The button is found from the tab's own stored style rather than ductConn.
-                // ductConn is not changed here, so it keeps the previous tab's style until a
-                // button is clicked.
+                // The button is found from the tab's own stored style, which ductConn then takes,
+                // so the dialog's output follows the tab shown.
                 button = this.connectManage.GetButtonByConnStyle2(this.roundTeeStyle, this.grpRound);
                 control.Size = new Size(Convert.ToInt32(0x1d3 * fxDpi), Convert.ToInt32(270 * fyDpi));
                 base.Size = new Size(Convert.ToInt32(0x1ee * fxDpi), Convert.ToInt32(0x13b * fyDpi));
                 this.connectManage.SetTextBoxEnabled(this.grpRound, button);
+                this.ductConn = this.roundTeeStyle;
             }
             if (control.SelectedTab.Name == RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(14408))
             {
@@ -485,11 +485,14 @@ namespace WelviVio.HVAC
                 control.Size = new Size(Convert.ToInt32(0x1d3 * fxDpi), Convert.ToInt32(0x1c4 * fyDpi));
                 base.Size = new Size(Convert.ToInt32(0x1ee * fxDpi), Convert.ToInt32(0x1f1 * fyDpi));
                 this.connectManage.SetTextBoxEnabled(this.grpRectangular, button);
+                this.ductConn = this.rectTeeStyle;
             }
             if (button != null)
             {
                 this.connectManage.SelectButton(button);
             }
+            // listConnParam follows the tab shown too.
+            this.TextBox_TextChanged(o, s);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -533,8 +536,8 @@ namespace WelviVio.HVAC
             {
                 currentBox = this.grpRound;
             }
-            // If ductConn belongs to the other shape, the lookup in this tab's box may return
-            // null, and the list is rebuilt from that.
+            // ductConn is the style of the tab shown; when that tab has none chosen the lookup
+            // returns null and the list is rebuilt from that.
             Button buttonByConnStyle2 = this.connectManage.GetButtonByConnStyle2(this.ductConn, currentBox);
             this.listConnParam = this.connectManage.GetGroupboxTextBoxList(currentBox, buttonByConnStyle2);
         }

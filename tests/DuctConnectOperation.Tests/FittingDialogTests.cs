@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows.Forms;
 using WelviVio.HVAC;
 using Xunit;
@@ -77,6 +78,20 @@ namespace DuctConnectOperation.Tests
             Assert.Equal(ConnectDuctStyle.插接四通, next.ductConn);
             Assert.True(IsChosen(next, "btnShape_RL2"));
             Assert.Equal("800", Get<TextBox>(next, "txtDuctR3R2R1").Text);
+        }
+
+        [Theory]
+        [InlineData("elbow", "tabControl", ConnectDuctStyle.arcRoundElbow, 1)]
+        [InlineData("tee", "tabControl", ConnectDuctStyle.一般TeeF, 1)]
+        [InlineData("cross", "tabControl1", ConnectDuctStyle.直交四通, 4)]
+        public void OtherTabHandsBackItsOwnStyleAndSizes(string kind, string tabs, ConnectDuctStyle style, int sizes)
+        {
+            Form dialog = Open(kind == "elbow" ? new SelectElbowFittingForm(false, Icons)
+                : kind == "tee" ? new SelectTeeFittingForm(false, Icons) : (Form)new SelectCrossFittingForm(false, Icons));
+            Get<TabControl>(dialog, tabs).SelectedIndex = 1;
+            Pump();
+            Assert.Equal(style, Get<ConnectDuctStyle>(dialog, "ductConn"));
+            Assert.Equal(sizes, Get<List<string>>(dialog, "listConnParam").Count);
         }
 
         [Fact]
