@@ -47,10 +47,10 @@ namespace WelviVio.HVAC
             {
                 this.RB_Straight.Checked = true;
             }
-            // An empty saved value falls back to the first list item. A value not in the list
-            // leaves the designer's selection unchanged.
-            this.comboBoxCurvature.SelectedItem = string.IsNullOrEmpty(backCurvature) ? "顺水" : backCurvature;
-            this.comboBoxAngle.SelectedItem = string.IsNullOrEmpty(backAngle) ? "无弯头" : backAngle;
+            // An empty saved value, or one not in the list, falls back to the first list item, so
+            // closing always finds an item selected.
+            this.comboBoxCurvature.SelectedItem = this.comboBoxCurvature.Items.Contains(backCurvature ?? "") ? backCurvature : "顺水";
+            this.comboBoxAngle.SelectedItem = this.comboBoxAngle.Items.Contains(backAngle ?? "") ? backAngle : "无弯头";
         }
 
         private void SelectForm_Load(object sender, EventArgs e)
