@@ -126,8 +126,9 @@ namespace WelviVio.HVAC
             // 如果值为空，直接使用默认值
             if (readStr[0] == null || readStr[0] == "")
             {
-                // If nothing is stored, the ratio defaults to 0.7.
-                this.reduceValueTextBox.Text = "0.7"; // 窗体改变数值
+                // If nothing is stored, the length (whole millimetres, as the box takes them)
+                // defaults to 200, as ReduceConnOperation's does.
+                this.reduceValueTextBox.Text = "200"; // 窗体改变数值
                 return;
             }
 

@@ -135,6 +135,7 @@ namespace DuctConnectOperation.Tests
         {
             var dialog = Open(new SelectReduceFittingForm("", true, Icons));
             Click(dialog, "reduceFittingButton");
+            Assert.Equal("200", Get<TextBox>(dialog, "reduceValueTextBox").Text);
             Type(dialog, "reduceValueTextBox", "5");
             Assert.Equal(ConnectDuctStyle.变径管, dialog.ductConn);
             Assert.Equal(new[] { "5" }, dialog.listConnParam);
