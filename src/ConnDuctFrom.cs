@@ -346,7 +346,7 @@ namespace WelviVio.HVAC
         /// <param name="e"></param>
         private void ConnDuctFrom_MouseLeave(object sender, EventArgs e)
         {
-            if (!this.ClientRectangle.Contains(Control.MousePosition))
+            if (!this.ClientRectangle.Contains(this.PointToClient(Control.MousePosition)))
             {
                 const int WM_SETFOCUS = 0x0007;
                 SendMessage(HYDuctFittingConnect.hWndRevit.Handle, WM_SETFOCUS, IntPtr.Zero, IntPtr.Zero);
@@ -363,7 +363,7 @@ namespace WelviVio.HVAC
         /// <param name="e"></param>
         private void ConnDuctFrom_Leave(object sender, EventArgs e)
         {
-            if (!this.ClientRectangle.Contains(Control.MousePosition))
+            if (!this.ClientRectangle.Contains(this.PointToClient(Control.MousePosition)))
             {
                 const int WM_SETFOCUS = 0x0007;
                 SendMessage(HYDuctFittingConnect.hWndRevit.Handle, WM_SETFOCUS, IntPtr.Zero, IntPtr.Zero);
