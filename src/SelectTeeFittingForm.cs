@@ -454,6 +454,7 @@ namespace WelviVio.HVAC
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SelectTeeFittingForm_KeyDown(object o, KeyEventArgs s)
         {
+            HYMessageBox.Show(s.KeyCode.ToString());
             if ((s.KeyCode == Keys.Escape) || (s.KeyCode == Keys.Space))
             {
                 base.Close();
