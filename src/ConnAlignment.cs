@@ -673,8 +673,8 @@ namespace WelviVio.HVAC
                 if (width != null)
                 {
                     width.Set(conn.Width);
-                    width = fi.GetParameter("风管高度-接连接件" + tempConn.Id);
-                    if (width != null) width.Set(conn.Height);
+                    var height = fi.GetParameter("风管高度-接连接件" + tempConn.Id);
+                    if (height != null) height.Set(conn.Height);
                 }
 
                 // Only the first duct connector drives the translation of the fitting. The rest
@@ -1061,8 +1061,8 @@ namespace WelviVio.HVAC
                 if (width != null)
                 {
                     width.Set(conn.Width);
-                    width = fi.GetParameter("风管高度-接连接件" + tempConn.Id);
-                    if (width != null) width.Set(conn.Height);
+                    var height = fi.GetParameter("风管高度-接连接件" + tempConn.Id);
+                    if (height != null) height.Set(conn.Height);
                 }
 
                 if (m0 == 0)
