@@ -17,7 +17,7 @@ namespace DuctConnectOperation.Tests
     /// </summary>
     public class TeeCrossPlacementTests
     {
-        internal const string Models = "view FloorPlan L1\nlevel L1 0\n";
+        internal const string PlanAndLevel = "view FloorPlan L1\nlevel L1 0\n";
 
         private const string RectBranches = "duct 2 rect 400 200 5000,500,3000 5000,5000,3000\nduct 3 rect 400 200 5000,-500,3000 5000,-5000,3000\n";
 
@@ -27,11 +27,11 @@ namespace DuctConnectOperation.Tests
         // "apart": the main is two ducts, 1 and 5, with a gap at x = 5000; "3D": no view level.
         private static readonly Dictionary<string, string> Model = new Dictionary<string, string>
         {
-            ["rect"] = Models + "duct 1 rect 800 400 0,0,3000 10000,0,3000\n" + RectBranches,
-            ["round"] = Models + "duct 1 round 400 0,0,3000 10000,0,3000\n" + RoundBranches,
-            ["rect apart"] = Models + "duct 1 rect 800 400 0,0,3000 4500,0,3000\nduct 5 rect 800 400 5500,0,3000 10000,0,3000\n" + RectBranches,
+            ["rect"] = PlanAndLevel + "duct 1 rect 800 400 0,0,3000 10000,0,3000\n" + RectBranches,
+            ["round"] = PlanAndLevel + "duct 1 round 400 0,0,3000 10000,0,3000\n" + RoundBranches,
+            ["rect apart"] = PlanAndLevel + "duct 1 rect 800 400 0,0,3000 4500,0,3000\nduct 5 rect 800 400 5500,0,3000 10000,0,3000\n" + RectBranches,
             ["rect 3D"] = "view ThreeD\nlevel L1 0\nlevel L2 2500\nduct 1 rect 800 400 0,0,3000 10000,0,3000\n" + RectBranches,
-            ["round apart"] = Models + "duct 1 round 400 0,0,3000 4500,0,3000\nduct 5 round 400 5500,0,3000 10000,0,3000\n" + RoundBranches,
+            ["round apart"] = PlanAndLevel + "duct 1 round 400 0,0,3000 4500,0,3000\nduct 5 round 400 5500,0,3000 10000,0,3000\n" + RoundBranches,
         };
 
         // Picks as "id@x,y" in mm at z = 3000; duct 1 is the main in every model.
