@@ -71,7 +71,7 @@ namespace WelviVio.HVAC
             this.btnRound.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnRound.ImageAlign = System.Drawing.ContentAlignment.TopLeft;
             this.btnRound.Location = new System.Drawing.Point(7, 334);
-            this.btnRound.Name = "qLBDJhRwZR";
+            this.btnRound.Name = "btnRound";
             this.btnRound.Size = new System.Drawing.Size(100, 100);
             this.btnRound.TabIndex = 6;
             this.btnRound.Text = "";
@@ -88,7 +88,7 @@ namespace WelviVio.HVAC
             this.btnReduce.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnReduce.ImageAlign = System.Drawing.ContentAlignment.TopLeft;
             this.btnReduce.Location = new System.Drawing.Point(111, 228);
-            this.btnReduce.Name = "aWRDNnqqfo";
+            this.btnReduce.Name = "btnReduce";
             this.btnReduce.Size = new System.Drawing.Size(100, 100);
             this.btnReduce.TabIndex = 5;
             this.btnReduce.Text = "";
@@ -105,7 +105,7 @@ namespace WelviVio.HVAC
             this.btnBack.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnBack.ImageAlign = System.Drawing.ContentAlignment.TopLeft;
             this.btnBack.Location = new System.Drawing.Point(7, 228);
-            this.btnBack.Name = "gg2DTtOZFE";
+            this.btnBack.Name = "btnBack";
             this.btnBack.Size = new System.Drawing.Size(100, 100);
             this.btnBack.TabIndex = 4;
             this.btnBack.Text = "";
@@ -122,7 +122,7 @@ namespace WelviVio.HVAC
             this.btnLateral.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnLateral.ImageAlign = System.Drawing.ContentAlignment.TopLeft;
             this.btnLateral.Location = new System.Drawing.Point(111, 124);
-            this.btnLateral.Name = "J8HDn21nf5";
+            this.btnLateral.Name = "btnLateral";
             this.btnLateral.Size = new System.Drawing.Size(100, 100);
             this.btnLateral.TabIndex = 3;
             this.btnLateral.Text = "";
@@ -139,7 +139,7 @@ namespace WelviVio.HVAC
             this.btnCross.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnCross.ImageAlign = System.Drawing.ContentAlignment.TopLeft;
             this.btnCross.Location = new System.Drawing.Point(7, 124);
-            this.btnCross.Name = "Ks2DxS1E5M";
+            this.btnCross.Name = "btnCross";
             this.btnCross.Size = new System.Drawing.Size(100, 100);
             this.btnCross.TabIndex = 2;
             this.btnCross.Text = "";
@@ -156,7 +156,7 @@ namespace WelviVio.HVAC
             this.btnTee.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnTee.ImageAlign = System.Drawing.ContentAlignment.TopLeft;
             this.btnTee.Location = new System.Drawing.Point(111, 21);
-            this.btnTee.Name = "pBWDA2QaVr";
+            this.btnTee.Name = "btnTee";
             this.btnTee.Size = new System.Drawing.Size(100, 100);
             this.btnTee.TabIndex = 1;
             this.btnTee.Text = "";
@@ -173,7 +173,7 @@ namespace WelviVio.HVAC
             this.btnElbow.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnElbow.ImageAlign = System.Drawing.ContentAlignment.TopLeft;
             this.btnElbow.Location = new System.Drawing.Point(7, 20);
-            this.btnElbow.Name = "QaGDOSHEOf";
+            this.btnElbow.Name = "btnElbow";
             this.btnElbow.Size = new System.Drawing.Size(100, 100);
             this.btnElbow.TabIndex = 0;
             this.btnElbow.Text = "";
@@ -259,7 +259,7 @@ namespace WelviVio.HVAC
             this.picRound.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("picRound.BackgroundImage")));
             this.picRound.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.picRound.Location = new System.Drawing.Point(87, 334);
-            this.picRound.Name = "rwDDyVsQsO";
+            this.picRound.Name = "picRound";
             this.picRound.Size = new System.Drawing.Size(20, 100);
             this.picRound.TabIndex = 21;
             this.picRound.TabStop = false;
@@ -271,7 +271,7 @@ namespace WelviVio.HVAC
             this.picReduce.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("picReduce.BackgroundImage")));
             this.picReduce.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.picReduce.Location = new System.Drawing.Point(191, 228);
-            this.picReduce.Name = "VaNDfGBRNL";
+            this.picReduce.Name = "picReduce";
             this.picReduce.Size = new System.Drawing.Size(20, 100);
             this.picReduce.TabIndex = 20;
             this.picReduce.TabStop = false;
@@ -283,7 +283,7 @@ namespace WelviVio.HVAC
             this.picBack.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("picBack.BackgroundImage")));
             this.picBack.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.picBack.Location = new System.Drawing.Point(87, 228);
-            this.picBack.Name = "f5bDefGIVp";
+            this.picBack.Name = "picBack";
             this.picBack.Size = new System.Drawing.Size(20, 100);
             this.picBack.TabIndex = 19;
             this.picBack.TabStop = false;
@@ -295,7 +295,7 @@ namespace WelviVio.HVAC
             this.picLateral.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("picLateral.BackgroundImage")));
             this.picLateral.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.picLateral.Location = new System.Drawing.Point(191, 124);
-            this.picLateral.Name = "rBkDYZsyFB";
+            this.picLateral.Name = "picLateral";
             this.picLateral.Size = new System.Drawing.Size(20, 100);
             this.picLateral.TabIndex = 18;
             this.picLateral.TabStop = false;
@@ -307,7 +307,7 @@ namespace WelviVio.HVAC
             this.picCross.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("picCross.BackgroundImage")));
             this.picCross.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.picCross.Location = new System.Drawing.Point(87, 124);
-            this.picCross.Name = "aSQDURvmjm";
+            this.picCross.Name = "picCross";
             this.picCross.Size = new System.Drawing.Size(20, 100);
             this.picCross.TabIndex = 17;
             this.picCross.TabStop = false;
@@ -319,7 +319,7 @@ namespace WelviVio.HVAC
             this.picTee.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("picTee.BackgroundImage")));
             this.picTee.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.picTee.Location = new System.Drawing.Point(191, 21);
-            this.picTee.Name = "BTVD1WsgN1";
+            this.picTee.Name = "picTee";
             this.picTee.Size = new System.Drawing.Size(20, 100);
             this.picTee.TabIndex = 16;
             this.picTee.TabStop = false;
@@ -331,7 +331,7 @@ namespace WelviVio.HVAC
             this.picElbow.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("picElbow.BackgroundImage")));
             this.picElbow.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.picElbow.Location = new System.Drawing.Point(87, 20);
-            this.picElbow.Name = "wX5DvIy2Fj";
+            this.picElbow.Name = "picElbow";
             this.picElbow.Size = new System.Drawing.Size(20, 100);
             this.picElbow.TabIndex = 15;
             this.picElbow.TabStop = false;

@@ -188,12 +188,12 @@ namespace WelviVio.HVAC
             // since the last click are picked up.
             userSetting = new WelviVio.DataModel.HVACUserSetting();
             DuctShapeStyle = Convert.ToInt32(userSetting.GetDuctShapeStyle());
-            // The case labels are the Name values the designer assigns to the seven buttons, not
-            // their field names. Renaming a button in the designer without changing its label here
-            // means a click on that button changes nothing.
+            // The case labels are the Name values the designer assigns to the seven buttons, the
+            // same as their field names. Renaming a button in the designer without changing its label
+            // here means a click on that button changes nothing.
             switch (b.Name)
             {
-                case "QaGDOSHEOf":
+                case "btnElbow":
                     DuctConn = ConnSelectStyle.Elbow;
                     // DuctShapeStyle 0 reads the round-duct setting for elbows, tees and crosses.
                     // Any other value reads the rectangular setting. Lateral, back, reducer and
@@ -201,32 +201,32 @@ namespace WelviVio.HVAC
                     connStyle = DuctShapeStyle == 0 ? connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnRoundElbowStyle()) : connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnElbowStyle());
                     ChangePictueBoxImage(picElbow);
                     break;
-                case "pBWDA2QaVr":
+                case "btnTee":
                     DuctConn = ConnSelectStyle.Tee;
                     connStyle = DuctShapeStyle == 0 ? connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnRoundTeeStyle()) : connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnTeeStyle());
                     ChangePictueBoxImage(picTee);
                     break;
-                case "Ks2DxS1E5M":
+                case "btnCross":
                     DuctConn = ConnSelectStyle.Cross;
                     connStyle = DuctShapeStyle == 0 ? connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnRoundCrossStyle()) : connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnCrossStyle());
                     ChangePictueBoxImage(picCross);
                     break;
-                case "J8HDn21nf5":
+                case "btnLateral":
                     DuctConn = ConnSelectStyle.Lateral;
                     connStyle = connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnLateralStyle());
                     ChangePictueBoxImage(picLateral);
                     break;
-                case "gg2DTtOZFE":
+                case "btnBack":
                     DuctConn = ConnSelectStyle.Back;
                     connStyle = connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnBackStyle());
                     ChangePictueBoxImage(picBack);
                     break;
-                case "aWRDNnqqfo":
+                case "btnReduce":
                     DuctConn = ConnSelectStyle.Reduce;
                     connStyle = connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnReduceStyle());
                     ChangePictueBoxImage(picReduce);
                     break;
-                case "qLBDJhRwZR":
+                case "btnRound":
                     DuctConn = ConnSelectStyle.Round;
                     connStyle = connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnRoundStyle());
                     ChangePictueBoxImage(picRound);
@@ -409,28 +409,28 @@ namespace WelviVio.HVAC
                 CeftAndRightClickEvent(b);
                 switch (b.Name)
                 {
-                    case "QaGDOSHEOf":
+                    case "btnElbow":
                         DuctConn = ConnSelectStyle.Elbow;
                         SelectElbowFittingForm selectElbowFitting = new SelectElbowFittingForm(rdoConnPoint.Checked, iconFloder);
                         selectElbowFitting.ShowDialog();
                         connStyle = selectElbowFitting.ductConn;
                         listConnParam = selectElbowFitting.listConnParam;
                         break;
-                    case "pBWDA2QaVr":
+                    case "btnTee":
                         DuctConn = ConnSelectStyle.Tee;
                         SelectTeeFittingForm selectTeeFitting = new SelectTeeFittingForm(rdoConnPoint.Checked, iconFloder);
                         selectTeeFitting.ShowDialog();
                         connStyle = selectTeeFitting.ductConn;
                         listConnParam = selectTeeFitting.listConnParam;
                         break;
-                    case "Ks2DxS1E5M":
+                    case "btnCross":
                         DuctConn = ConnSelectStyle.Cross;
                         SelectCrossFittingForm selectCrossFittingForm = new SelectCrossFittingForm(rdoConnPoint.Checked, iconFloder);
                         selectCrossFittingForm.ShowDialog();
                         connStyle = selectCrossFittingForm.ductConn;
                         listConnParam = selectCrossFittingForm.listConnParam;
                         break;
-                    case "J8HDn21nf5":
+                    case "btnLateral":
                         DuctConn = ConnSelectStyle.Lateral;
                         // The lateral and back dialogs return no parameter list, so listConnParam
                         // keeps its previous contents for these two styles.
@@ -438,7 +438,7 @@ namespace WelviVio.HVAC
                         selectside.ShowDialog();
                         connStyle = selectside.ductConn;
                         break;
-                    case "gg2DTtOZFE":
+                    case "btnBack":
                         DuctConn = ConnSelectStyle.Back;
                         // The back dialog opens with the saved style plus three more saved values:
                         // whether length is used, the curvature and the angle.
@@ -446,14 +446,14 @@ namespace WelviVio.HVAC
                         selectBackFitting.ShowDialog();
                         connStyle = selectBackFitting.ductConn;
                         break;
-                    case "aWRDNnqqfo":
+                    case "btnReduce":
                         DuctConn = ConnSelectStyle.Reduce;
                         SelectReduceFittingForm selectReduceFitting = new SelectReduceFittingForm(userSetting.GetDuctConnReduceStyle(),rdoConnPoint.Checked, iconFloder);
                         selectReduceFitting.ShowDialog();
                         connStyle = selectReduceFitting.ductConn;
                         listConnParam = selectReduceFitting.listConnParam;
                         break;
-                    case "qLBDJhRwZR":
+                    case "btnRound":
                         DuctConn = ConnSelectStyle.Round;
                         SelectRoundFittingForm selectRoundFitting = new SelectRoundFittingForm(userSetting.GetDuctConnRoundStyle(),rdoConnPoint.Checked, iconFloder);
                         selectRoundFitting.ShowDialog();
@@ -477,47 +477,47 @@ namespace WelviVio.HVAC
                 CeftAndRightClickEvent(b);
                 switch (b.Name)
                 {
-                    case "QaGDOSHEOf":
+                    case "btnElbow":
                         DuctConn = ConnSelectStyle.Elbow;
                         SelectElbowFittingForm selectElbowFitting = new SelectElbowFittingForm(rdoConnPoint.Checked, iconFloder);
                         selectElbowFitting.ShowDialog();
                         connStyle = selectElbowFitting.ductConn;
                         listConnParam = selectElbowFitting.listConnParam;
                         break;
-                    case "pBWDA2QaVr":
+                    case "btnTee":
                         DuctConn = ConnSelectStyle.Tee;
                         SelectTeeFittingForm selectTeeFitting = new SelectTeeFittingForm(rdoConnPoint.Checked, iconFloder);
                         selectTeeFitting.ShowDialog();
                         connStyle = selectTeeFitting.ductConn;
                         listConnParam = selectTeeFitting.listConnParam;
                         break;
-                    case "Ks2DxS1E5M":
+                    case "btnCross":
                         DuctConn = ConnSelectStyle.Cross;
                         SelectCrossFittingForm selectCrossFittingForm = new SelectCrossFittingForm(rdoConnPoint.Checked, iconFloder);
                         selectCrossFittingForm.ShowDialog();
                         connStyle = selectCrossFittingForm.ductConn;
                         listConnParam = selectCrossFittingForm.listConnParam;
                         break;
-                    case "J8HDn21nf5":
+                    case "btnLateral":
                         DuctConn = ConnSelectStyle.Lateral;
                         SelectSideFittingForm selectside = new SelectSideFittingForm(userSetting.GetDuctConnLateralStyle(),rdoConnPoint.Checked, iconFloder);
                         selectside.ShowDialog();
                         connStyle = selectside.ductConn;
                         break;
-                    case "gg2DTtOZFE":
+                    case "btnBack":
                         DuctConn = ConnSelectStyle.Back;
                         SelectBackFittingForm selectBackFitting = new SelectBackFittingForm(userSetting.GetDuctConnBackStyle(), rdoConnPoint.Checked, iconFloder, userSetting.GetDuctConnBackIsLength(), userSetting.GetDuctConnBackCurvature(), userSetting.GetDuctConnBackAngle());
                         selectBackFitting.ShowDialog();
                         connStyle = selectBackFitting.ductConn;
                         break;
-                    case "aWRDNnqqfo":
+                    case "btnReduce":
                         DuctConn = ConnSelectStyle.Reduce;
                         SelectReduceFittingForm selectReduceFitting = new SelectReduceFittingForm(userSetting.GetDuctConnReduceStyle(), rdoConnPoint.Checked, iconFloder);
                         selectReduceFitting.ShowDialog();
                         connStyle = selectReduceFitting.ductConn;
                         listConnParam = selectReduceFitting.listConnParam;
                         break;
-                    case "qLBDJhRwZR":
+                    case "btnRound":
                         DuctConn = ConnSelectStyle.Round;
                         SelectRoundFittingForm selectRoundFitting = new SelectRoundFittingForm(userSetting.GetDuctConnRoundStyle(), rdoConnPoint.Checked, iconFloder);
                         selectRoundFitting.ShowDialog();
@@ -641,25 +641,25 @@ namespace WelviVio.HVAC
             {
                 switch (pictureBox.Name)
                 {
-                    case "wX5DvIy2Fj":
+                    case "picElbow":
                         button = btnElbow;
                         break;
-                    case "BTVD1WsgN1":
+                    case "picTee":
                         button = btnTee;
                         break;
-                    case "aSQDURvmjm":
+                    case "picCross":
                         button = btnCross;
                         break;
-                    case "f5bDefGIVp":
+                    case "picBack":
                         button = btnBack;
                         break;
-                    case "rBkDYZsyFB":
+                    case "picLateral":
                         button = btnLateral;
                         break;
-                    case "VaNDfGBRNL":
+                    case "picReduce":
                         button = btnReduce;
                         break;
-                    case "rwDDyVsQsO":
+                    case "picRound":
                         button = btnRound;
                         break;
                 }
@@ -668,7 +668,7 @@ namespace WelviVio.HVAC
                 // differ from the button names.
                 switch (pictureBox.Name)
                 {
-                    case "wX5DvIy2Fj":
+                    case "picElbow":
                         DuctConn = ConnSelectStyle.Elbow;
                         SelectElbowFittingForm selectElbowFitting = new SelectElbowFittingForm(rdoConnPoint.Checked, floderName);
                         selectElbowFitting.ShowDialog();
@@ -676,7 +676,7 @@ namespace WelviVio.HVAC
                         listConnParam = selectElbowFitting.listConnParam;
                         button = btnElbow;
                         break;
-                    case "BTVD1WsgN1":
+                    case "picTee":
                         DuctConn = ConnSelectStyle.Tee;
                         SelectTeeFittingForm selectTeeFitting = new SelectTeeFittingForm(rdoConnPoint.Checked, floderName);
                         selectTeeFitting.ShowDialog();
@@ -684,7 +684,7 @@ namespace WelviVio.HVAC
                         listConnParam = selectTeeFitting.listConnParam;
                         button = btnTee;
                         break;
-                    case "aSQDURvmjm":
+                    case "picCross":
                         DuctConn = ConnSelectStyle.Cross;
                         SelectCrossFittingForm selectCrossFittingForm = new SelectCrossFittingForm(rdoConnPoint.Checked, floderName);
                         selectCrossFittingForm.ShowDialog();
@@ -692,21 +692,21 @@ namespace WelviVio.HVAC
                         listConnParam = selectCrossFittingForm.listConnParam;
                         button = btnCross;
                         break;
-                    case "rBkDYZsyFB":
+                    case "picLateral":
                         DuctConn = ConnSelectStyle.Lateral;
                         SelectSideFittingForm selectside = new SelectSideFittingForm(userSetting.GetDuctConnLateralStyle(),rdoConnPoint.Checked, floderName);
                         selectside.ShowDialog();
                         connStyle = selectside.ductConn;
                         button = btnLateral;
                         break;
-                    case "f5bDefGIVp":
+                    case "picBack":
                         DuctConn = ConnSelectStyle.Back;
                         SelectBackFittingForm selectBackFitting = new SelectBackFittingForm(userSetting.GetDuctConnBackStyle(),rdoConnPoint.Checked, floderName, userSetting.GetDuctConnBackIsLength(), userSetting.GetDuctConnBackCurvature(), userSetting.GetDuctConnBackAngle());
                         selectBackFitting.ShowDialog();
                         connStyle = selectBackFitting.ductConn;
                         button = btnBack;
                         break;
-                    case "VaNDfGBRNL":
+                    case "picReduce":
                         DuctConn = ConnSelectStyle.Reduce;
                         SelectReduceFittingForm selectReduceFitting = new SelectReduceFittingForm(userSetting.GetDuctConnReduceStyle(),rdoConnPoint.Checked, floderName);
                         selectReduceFitting.ShowDialog();
@@ -714,7 +714,7 @@ namespace WelviVio.HVAC
                         listConnParam = selectReduceFitting.listConnParam;
                         button = btnReduce;
                         break;
-                    case "rwDDyVsQsO":
+                    case "picRound":
                         DuctConn = ConnSelectStyle.Round;
                         SelectRoundFittingForm selectRoundFitting = new SelectRoundFittingForm(userSetting.GetDuctConnRoundStyle(),rdoConnPoint.Checked, floderName);
                         selectRoundFitting.ShowDialog();
