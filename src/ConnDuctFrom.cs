@@ -106,32 +106,32 @@ namespace WelviVio.HVAC
                 // Each saved style name is mapped to a button and clicked from code, so its style
                 // is loaded without sending Escape to Revit.
                 case "LeftElbow":
-                    CeftAndRightClickEvent(btnElbow);
-                    ChangePictueBoxImage(picElbow);
+                    LeftAndRightClickEvent(btnElbow);
+                    ChangePictureBoxBackColor(picElbow);
                     break;
                 case "LeftElbowAD":
-                    CeftAndRightClickEvent(btnRound);
-                    ChangePictueBoxImage(picRound);
+                    LeftAndRightClickEvent(btnRound);
+                    ChangePictureBoxBackColor(picRound);
                     break;
                 case "LeftTee":
-                    CeftAndRightClickEvent(btnTee);
-                    ChangePictueBoxImage(picTee);
+                    LeftAndRightClickEvent(btnTee);
+                    ChangePictureBoxBackColor(picTee);
                     break;
                 case "LeftCross":
-                    CeftAndRightClickEvent(btnCross);
-                    ChangePictueBoxImage(picCross);
+                    LeftAndRightClickEvent(btnCross);
+                    ChangePictureBoxBackColor(picCross);
                     break;
                 case "LeftReducer":
-                    CeftAndRightClickEvent(btnReduce);
-                    ChangePictueBoxImage(picReduce);
+                    LeftAndRightClickEvent(btnReduce);
+                    ChangePictureBoxBackColor(picReduce);
                     break;
                 case "LeftSide":
-                    CeftAndRightClickEvent(btnLateral);
-                    ChangePictueBoxImage(picLateral);
+                    LeftAndRightClickEvent(btnLateral);
+                    ChangePictureBoxBackColor(picLateral);
                     break;
                 case "LeftBack":
-                    CeftAndRightClickEvent(btnBack);
-                    ChangePictueBoxImage(picBack);
+                    LeftAndRightClickEvent(btnBack);
+                    ChangePictureBoxBackColor(picBack);
                     break;
             }
         }
@@ -139,7 +139,7 @@ namespace WelviVio.HVAC
         /// 改变上下界面符号
         /// </summary>
         /// <param name="pictureBox"></param>
-        private void ChangePictueBoxImage(PictureBox pictureBox)
+        private void ChangePictureBoxBackColor(PictureBox pictureBox)
         {
             System.Drawing.Color backColor3 = this.grpConnType.BackColor;
             foreach (var item in this.grpConnType.Controls)
@@ -162,7 +162,7 @@ namespace WelviVio.HVAC
         /// 
         /// </summary>
         /// <param name="b"></param>
-        private void CeftAndRightClickEvent(Button b)
+        private void LeftAndRightClickEvent(Button b)
         {
             isSingleClick = false;
             b.PerformClick();
@@ -199,37 +199,37 @@ namespace WelviVio.HVAC
                     // Any other value reads the rectangular setting. Lateral, back, reducer and
                     // round read a single setting whatever the shape.
                     connStyle = DuctShapeStyle == 0 ? connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnRoundElbowStyle()) : connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnElbowStyle());
-                    ChangePictueBoxImage(picElbow);
+                    ChangePictureBoxBackColor(picElbow);
                     break;
                 case "btnTee":
                     DuctConn = ConnSelectStyle.Tee;
                     connStyle = DuctShapeStyle == 0 ? connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnRoundTeeStyle()) : connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnTeeStyle());
-                    ChangePictueBoxImage(picTee);
+                    ChangePictureBoxBackColor(picTee);
                     break;
                 case "btnCross":
                     DuctConn = ConnSelectStyle.Cross;
                     connStyle = DuctShapeStyle == 0 ? connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnRoundCrossStyle()) : connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnCrossStyle());
-                    ChangePictueBoxImage(picCross);
+                    ChangePictureBoxBackColor(picCross);
                     break;
                 case "btnLateral":
                     DuctConn = ConnSelectStyle.Lateral;
                     connStyle = connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnLateralStyle());
-                    ChangePictueBoxImage(picLateral);
+                    ChangePictureBoxBackColor(picLateral);
                     break;
                 case "btnBack":
                     DuctConn = ConnSelectStyle.Back;
                     connStyle = connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnBackStyle());
-                    ChangePictueBoxImage(picBack);
+                    ChangePictureBoxBackColor(picBack);
                     break;
                 case "btnReduce":
                     DuctConn = ConnSelectStyle.Reduce;
                     connStyle = connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnReduceStyle());
-                    ChangePictueBoxImage(picReduce);
+                    ChangePictureBoxBackColor(picReduce);
                     break;
                 case "btnRound":
                     DuctConn = ConnSelectStyle.Round;
                     connStyle = connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnRoundStyle());
-                    ChangePictueBoxImage(picRound);
+                    ChangePictureBoxBackColor(picRound);
                     break;
 
             }
@@ -256,7 +256,7 @@ namespace WelviVio.HVAC
             {
                 picPreview.Image = System.Drawing.Image.FromFile(imgeName);
             }
-            // Only a real user click sends the Escape below. CeftAndRightClickEvent clears
+            // Only a real user click sends the Escape below. LeftAndRightClickEvent clears
             // isSingleClick around PerformClick, so selecting a button from code (on load, from
             // the right-click and double-click paths, or from a picture click) updates the choice
             // without disturbing the command running in Revit.
@@ -278,7 +278,7 @@ namespace WelviVio.HVAC
             }
         }
 
-        private void VueetEscape()
+        private void SendEscapeToRevit()
         {
             const int VK_ESCAPE = 27;
             const int KEYEVENTF_KEYUP = 0x0002;
@@ -323,7 +323,7 @@ namespace WelviVio.HVAC
             {
                 userSetting.WriteDuctConnSelectStyle("2");
             }
-            VueetEscape();
+            SendEscapeToRevit();
         }
         /// <summary>
         /// 关闭窗体
@@ -406,7 +406,7 @@ namespace WelviVio.HVAC
                 // The button is selected from code first, which loads its saved style into
                 // connStyle. The dialog that follows then replaces connStyle with the user's
                 // choice.
-                CeftAndRightClickEvent(b);
+                LeftAndRightClickEvent(b);
                 switch (b.Name)
                 {
                     case "btnElbow":
@@ -474,7 +474,7 @@ namespace WelviVio.HVAC
             }
             if (e.Clicks == 2 && !chkStandard.Checked)
             {
-                CeftAndRightClickEvent(b);
+                LeftAndRightClickEvent(b);
                 switch (b.Name)
                 {
                     case "btnElbow":
@@ -663,7 +663,7 @@ namespace WelviVio.HVAC
                         button = btnRound;
                         break;
                 }
-                CeftAndRightClickEvent(button);
+                LeftAndRightClickEvent(button);
                 // The case labels here are the designer Name values of the picture boxes, which
                 // differ from the button names.
                 switch (pictureBox.Name)
