@@ -22,8 +22,8 @@ namespace WelviVio.HVAC
         /// radio handler keep it equal to rdoConnPoint.Checked.
         /// </summary>
         public static bool ConnPointSel { get; set; } = false;
-        ConnSelectStyle ductConn1;
-        public ConnSelectStyle DuctConn { get => ductConn1; set => ductConn1 = value; }
+        ConnSelectStyle ductConn;
+        public ConnSelectStyle DuctConn { get => ductConn; set => ductConn = value; }
         HVACUserSetting userSetting = new WelviVio.DataModel.HVACUserSetting();
         Autodesk.Revit.DB.Document doc;
         public ConnectDuctStyle connStyle = ConnectDuctStyle.None;
@@ -141,19 +141,19 @@ namespace WelviVio.HVAC
         /// <param name="pictureBox"></param>
         private void ChangePictureBoxBackColor(PictureBox pictureBox)
         {
-            System.Drawing.Color backColor3 = this.grpConnType.BackColor;
+            System.Drawing.Color backColor = this.grpConnType.BackColor;
             foreach (var item in this.grpConnType.Controls)
             {
-                var item1 = item as PictureBox;
-                if (!(item1 is null) && item1.Name.Contains("Loca"))
+                var picture = item as PictureBox;
+                if (!(picture is null) && picture.Name.Contains("Loca"))
                 {
-                    if (item1.Name == pictureBox.Name)
+                    if (picture.Name == pictureBox.Name)
                     {
-                        item1.BackColor = System.Drawing.Color.LightSkyBlue;
+                        picture.BackColor = System.Drawing.Color.LightSkyBlue;
                     }
                     else
                     {
-                        item1.BackColor = backColor3;
+                        picture.BackColor = backColor;
                     }
                 }
             }
@@ -177,7 +177,7 @@ namespace WelviVio.HVAC
         /// <param name="e"></param>
         private void EventClick(object sender, EventArgs e)
         {
-            System.Drawing.Color backColor2 = this.grpConnType.BackColor;
+            System.Drawing.Color backColor = this.grpConnType.BackColor;
             if (!(sender is Button b))
             {
                 return;
@@ -238,23 +238,23 @@ namespace WelviVio.HVAC
             // other button goes back to the group's background colour.
             foreach (var item in this.grpConnType.Controls)
             {
-                var item1 = item as System.Windows.Forms.Button;
-                if (item1 != null)
+                var button = item as System.Windows.Forms.Button;
+                if (button != null)
                 {
-                    item1.BackColor = backColor2;
-                    if (item1 == b)
+                    button.BackColor = backColor;
+                    if (button == b)
                     {
-                        item1.BackColor = System.Drawing.Color.LightSkyBlue;
+                        button.BackColor = System.Drawing.Color.LightSkyBlue;
                     }
 
                 }
             }
             // The preview is left unchanged when no image file exists for this style and pick
             // mode.
-            var imgeName = connectDuctManage.GetImageName(connStyle, rdoConnPoint.Checked);
-            if (System.IO.File.Exists(imgeName))
+            var imageName = connectDuctManage.GetImageName(connStyle, rdoConnPoint.Checked);
+            if (System.IO.File.Exists(imageName))
             {
-                picPreview.Image = System.Drawing.Image.FromFile(imgeName);
+                picPreview.Image = System.Drawing.Image.FromFile(imageName);
             }
             // Only a real user click sends the Escape below. LeftAndRightClickEvent clears
             // isSingleClick around PerformClick, so selecting a button from code (on load, from
@@ -388,7 +388,7 @@ namespace WelviVio.HVAC
             {
                 userSetting = new HVACUserSetting();
             }
-            string iconFloder = System.IO.Path.Combine(WelviVio.LIB.Product.FamilyImageLocation, "Icons");
+            string iconFolder = System.IO.Path.Combine(WelviVio.LIB.Product.FamilyImageLocation, "Icons");
             if (chkStandard.Checked)
             {
                 // A second click arrives as its own MouseDown with Clicks equal to 2, so a double
@@ -411,21 +411,21 @@ namespace WelviVio.HVAC
                 {
                     case "btnElbow":
                         DuctConn = ConnSelectStyle.Elbow;
-                        SelectElbowFittingForm selectElbowFitting = new SelectElbowFittingForm(rdoConnPoint.Checked, iconFloder);
+                        SelectElbowFittingForm selectElbowFitting = new SelectElbowFittingForm(rdoConnPoint.Checked, iconFolder);
                         selectElbowFitting.ShowDialog();
                         connStyle = selectElbowFitting.ductConn;
                         listConnParam = selectElbowFitting.listConnParam;
                         break;
                     case "btnTee":
                         DuctConn = ConnSelectStyle.Tee;
-                        SelectTeeFittingForm selectTeeFitting = new SelectTeeFittingForm(rdoConnPoint.Checked, iconFloder);
+                        SelectTeeFittingForm selectTeeFitting = new SelectTeeFittingForm(rdoConnPoint.Checked, iconFolder);
                         selectTeeFitting.ShowDialog();
                         connStyle = selectTeeFitting.ductConn;
                         listConnParam = selectTeeFitting.listConnParam;
                         break;
                     case "btnCross":
                         DuctConn = ConnSelectStyle.Cross;
-                        SelectCrossFittingForm selectCrossFittingForm = new SelectCrossFittingForm(rdoConnPoint.Checked, iconFloder);
+                        SelectCrossFittingForm selectCrossFittingForm = new SelectCrossFittingForm(rdoConnPoint.Checked, iconFolder);
                         selectCrossFittingForm.ShowDialog();
                         connStyle = selectCrossFittingForm.ductConn;
                         listConnParam = selectCrossFittingForm.listConnParam;
@@ -434,7 +434,7 @@ namespace WelviVio.HVAC
                         DuctConn = ConnSelectStyle.Lateral;
                         // The lateral and back dialogs return no parameter list, so listConnParam
                         // keeps its previous contents for these two styles.
-                        SelectSideFittingForm selectside = new SelectSideFittingForm(userSetting.GetDuctConnLateralStyle(),rdoConnPoint.Checked, iconFloder);
+                        SelectSideFittingForm selectside = new SelectSideFittingForm(userSetting.GetDuctConnLateralStyle(),rdoConnPoint.Checked, iconFolder);
                         selectside.ShowDialog();
                         connStyle = selectside.ductConn;
                         break;
@@ -442,20 +442,20 @@ namespace WelviVio.HVAC
                         DuctConn = ConnSelectStyle.Back;
                         // The back dialog opens with the saved style plus three more saved values:
                         // whether length is used, the curvature and the angle.
-                        SelectBackFittingForm selectBackFitting = new SelectBackFittingForm(userSetting.GetDuctConnBackStyle(),rdoConnPoint.Checked, iconFloder, userSetting.GetDuctConnBackIsLength(), userSetting.GetDuctConnBackCurvature(), userSetting.GetDuctConnBackAngle());
+                        SelectBackFittingForm selectBackFitting = new SelectBackFittingForm(userSetting.GetDuctConnBackStyle(),rdoConnPoint.Checked, iconFolder, userSetting.GetDuctConnBackIsLength(), userSetting.GetDuctConnBackCurvature(), userSetting.GetDuctConnBackAngle());
                         selectBackFitting.ShowDialog();
                         connStyle = selectBackFitting.ductConn;
                         break;
                     case "btnReduce":
                         DuctConn = ConnSelectStyle.Reduce;
-                        SelectReduceFittingForm selectReduceFitting = new SelectReduceFittingForm(userSetting.GetDuctConnReduceStyle(),rdoConnPoint.Checked, iconFloder);
+                        SelectReduceFittingForm selectReduceFitting = new SelectReduceFittingForm(userSetting.GetDuctConnReduceStyle(),rdoConnPoint.Checked, iconFolder);
                         selectReduceFitting.ShowDialog();
                         connStyle = selectReduceFitting.ductConn;
                         listConnParam = selectReduceFitting.listConnParam;
                         break;
                     case "btnRound":
                         DuctConn = ConnSelectStyle.Round;
-                        SelectRoundFittingForm selectRoundFitting = new SelectRoundFittingForm(userSetting.GetDuctConnRoundStyle(),rdoConnPoint.Checked, iconFloder);
+                        SelectRoundFittingForm selectRoundFitting = new SelectRoundFittingForm(userSetting.GetDuctConnRoundStyle(),rdoConnPoint.Checked, iconFolder);
                         selectRoundFitting.ShowDialog();
                         connStyle = selectRoundFitting.ductConn;
                         listConnParam = selectRoundFitting.listConnParam;
@@ -465,10 +465,10 @@ namespace WelviVio.HVAC
                 // The settings object is rebuilt after the dialog closes so that values the dialog
                 // wrote are the ones read later.
                 userSetting = new WelviVio.DataModel.HVACUserSetting();
-                var imgeName = connectDuctManage.GetImageName(connStyle, rdoConnPoint.Checked);
-                if (System.IO.File.Exists(imgeName))
+                var imageName = connectDuctManage.GetImageName(connStyle, rdoConnPoint.Checked);
+                if (System.IO.File.Exists(imageName))
                 {
-                    picPreview.Image = System.Drawing.Image.FromFile(imgeName);
+                    picPreview.Image = System.Drawing.Image.FromFile(imageName);
                 }
 
             }
@@ -479,47 +479,47 @@ namespace WelviVio.HVAC
                 {
                     case "btnElbow":
                         DuctConn = ConnSelectStyle.Elbow;
-                        SelectElbowFittingForm selectElbowFitting = new SelectElbowFittingForm(rdoConnPoint.Checked, iconFloder);
+                        SelectElbowFittingForm selectElbowFitting = new SelectElbowFittingForm(rdoConnPoint.Checked, iconFolder);
                         selectElbowFitting.ShowDialog();
                         connStyle = selectElbowFitting.ductConn;
                         listConnParam = selectElbowFitting.listConnParam;
                         break;
                     case "btnTee":
                         DuctConn = ConnSelectStyle.Tee;
-                        SelectTeeFittingForm selectTeeFitting = new SelectTeeFittingForm(rdoConnPoint.Checked, iconFloder);
+                        SelectTeeFittingForm selectTeeFitting = new SelectTeeFittingForm(rdoConnPoint.Checked, iconFolder);
                         selectTeeFitting.ShowDialog();
                         connStyle = selectTeeFitting.ductConn;
                         listConnParam = selectTeeFitting.listConnParam;
                         break;
                     case "btnCross":
                         DuctConn = ConnSelectStyle.Cross;
-                        SelectCrossFittingForm selectCrossFittingForm = new SelectCrossFittingForm(rdoConnPoint.Checked, iconFloder);
+                        SelectCrossFittingForm selectCrossFittingForm = new SelectCrossFittingForm(rdoConnPoint.Checked, iconFolder);
                         selectCrossFittingForm.ShowDialog();
                         connStyle = selectCrossFittingForm.ductConn;
                         listConnParam = selectCrossFittingForm.listConnParam;
                         break;
                     case "btnLateral":
                         DuctConn = ConnSelectStyle.Lateral;
-                        SelectSideFittingForm selectside = new SelectSideFittingForm(userSetting.GetDuctConnLateralStyle(),rdoConnPoint.Checked, iconFloder);
+                        SelectSideFittingForm selectside = new SelectSideFittingForm(userSetting.GetDuctConnLateralStyle(),rdoConnPoint.Checked, iconFolder);
                         selectside.ShowDialog();
                         connStyle = selectside.ductConn;
                         break;
                     case "btnBack":
                         DuctConn = ConnSelectStyle.Back;
-                        SelectBackFittingForm selectBackFitting = new SelectBackFittingForm(userSetting.GetDuctConnBackStyle(), rdoConnPoint.Checked, iconFloder, userSetting.GetDuctConnBackIsLength(), userSetting.GetDuctConnBackCurvature(), userSetting.GetDuctConnBackAngle());
+                        SelectBackFittingForm selectBackFitting = new SelectBackFittingForm(userSetting.GetDuctConnBackStyle(), rdoConnPoint.Checked, iconFolder, userSetting.GetDuctConnBackIsLength(), userSetting.GetDuctConnBackCurvature(), userSetting.GetDuctConnBackAngle());
                         selectBackFitting.ShowDialog();
                         connStyle = selectBackFitting.ductConn;
                         break;
                     case "btnReduce":
                         DuctConn = ConnSelectStyle.Reduce;
-                        SelectReduceFittingForm selectReduceFitting = new SelectReduceFittingForm(userSetting.GetDuctConnReduceStyle(), rdoConnPoint.Checked, iconFloder);
+                        SelectReduceFittingForm selectReduceFitting = new SelectReduceFittingForm(userSetting.GetDuctConnReduceStyle(), rdoConnPoint.Checked, iconFolder);
                         selectReduceFitting.ShowDialog();
                         connStyle = selectReduceFitting.ductConn;
                         listConnParam = selectReduceFitting.listConnParam;
                         break;
                     case "btnRound":
                         DuctConn = ConnSelectStyle.Round;
-                        SelectRoundFittingForm selectRoundFitting = new SelectRoundFittingForm(userSetting.GetDuctConnRoundStyle(), rdoConnPoint.Checked, iconFloder);
+                        SelectRoundFittingForm selectRoundFitting = new SelectRoundFittingForm(userSetting.GetDuctConnRoundStyle(), rdoConnPoint.Checked, iconFolder);
                         selectRoundFitting.ShowDialog();
                         connStyle = selectRoundFitting.ductConn;
                         listConnParam = selectRoundFitting.listConnParam;
@@ -528,10 +528,10 @@ namespace WelviVio.HVAC
 
                 ConnectDuctManage connectDuctManage = new ConnectDuctManage();
                 userSetting = new WelviVio.DataModel.HVACUserSetting();
-                var imgeName = connectDuctManage.GetImageName(connStyle, rdoConnPoint.Checked);
-                if (System.IO.File.Exists(imgeName))
+                var imageName = connectDuctManage.GetImageName(connStyle, rdoConnPoint.Checked);
+                if (System.IO.File.Exists(imageName))
                 {
-                    picPreview.Image = System.Drawing.Image.FromFile(imgeName);
+                    picPreview.Image = System.Drawing.Image.FromFile(imageName);
                 }
 
             }
@@ -595,10 +595,10 @@ namespace WelviVio.HVAC
             }
             // The preview image depends on both the style and the pick mode, so it is reloaded
             // whenever the mode changes.
-            string imgeName = new ConnectDuctManage().GetImageName(connStyle, rdoConnPoint.Checked);
-            if (System.IO.File.Exists(imgeName))
+            string imageName = new ConnectDuctManage().GetImageName(connStyle, rdoConnPoint.Checked);
+            if (System.IO.File.Exists(imageName))
             {
-                picPreview.Image = System.Drawing.Image.FromFile(imgeName);
+                picPreview.Image = System.Drawing.Image.FromFile(imageName);
             }
             const int VK_ESCAPE = 27;
             const int KEYEVENTF_KEYUP = 0x0002;
@@ -627,7 +627,7 @@ namespace WelviVio.HVAC
             {
                 userSetting = new HVACUserSetting();
             }
-            string floderName = System.IO.Path.Combine(Product.FamilyImageLocation, "Icons");
+            string iconFolder = System.IO.Path.Combine(Product.FamilyImageLocation, "Icons");
             // Starts as the elbow button, so a picture whose Name matches no case below selects
             // the elbow.
             Button button = btnElbow;
@@ -670,7 +670,7 @@ namespace WelviVio.HVAC
                 {
                     case "picElbow":
                         DuctConn = ConnSelectStyle.Elbow;
-                        SelectElbowFittingForm selectElbowFitting = new SelectElbowFittingForm(rdoConnPoint.Checked, floderName);
+                        SelectElbowFittingForm selectElbowFitting = new SelectElbowFittingForm(rdoConnPoint.Checked, iconFolder);
                         selectElbowFitting.ShowDialog();
                         connStyle = selectElbowFitting.ductConn;
                         listConnParam = selectElbowFitting.listConnParam;
@@ -678,7 +678,7 @@ namespace WelviVio.HVAC
                         break;
                     case "picTee":
                         DuctConn = ConnSelectStyle.Tee;
-                        SelectTeeFittingForm selectTeeFitting = new SelectTeeFittingForm(rdoConnPoint.Checked, floderName);
+                        SelectTeeFittingForm selectTeeFitting = new SelectTeeFittingForm(rdoConnPoint.Checked, iconFolder);
                         selectTeeFitting.ShowDialog();
                         connStyle = selectTeeFitting.ductConn;
                         listConnParam = selectTeeFitting.listConnParam;
@@ -686,7 +686,7 @@ namespace WelviVio.HVAC
                         break;
                     case "picCross":
                         DuctConn = ConnSelectStyle.Cross;
-                        SelectCrossFittingForm selectCrossFittingForm = new SelectCrossFittingForm(rdoConnPoint.Checked, floderName);
+                        SelectCrossFittingForm selectCrossFittingForm = new SelectCrossFittingForm(rdoConnPoint.Checked, iconFolder);
                         selectCrossFittingForm.ShowDialog();
                         connStyle = selectCrossFittingForm.ductConn;
                         listConnParam = selectCrossFittingForm.listConnParam;
@@ -694,21 +694,21 @@ namespace WelviVio.HVAC
                         break;
                     case "picLateral":
                         DuctConn = ConnSelectStyle.Lateral;
-                        SelectSideFittingForm selectside = new SelectSideFittingForm(userSetting.GetDuctConnLateralStyle(),rdoConnPoint.Checked, floderName);
+                        SelectSideFittingForm selectside = new SelectSideFittingForm(userSetting.GetDuctConnLateralStyle(),rdoConnPoint.Checked, iconFolder);
                         selectside.ShowDialog();
                         connStyle = selectside.ductConn;
                         button = btnLateral;
                         break;
                     case "picBack":
                         DuctConn = ConnSelectStyle.Back;
-                        SelectBackFittingForm selectBackFitting = new SelectBackFittingForm(userSetting.GetDuctConnBackStyle(),rdoConnPoint.Checked, floderName, userSetting.GetDuctConnBackIsLength(), userSetting.GetDuctConnBackCurvature(), userSetting.GetDuctConnBackAngle());
+                        SelectBackFittingForm selectBackFitting = new SelectBackFittingForm(userSetting.GetDuctConnBackStyle(),rdoConnPoint.Checked, iconFolder, userSetting.GetDuctConnBackIsLength(), userSetting.GetDuctConnBackCurvature(), userSetting.GetDuctConnBackAngle());
                         selectBackFitting.ShowDialog();
                         connStyle = selectBackFitting.ductConn;
                         button = btnBack;
                         break;
                     case "picReduce":
                         DuctConn = ConnSelectStyle.Reduce;
-                        SelectReduceFittingForm selectReduceFitting = new SelectReduceFittingForm(userSetting.GetDuctConnReduceStyle(),rdoConnPoint.Checked, floderName);
+                        SelectReduceFittingForm selectReduceFitting = new SelectReduceFittingForm(userSetting.GetDuctConnReduceStyle(),rdoConnPoint.Checked, iconFolder);
                         selectReduceFitting.ShowDialog();
                         connStyle = selectReduceFitting.ductConn;
                         listConnParam = selectReduceFitting.listConnParam;
@@ -716,7 +716,7 @@ namespace WelviVio.HVAC
                         break;
                     case "picRound":
                         DuctConn = ConnSelectStyle.Round;
-                        SelectRoundFittingForm selectRoundFitting = new SelectRoundFittingForm(userSetting.GetDuctConnRoundStyle(),rdoConnPoint.Checked, floderName);
+                        SelectRoundFittingForm selectRoundFitting = new SelectRoundFittingForm(userSetting.GetDuctConnRoundStyle(),rdoConnPoint.Checked, iconFolder);
                         selectRoundFitting.ShowDialog();
                         connStyle = selectRoundFitting.ductConn;
                         listConnParam = selectRoundFitting.listConnParam;
@@ -725,20 +725,20 @@ namespace WelviVio.HVAC
                 }
                 ConnectDuctManage connectDuctManage = new ConnectDuctManage();
                 userSetting = new HVACUserSetting();
-                var imgeName = connectDuctManage.GetImageName(connStyle, rdoConnPoint.Checked);
-                if (System.IO.File.Exists(imgeName))
+                var imageName = connectDuctManage.GetImageName(connStyle, rdoConnPoint.Checked);
+                if (System.IO.File.Exists(imageName))
                 {
-                    picPreview.Image = System.Drawing.Image.FromFile(imgeName);
+                    picPreview.Image = System.Drawing.Image.FromFile(imageName);
                 }
             }
-            const int VK_ESCAPE1 = 27;
-            const int KEYEVENTF_KEYUP1 = 0x0002;
-            const int KEYEVENTF_KEYDOWN1 = 0x0000;
-            const int WM_SETFOCUS1 = 0x0007;
+            const int VK_ESCAPE = 27;
+            const int KEYEVENTF_KEYUP = 0x0002;
+            const int KEYEVENTF_KEYDOWN = 0x0000;
+            const int WM_SETFOCUS = 0x0007;
             isPicking = true;
-            SendMessage(HYDuctFittingConnect.hWndRevit.Handle, WM_SETFOCUS1, IntPtr.Zero, IntPtr.Zero);
-            keybd_event(VK_ESCAPE1, 0, KEYEVENTF_KEYDOWN1, 0);
-            keybd_event(VK_ESCAPE1, 0, KEYEVENTF_KEYUP1, 0);
+            SendMessage(HYDuctFittingConnect.hWndRevit.Handle, WM_SETFOCUS, IntPtr.Zero, IntPtr.Zero);
+            keybd_event(VK_ESCAPE, 0, KEYEVENTF_KEYDOWN, 0);
+            keybd_event(VK_ESCAPE, 0, KEYEVENTF_KEYUP, 0);
             isPicking = true;
         }
     }
