@@ -43,8 +43,6 @@ namespace WelviVio.HVAC
             InitializeComponent();
             new WelviVio.LIB.HYProcessTools().ShowInTaskbarChange(this);
 
-            List<KeyValuePair<Control, bool>> pairs = new List<KeyValuePair<Control, bool>>();
-
             this.Icon = WelviVio.LIB.Resource.WelviVioIcon;
             doc = document;
         }
@@ -52,7 +50,6 @@ namespace WelviVio.HVAC
         {
             InitializeComponent();
             new WelviVio.LIB.HYProcessTools().ShowInTaskbarChange(this);
-            List<KeyValuePair<Control, bool>> pairs = new List<KeyValuePair<Control, bool>>();
         }
         public bool isSingleClick = true;
         /// <summary>
@@ -618,7 +615,6 @@ namespace WelviVio.HVAC
         /// <param name="e"></param>
         private void pictureBox1_Click(object sender, EventArgs e)
         {
-            System.Drawing.Color backColor1 = grpConnType.BackColor;
             if (!(sender is PictureBox pictureBox))
             {
                 return;

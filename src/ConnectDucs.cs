@@ -66,7 +66,6 @@ namespace WelviVio.HVAC
         public bool Execute(EntQuickSel hook)
         {
             bool result = false;
-            HYDuctConnect lateral = new HYDuctConnect();
             // Each loop pass opens its own transaction, so every successful join is committed as
             // its own undo step.
             Transaction _trans = null;
