@@ -22,8 +22,8 @@ namespace WelviVio.HVAC
         /// radio handler keep it equal to rdoConnPoint.Checked.
         /// </summary>
         public static bool ConnPointSel { get; set; } = false;
-        ConnSelectStyle ductConn1;
-        public ConnSelectStyle DuctConn { get => ductConn1; set => ductConn1 = value; }
+        ConnSelectStyle ductConn;
+        public ConnSelectStyle DuctConn { get => ductConn; set => ductConn = value; }
         HVACUserSetting userSetting = new WelviVio.DataModel.HVACUserSetting();
         Autodesk.Revit.DB.Document doc;
         public ConnectDuctStyle connStyle = ConnectDuctStyle.None;
@@ -43,8 +43,6 @@ namespace WelviVio.HVAC
             InitializeComponent();
             new WelviVio.LIB.HYProcessTools().ShowInTaskbarChange(this);
 
-            List<KeyValuePair<Control, bool>> pairs = new List<KeyValuePair<Control, bool>>();
-
             this.Icon = WelviVio.LIB.Resource.WelviVioIcon;
             doc = document;
         }
@@ -52,7 +50,6 @@ namespace WelviVio.HVAC
         {
             InitializeComponent();
             new WelviVio.LIB.HYProcessTools().ShowInTaskbarChange(this);
-            List<KeyValuePair<Control, bool>> pairs = new List<KeyValuePair<Control, bool>>();
         }
         public bool isSingleClick = true;
         /// <summary>
@@ -106,32 +103,32 @@ namespace WelviVio.HVAC
                 // Each saved style name is mapped to a button and clicked from code, so its style
                 // is loaded without sending Escape to Revit.
                 case "LeftElbow":
-                    CeftAndRightClickEvent(btnElbow);
-                    ChangePictueBoxImage(picElbow);
+                    LeftAndRightClickEvent(btnElbow);
+                    ChangePictureBoxBackColor(picElbow);
                     break;
                 case "LeftElbowAD":
-                    CeftAndRightClickEvent(btnRound);
-                    ChangePictueBoxImage(picRound);
+                    LeftAndRightClickEvent(btnRound);
+                    ChangePictureBoxBackColor(picRound);
                     break;
                 case "LeftTee":
-                    CeftAndRightClickEvent(btnTee);
-                    ChangePictueBoxImage(picTee);
+                    LeftAndRightClickEvent(btnTee);
+                    ChangePictureBoxBackColor(picTee);
                     break;
                 case "LeftCross":
-                    CeftAndRightClickEvent(btnCross);
-                    ChangePictueBoxImage(picCross);
+                    LeftAndRightClickEvent(btnCross);
+                    ChangePictureBoxBackColor(picCross);
                     break;
                 case "LeftReducer":
-                    CeftAndRightClickEvent(btnReduce);
-                    ChangePictueBoxImage(picReduce);
+                    LeftAndRightClickEvent(btnReduce);
+                    ChangePictureBoxBackColor(picReduce);
                     break;
                 case "LeftSide":
-                    CeftAndRightClickEvent(btnLateral);
-                    ChangePictueBoxImage(picLateral);
+                    LeftAndRightClickEvent(btnLateral);
+                    ChangePictureBoxBackColor(picLateral);
                     break;
                 case "LeftBack":
-                    CeftAndRightClickEvent(btnBack);
-                    ChangePictueBoxImage(picBack);
+                    LeftAndRightClickEvent(btnBack);
+                    ChangePictureBoxBackColor(picBack);
                     break;
             }
         }
@@ -139,21 +136,21 @@ namespace WelviVio.HVAC
         /// 改变上下界面符号
         /// </summary>
         /// <param name="pictureBox"></param>
-        private void ChangePictueBoxImage(PictureBox pictureBox)
+        private void ChangePictureBoxBackColor(PictureBox pictureBox)
         {
-            System.Drawing.Color backColor3 = this.grpConnType.BackColor;
+            System.Drawing.Color backColor = this.grpConnType.BackColor;
             foreach (var item in this.grpConnType.Controls)
             {
-                var item1 = item as PictureBox;
-                if (!(item1 is null) && item1.Name.Contains("Loca"))
+                var picture = item as PictureBox;
+                if (!(picture is null) && picture.Name.Contains("Loca"))
                 {
-                    if (item1.Name == pictureBox.Name)
+                    if (picture.Name == pictureBox.Name)
                     {
-                        item1.BackColor = System.Drawing.Color.LightSkyBlue;
+                        picture.BackColor = System.Drawing.Color.LightSkyBlue;
                     }
                     else
                     {
-                        item1.BackColor = backColor3;
+                        picture.BackColor = backColor;
                     }
                 }
             }
@@ -162,7 +159,7 @@ namespace WelviVio.HVAC
         /// 
         /// </summary>
         /// <param name="b"></param>
-        private void CeftAndRightClickEvent(Button b)
+        private void LeftAndRightClickEvent(Button b)
         {
             isSingleClick = false;
             b.PerformClick();
@@ -177,7 +174,7 @@ namespace WelviVio.HVAC
         /// <param name="e"></param>
         private void EventClick(object sender, EventArgs e)
         {
-            System.Drawing.Color backColor2 = this.grpConnType.BackColor;
+            System.Drawing.Color backColor = this.grpConnType.BackColor;
             if (!(sender is Button b))
             {
                 return;
@@ -188,48 +185,48 @@ namespace WelviVio.HVAC
             // since the last click are picked up.
             userSetting = new WelviVio.DataModel.HVACUserSetting();
             DuctShapeStyle = Convert.ToInt32(userSetting.GetDuctShapeStyle());
-            // The case labels are the Name values the designer assigns to the seven buttons, not
-            // their field names. Renaming a button in the designer without changing its label here
-            // means a click on that button changes nothing.
+            // The case labels are the Name values the designer assigns to the seven buttons, the
+            // same as their field names. Renaming a button in the designer without changing its label
+            // here means a click on that button changes nothing.
             switch (b.Name)
             {
-                case "QaGDOSHEOf":
+                case "btnElbow":
                     DuctConn = ConnSelectStyle.Elbow;
                     // DuctShapeStyle 0 reads the round-duct setting for elbows, tees and crosses.
                     // Any other value reads the rectangular setting. Lateral, back, reducer and
                     // round read a single setting whatever the shape.
                     connStyle = DuctShapeStyle == 0 ? connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnRoundElbowStyle()) : connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnElbowStyle());
-                    ChangePictueBoxImage(picElbow);
+                    ChangePictureBoxBackColor(picElbow);
                     break;
-                case "pBWDA2QaVr":
+                case "btnTee":
                     DuctConn = ConnSelectStyle.Tee;
                     connStyle = DuctShapeStyle == 0 ? connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnRoundTeeStyle()) : connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnTeeStyle());
-                    ChangePictueBoxImage(picTee);
+                    ChangePictureBoxBackColor(picTee);
                     break;
-                case "Ks2DxS1E5M":
+                case "btnCross":
                     DuctConn = ConnSelectStyle.Cross;
                     connStyle = DuctShapeStyle == 0 ? connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnRoundCrossStyle()) : connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnCrossStyle());
-                    ChangePictueBoxImage(picCross);
+                    ChangePictureBoxBackColor(picCross);
                     break;
-                case "J8HDn21nf5":
+                case "btnLateral":
                     DuctConn = ConnSelectStyle.Lateral;
                     connStyle = connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnLateralStyle());
-                    ChangePictueBoxImage(picLateral);
+                    ChangePictureBoxBackColor(picLateral);
                     break;
-                case "gg2DTtOZFE":
+                case "btnBack":
                     DuctConn = ConnSelectStyle.Back;
                     connStyle = connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnBackStyle());
-                    ChangePictueBoxImage(picBack);
+                    ChangePictureBoxBackColor(picBack);
                     break;
-                case "aWRDNnqqfo":
+                case "btnReduce":
                     DuctConn = ConnSelectStyle.Reduce;
                     connStyle = connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnReduceStyle());
-                    ChangePictueBoxImage(picReduce);
+                    ChangePictureBoxBackColor(picReduce);
                     break;
-                case "qLBDJhRwZR":
+                case "btnRound":
                     DuctConn = ConnSelectStyle.Round;
                     connStyle = connectDuctManage.GetDuctConnStyle(userSetting.GetDuctConnRoundStyle());
-                    ChangePictueBoxImage(picRound);
+                    ChangePictureBoxBackColor(picRound);
                     break;
 
             }
@@ -238,25 +235,25 @@ namespace WelviVio.HVAC
             // other button goes back to the group's background colour.
             foreach (var item in this.grpConnType.Controls)
             {
-                var item1 = item as System.Windows.Forms.Button;
-                if (item1 != null)
+                var button = item as System.Windows.Forms.Button;
+                if (button != null)
                 {
-                    item1.BackColor = backColor2;
-                    if (item1 == b)
+                    button.BackColor = backColor;
+                    if (button == b)
                     {
-                        item1.BackColor = System.Drawing.Color.LightSkyBlue;
+                        button.BackColor = System.Drawing.Color.LightSkyBlue;
                     }
 
                 }
             }
             // The preview is left unchanged when no image file exists for this style and pick
             // mode.
-            var imgeName = connectDuctManage.GetImageName(connStyle, rdoConnPoint.Checked);
-            if (System.IO.File.Exists(imgeName))
+            var imageName = connectDuctManage.GetImageName(connStyle, rdoConnPoint.Checked);
+            if (System.IO.File.Exists(imageName))
             {
-                picPreview.Image = System.Drawing.Image.FromFile(imgeName);
+                picPreview.Image = System.Drawing.Image.FromFile(imageName);
             }
-            // Only a real user click sends the Escape below. CeftAndRightClickEvent clears
+            // Only a real user click sends the Escape below. LeftAndRightClickEvent clears
             // isSingleClick around PerformClick, so selecting a button from code (on load, from
             // the right-click and double-click paths, or from a picture click) updates the choice
             // without disturbing the command running in Revit.
@@ -278,7 +275,7 @@ namespace WelviVio.HVAC
             }
         }
 
-        private void VueetEscape()
+        private void SendEscapeToRevit()
         {
             const int VK_ESCAPE = 27;
             const int KEYEVENTF_KEYUP = 0x0002;
@@ -323,7 +320,7 @@ namespace WelviVio.HVAC
             {
                 userSetting.WriteDuctConnSelectStyle("2");
             }
-            VueetEscape();
+            SendEscapeToRevit();
         }
         /// <summary>
         /// 关闭窗体
@@ -388,7 +385,7 @@ namespace WelviVio.HVAC
             {
                 userSetting = new HVACUserSetting();
             }
-            string iconFloder = System.IO.Path.Combine(WelviVio.LIB.Product.FamilyImageLocation, "Icons");
+            string iconFolder = System.IO.Path.Combine(WelviVio.LIB.Product.FamilyImageLocation, "Icons");
             if (chkStandard.Checked)
             {
                 // A second click arrives as its own MouseDown with Clicks equal to 2, so a double
@@ -406,56 +403,56 @@ namespace WelviVio.HVAC
                 // The button is selected from code first, which loads its saved style into
                 // connStyle. The dialog that follows then replaces connStyle with the user's
                 // choice.
-                CeftAndRightClickEvent(b);
+                LeftAndRightClickEvent(b);
                 switch (b.Name)
                 {
-                    case "QaGDOSHEOf":
+                    case "btnElbow":
                         DuctConn = ConnSelectStyle.Elbow;
-                        SelectElbowFittingForm selectElbowFitting = new SelectElbowFittingForm(rdoConnPoint.Checked, iconFloder);
+                        SelectElbowFittingForm selectElbowFitting = new SelectElbowFittingForm(rdoConnPoint.Checked, iconFolder);
                         selectElbowFitting.ShowDialog();
                         connStyle = selectElbowFitting.ductConn;
                         listConnParam = selectElbowFitting.listConnParam;
                         break;
-                    case "pBWDA2QaVr":
+                    case "btnTee":
                         DuctConn = ConnSelectStyle.Tee;
-                        SelectTeeFittingForm selectTeeFitting = new SelectTeeFittingForm(rdoConnPoint.Checked, iconFloder);
+                        SelectTeeFittingForm selectTeeFitting = new SelectTeeFittingForm(rdoConnPoint.Checked, iconFolder);
                         selectTeeFitting.ShowDialog();
                         connStyle = selectTeeFitting.ductConn;
                         listConnParam = selectTeeFitting.listConnParam;
                         break;
-                    case "Ks2DxS1E5M":
+                    case "btnCross":
                         DuctConn = ConnSelectStyle.Cross;
-                        SelectCrossFittingForm selectCrossFittingForm = new SelectCrossFittingForm(rdoConnPoint.Checked, iconFloder);
+                        SelectCrossFittingForm selectCrossFittingForm = new SelectCrossFittingForm(rdoConnPoint.Checked, iconFolder);
                         selectCrossFittingForm.ShowDialog();
                         connStyle = selectCrossFittingForm.ductConn;
                         listConnParam = selectCrossFittingForm.listConnParam;
                         break;
-                    case "J8HDn21nf5":
+                    case "btnLateral":
                         DuctConn = ConnSelectStyle.Lateral;
                         // The lateral and back dialogs return no parameter list, so listConnParam
                         // keeps its previous contents for these two styles.
-                        SelectSideFittingForm selectside = new SelectSideFittingForm(userSetting.GetDuctConnLateralStyle(),rdoConnPoint.Checked, iconFloder);
+                        SelectSideFittingForm selectside = new SelectSideFittingForm(userSetting.GetDuctConnLateralStyle(),rdoConnPoint.Checked, iconFolder);
                         selectside.ShowDialog();
                         connStyle = selectside.ductConn;
                         break;
-                    case "gg2DTtOZFE":
+                    case "btnBack":
                         DuctConn = ConnSelectStyle.Back;
                         // The back dialog opens with the saved style plus three more saved values:
                         // whether length is used, the curvature and the angle.
-                        SelectBackFittingForm selectBackFitting = new SelectBackFittingForm(userSetting.GetDuctConnBackStyle(),rdoConnPoint.Checked, iconFloder, userSetting.GetDuctConnBackIsLength(), userSetting.GetDuctConnBackCurvature(), userSetting.GetDuctConnBackAngle());
+                        SelectBackFittingForm selectBackFitting = new SelectBackFittingForm(userSetting.GetDuctConnBackStyle(),rdoConnPoint.Checked, iconFolder, userSetting.GetDuctConnBackIsLength(), userSetting.GetDuctConnBackCurvature(), userSetting.GetDuctConnBackAngle());
                         selectBackFitting.ShowDialog();
                         connStyle = selectBackFitting.ductConn;
                         break;
-                    case "aWRDNnqqfo":
+                    case "btnReduce":
                         DuctConn = ConnSelectStyle.Reduce;
-                        SelectReduceFittingForm selectReduceFitting = new SelectReduceFittingForm(userSetting.GetDuctConnReduceStyle(),rdoConnPoint.Checked, iconFloder);
+                        SelectReduceFittingForm selectReduceFitting = new SelectReduceFittingForm(userSetting.GetDuctConnReduceStyle(),rdoConnPoint.Checked, iconFolder);
                         selectReduceFitting.ShowDialog();
                         connStyle = selectReduceFitting.ductConn;
                         listConnParam = selectReduceFitting.listConnParam;
                         break;
-                    case "qLBDJhRwZR":
+                    case "btnRound":
                         DuctConn = ConnSelectStyle.Round;
-                        SelectRoundFittingForm selectRoundFitting = new SelectRoundFittingForm(userSetting.GetDuctConnRoundStyle(),rdoConnPoint.Checked, iconFloder);
+                        SelectRoundFittingForm selectRoundFitting = new SelectRoundFittingForm(userSetting.GetDuctConnRoundStyle(),rdoConnPoint.Checked, iconFolder);
                         selectRoundFitting.ShowDialog();
                         connStyle = selectRoundFitting.ductConn;
                         listConnParam = selectRoundFitting.listConnParam;
@@ -465,61 +462,61 @@ namespace WelviVio.HVAC
                 // The settings object is rebuilt after the dialog closes so that values the dialog
                 // wrote are the ones read later.
                 userSetting = new WelviVio.DataModel.HVACUserSetting();
-                var imgeName = connectDuctManage.GetImageName(connStyle, rdoConnPoint.Checked);
-                if (System.IO.File.Exists(imgeName))
+                var imageName = connectDuctManage.GetImageName(connStyle, rdoConnPoint.Checked);
+                if (System.IO.File.Exists(imageName))
                 {
-                    picPreview.Image = System.Drawing.Image.FromFile(imgeName);
+                    picPreview.Image = System.Drawing.Image.FromFile(imageName);
                 }
 
             }
             if (e.Clicks == 2 && !chkStandard.Checked)
             {
-                CeftAndRightClickEvent(b);
+                LeftAndRightClickEvent(b);
                 switch (b.Name)
                 {
-                    case "QaGDOSHEOf":
+                    case "btnElbow":
                         DuctConn = ConnSelectStyle.Elbow;
-                        SelectElbowFittingForm selectElbowFitting = new SelectElbowFittingForm(rdoConnPoint.Checked, iconFloder);
+                        SelectElbowFittingForm selectElbowFitting = new SelectElbowFittingForm(rdoConnPoint.Checked, iconFolder);
                         selectElbowFitting.ShowDialog();
                         connStyle = selectElbowFitting.ductConn;
                         listConnParam = selectElbowFitting.listConnParam;
                         break;
-                    case "pBWDA2QaVr":
+                    case "btnTee":
                         DuctConn = ConnSelectStyle.Tee;
-                        SelectTeeFittingForm selectTeeFitting = new SelectTeeFittingForm(rdoConnPoint.Checked, iconFloder);
+                        SelectTeeFittingForm selectTeeFitting = new SelectTeeFittingForm(rdoConnPoint.Checked, iconFolder);
                         selectTeeFitting.ShowDialog();
                         connStyle = selectTeeFitting.ductConn;
                         listConnParam = selectTeeFitting.listConnParam;
                         break;
-                    case "Ks2DxS1E5M":
+                    case "btnCross":
                         DuctConn = ConnSelectStyle.Cross;
-                        SelectCrossFittingForm selectCrossFittingForm = new SelectCrossFittingForm(rdoConnPoint.Checked, iconFloder);
+                        SelectCrossFittingForm selectCrossFittingForm = new SelectCrossFittingForm(rdoConnPoint.Checked, iconFolder);
                         selectCrossFittingForm.ShowDialog();
                         connStyle = selectCrossFittingForm.ductConn;
                         listConnParam = selectCrossFittingForm.listConnParam;
                         break;
-                    case "J8HDn21nf5":
+                    case "btnLateral":
                         DuctConn = ConnSelectStyle.Lateral;
-                        SelectSideFittingForm selectside = new SelectSideFittingForm(userSetting.GetDuctConnLateralStyle(),rdoConnPoint.Checked, iconFloder);
+                        SelectSideFittingForm selectside = new SelectSideFittingForm(userSetting.GetDuctConnLateralStyle(),rdoConnPoint.Checked, iconFolder);
                         selectside.ShowDialog();
                         connStyle = selectside.ductConn;
                         break;
-                    case "gg2DTtOZFE":
+                    case "btnBack":
                         DuctConn = ConnSelectStyle.Back;
-                        SelectBackFittingForm selectBackFitting = new SelectBackFittingForm(userSetting.GetDuctConnBackStyle(), rdoConnPoint.Checked, iconFloder, userSetting.GetDuctConnBackIsLength(), userSetting.GetDuctConnBackCurvature(), userSetting.GetDuctConnBackAngle());
+                        SelectBackFittingForm selectBackFitting = new SelectBackFittingForm(userSetting.GetDuctConnBackStyle(), rdoConnPoint.Checked, iconFolder, userSetting.GetDuctConnBackIsLength(), userSetting.GetDuctConnBackCurvature(), userSetting.GetDuctConnBackAngle());
                         selectBackFitting.ShowDialog();
                         connStyle = selectBackFitting.ductConn;
                         break;
-                    case "aWRDNnqqfo":
+                    case "btnReduce":
                         DuctConn = ConnSelectStyle.Reduce;
-                        SelectReduceFittingForm selectReduceFitting = new SelectReduceFittingForm(userSetting.GetDuctConnReduceStyle(), rdoConnPoint.Checked, iconFloder);
+                        SelectReduceFittingForm selectReduceFitting = new SelectReduceFittingForm(userSetting.GetDuctConnReduceStyle(), rdoConnPoint.Checked, iconFolder);
                         selectReduceFitting.ShowDialog();
                         connStyle = selectReduceFitting.ductConn;
                         listConnParam = selectReduceFitting.listConnParam;
                         break;
-                    case "qLBDJhRwZR":
+                    case "btnRound":
                         DuctConn = ConnSelectStyle.Round;
-                        SelectRoundFittingForm selectRoundFitting = new SelectRoundFittingForm(userSetting.GetDuctConnRoundStyle(), rdoConnPoint.Checked, iconFloder);
+                        SelectRoundFittingForm selectRoundFitting = new SelectRoundFittingForm(userSetting.GetDuctConnRoundStyle(), rdoConnPoint.Checked, iconFolder);
                         selectRoundFitting.ShowDialog();
                         connStyle = selectRoundFitting.ductConn;
                         listConnParam = selectRoundFitting.listConnParam;
@@ -528,10 +525,10 @@ namespace WelviVio.HVAC
 
                 ConnectDuctManage connectDuctManage = new ConnectDuctManage();
                 userSetting = new WelviVio.DataModel.HVACUserSetting();
-                var imgeName = connectDuctManage.GetImageName(connStyle, rdoConnPoint.Checked);
-                if (System.IO.File.Exists(imgeName))
+                var imageName = connectDuctManage.GetImageName(connStyle, rdoConnPoint.Checked);
+                if (System.IO.File.Exists(imageName))
                 {
-                    picPreview.Image = System.Drawing.Image.FromFile(imgeName);
+                    picPreview.Image = System.Drawing.Image.FromFile(imageName);
                 }
 
             }
@@ -595,10 +592,10 @@ namespace WelviVio.HVAC
             }
             // The preview image depends on both the style and the pick mode, so it is reloaded
             // whenever the mode changes.
-            string imgeName = new ConnectDuctManage().GetImageName(connStyle, rdoConnPoint.Checked);
-            if (System.IO.File.Exists(imgeName))
+            string imageName = new ConnectDuctManage().GetImageName(connStyle, rdoConnPoint.Checked);
+            if (System.IO.File.Exists(imageName))
             {
-                picPreview.Image = System.Drawing.Image.FromFile(imgeName);
+                picPreview.Image = System.Drawing.Image.FromFile(imageName);
             }
             const int VK_ESCAPE = 27;
             const int KEYEVENTF_KEYUP = 0x0002;
@@ -618,7 +615,6 @@ namespace WelviVio.HVAC
         /// <param name="e"></param>
         private void pictureBox1_Click(object sender, EventArgs e)
         {
-            System.Drawing.Color backColor1 = grpConnType.BackColor;
             if (!(sender is PictureBox pictureBox))
             {
                 return;
@@ -627,7 +623,7 @@ namespace WelviVio.HVAC
             {
                 userSetting = new HVACUserSetting();
             }
-            string floderName = System.IO.Path.Combine(Product.FamilyImageLocation, "Icons");
+            string iconFolder = System.IO.Path.Combine(Product.FamilyImageLocation, "Icons");
             // Starts as the elbow button, so a picture whose Name matches no case below selects
             // the elbow.
             Button button = btnElbow;
@@ -641,82 +637,82 @@ namespace WelviVio.HVAC
             {
                 switch (pictureBox.Name)
                 {
-                    case "wX5DvIy2Fj":
+                    case "picElbow":
                         button = btnElbow;
                         break;
-                    case "BTVD1WsgN1":
+                    case "picTee":
                         button = btnTee;
                         break;
-                    case "aSQDURvmjm":
+                    case "picCross":
                         button = btnCross;
                         break;
-                    case "f5bDefGIVp":
+                    case "picBack":
                         button = btnBack;
                         break;
-                    case "rBkDYZsyFB":
+                    case "picLateral":
                         button = btnLateral;
                         break;
-                    case "VaNDfGBRNL":
+                    case "picReduce":
                         button = btnReduce;
                         break;
-                    case "rwDDyVsQsO":
+                    case "picRound":
                         button = btnRound;
                         break;
                 }
-                CeftAndRightClickEvent(button);
+                LeftAndRightClickEvent(button);
                 // The case labels here are the designer Name values of the picture boxes, which
                 // differ from the button names.
                 switch (pictureBox.Name)
                 {
-                    case "wX5DvIy2Fj":
+                    case "picElbow":
                         DuctConn = ConnSelectStyle.Elbow;
-                        SelectElbowFittingForm selectElbowFitting = new SelectElbowFittingForm(rdoConnPoint.Checked, floderName);
+                        SelectElbowFittingForm selectElbowFitting = new SelectElbowFittingForm(rdoConnPoint.Checked, iconFolder);
                         selectElbowFitting.ShowDialog();
                         connStyle = selectElbowFitting.ductConn;
                         listConnParam = selectElbowFitting.listConnParam;
                         button = btnElbow;
                         break;
-                    case "BTVD1WsgN1":
+                    case "picTee":
                         DuctConn = ConnSelectStyle.Tee;
-                        SelectTeeFittingForm selectTeeFitting = new SelectTeeFittingForm(rdoConnPoint.Checked, floderName);
+                        SelectTeeFittingForm selectTeeFitting = new SelectTeeFittingForm(rdoConnPoint.Checked, iconFolder);
                         selectTeeFitting.ShowDialog();
                         connStyle = selectTeeFitting.ductConn;
                         listConnParam = selectTeeFitting.listConnParam;
                         button = btnTee;
                         break;
-                    case "aSQDURvmjm":
+                    case "picCross":
                         DuctConn = ConnSelectStyle.Cross;
-                        SelectCrossFittingForm selectCrossFittingForm = new SelectCrossFittingForm(rdoConnPoint.Checked, floderName);
+                        SelectCrossFittingForm selectCrossFittingForm = new SelectCrossFittingForm(rdoConnPoint.Checked, iconFolder);
                         selectCrossFittingForm.ShowDialog();
                         connStyle = selectCrossFittingForm.ductConn;
                         listConnParam = selectCrossFittingForm.listConnParam;
                         button = btnCross;
                         break;
-                    case "rBkDYZsyFB":
+                    case "picLateral":
                         DuctConn = ConnSelectStyle.Lateral;
-                        SelectSideFittingForm selectside = new SelectSideFittingForm(userSetting.GetDuctConnLateralStyle(),rdoConnPoint.Checked, floderName);
+                        SelectSideFittingForm selectside = new SelectSideFittingForm(userSetting.GetDuctConnLateralStyle(),rdoConnPoint.Checked, iconFolder);
                         selectside.ShowDialog();
                         connStyle = selectside.ductConn;
                         button = btnLateral;
                         break;
-                    case "f5bDefGIVp":
+                    case "picBack":
                         DuctConn = ConnSelectStyle.Back;
-                        SelectBackFittingForm selectBackFitting = new SelectBackFittingForm(userSetting.GetDuctConnBackStyle(),rdoConnPoint.Checked, floderName, userSetting.GetDuctConnBackIsLength(), userSetting.GetDuctConnBackCurvature(), userSetting.GetDuctConnBackAngle());
+                        SelectBackFittingForm selectBackFitting = new SelectBackFittingForm(userSetting.GetDuctConnBackStyle(),rdoConnPoint.Checked, iconFolder, userSetting.GetDuctConnBackIsLength(), userSetting.GetDuctConnBackCurvature(), userSetting.GetDuctConnBackAngle());
                         selectBackFitting.ShowDialog();
                         connStyle = selectBackFitting.ductConn;
                         button = btnBack;
                         break;
-                    case "VaNDfGBRNL":
+                    case "picReduce":
                         DuctConn = ConnSelectStyle.Reduce;
-                        SelectReduceFittingForm selectReduceFitting = new SelectReduceFittingForm(userSetting.GetDuctConnReduceStyle(),rdoConnPoint.Checked, floderName);
+                        SelectReduceFittingForm selectReduceFitting = new SelectReduceFittingForm(userSetting.GetDuctConnReduceStyle(),rdoConnPoint.Checked, iconFolder);
                         selectReduceFitting.ShowDialog();
                         connStyle = selectReduceFitting.ductConn;
                         listConnParam = selectReduceFitting.listConnParam;
                         button = btnReduce;
                         break;
-                    case "rwDDyVsQsO":
+                    case "picRound":
                         DuctConn = ConnSelectStyle.Round;
-                        SelectRoundFittingForm selectRoundFitting = new SelectRoundFittingForm(userSetting.GetDuctConnRoundStyle(),rdoConnPoint.Checked, floderName);
+                        SelectRoundFittingForm selectRoundFitting = new SelectRoundFittingForm(userSetting.GetDuctConnRoundStyle(),rdoConnPoint.Checked, iconFolder);
                         selectRoundFitting.ShowDialog();
                         connStyle = selectRoundFitting.ductConn;
                         listConnParam = selectRoundFitting.listConnParam;
@@ -725,20 +721,20 @@ namespace WelviVio.HVAC
                 }
                 ConnectDuctManage connectDuctManage = new ConnectDuctManage();
                 userSetting = new HVACUserSetting();
-                var imgeName = connectDuctManage.GetImageName(connStyle, rdoConnPoint.Checked);
-                if (System.IO.File.Exists(imgeName))
+                var imageName = connectDuctManage.GetImageName(connStyle, rdoConnPoint.Checked);
+                if (System.IO.File.Exists(imageName))
                 {
-                    picPreview.Image = System.Drawing.Image.FromFile(imgeName);
+                    picPreview.Image = System.Drawing.Image.FromFile(imageName);
                 }
             }
-            const int VK_ESCAPE1 = 27;
-            const int KEYEVENTF_KEYUP1 = 0x0002;
-            const int KEYEVENTF_KEYDOWN1 = 0x0000;
-            const int WM_SETFOCUS1 = 0x0007;
+            const int VK_ESCAPE = 27;
+            const int KEYEVENTF_KEYUP = 0x0002;
+            const int KEYEVENTF_KEYDOWN = 0x0000;
+            const int WM_SETFOCUS = 0x0007;
             isPicking = true;
-            SendMessage(HYDuctFittingConnect.hWndRevit.Handle, WM_SETFOCUS1, IntPtr.Zero, IntPtr.Zero);
-            keybd_event(VK_ESCAPE1, 0, KEYEVENTF_KEYDOWN1, 0);
-            keybd_event(VK_ESCAPE1, 0, KEYEVENTF_KEYUP1, 0);
+            SendMessage(HYDuctFittingConnect.hWndRevit.Handle, WM_SETFOCUS, IntPtr.Zero, IntPtr.Zero);
+            keybd_event(VK_ESCAPE, 0, KEYEVENTF_KEYDOWN, 0);
+            keybd_event(VK_ESCAPE, 0, KEYEVENTF_KEYUP, 0);
             isPicking = true;
         }
     }
