@@ -137,7 +137,7 @@ namespace WelviVio.HVAC
 
 		public List<string> listConnParam;
 
-		private ConnectDuctManage magicWindApplicationObject;
+		private ConnectDuctManage connectManage;
 
 		private ConnectDuctStyle DisplayedConnectStyle;
 
@@ -155,7 +155,7 @@ namespace WelviVio.HVAC
 		{
 			ductConn = ConnectDuctStyle.NonConnect;
 			listConnParam = new List<string>();
-			magicWindApplicationObject = new ConnectDuctManage();
+			connectManage = new ConnectDuctManage();
 			DisplayedConnectStyle = ConnectDuctStyle.NonConnect;
 			DisplayedConnectStyle2 = ConnectDuctStyle.NonConnect;
 			nShape = -1;
@@ -194,8 +194,8 @@ namespace WelviVio.HVAC
 			// DisplayedConnectStyle always belongs to tabPage2 (grbRectangleWidth) and
 			// DisplayedConnectStyle2 to tabPage1 (grbShape0). Each tab keeps its own choice while
 			// the user switches between them.
-			DisplayedConnectStyle = magicWindApplicationObject.GetDuctConnStyle(setting.GetDuctConnRoundCrossStyle());
-			DisplayedConnectStyle2 = magicWindApplicationObject.GetDuctConnStyle(setting.GetDuctConnCrossStyle());
+			DisplayedConnectStyle = connectManage.GetDuctConnStyle(setting.GetDuctConnRoundCrossStyle());
+			DisplayedConnectStyle2 = connectManage.GetDuctConnStyle(setting.GetDuctConnCrossStyle());
 			GroupBox groupBox = null;
 			if (nShape == 0)
 			{
@@ -209,11 +209,11 @@ namespace WelviVio.HVAC
 				ductConn = DisplayedConnectStyle2;
 				groupBox = grbShape0;
 			}
-			Button btn = magicWindApplicationObject.GetButtonByConnStyle2(ductConn, groupBox);
-			magicWindApplicationObject.SetTextBoxEnabled(groupBox, btn);
+			Button btn = connectManage.GetButtonByConnStyle2(ductConn, groupBox);
+			connectManage.SetTextBoxEnabled(groupBox, btn);
 			if (btn != null)
 			{
-				magicWindApplicationObject.SelectButton(btn);
+				connectManage.SelectButton(btn);
 			}
 			// Fields are filled after the button is selected. Every TextChanged runs
 			// label_TextChanged, which needs ductConn already set to rebuild listConnParam.
@@ -411,8 +411,8 @@ namespace WelviVio.HVAC
 			// Only the boxes that belong to the selected button are checked. Setting e.Cancel
 			// keeps the dialog open with focus on the offending box. Escape, double-click and
 			// btnESC all go through Close, so they are held back by these checks too.
-			Button button = magicWindApplicationObject.GetButtonByConnStyle2(ductConn, groupBox);
-			TextBox emptyTextBox = magicWindApplicationObject.GetTextNullTextBox(groupBox, button);
+			Button button = connectManage.GetButtonByConnStyle2(ductConn, groupBox);
+			TextBox emptyTextBox = connectManage.GetTextNullTextBox(groupBox, button);
 			if (emptyTextBox != null)
 			{
 				HYMessageBox.Show("带*的参数不能为空！");
@@ -442,22 +442,22 @@ namespace WelviVio.HVAC
 			}
 			// A new manager is created on each click. State kept in the previous instance is not
 			// carried over.
-			magicWindApplicationObject = new ConnectDuctManage();
+			connectManage = new ConnectDuctManage();
 			if (tabControl1.SelectedTab.Name == "tabPage1")
 			{
-				magicWindApplicationObject.ChangeButtnBackColor2(grbShape0, button);
-				DisplayedConnectStyle2 = magicWindApplicationObject.GetConnectStyle(button);
+				connectManage.ChangeButtnBackColor2(grbShape0, button);
+				DisplayedConnectStyle2 = connectManage.GetConnectStyle(button);
 				ductConn = DisplayedConnectStyle2;
-				listConnParam = magicWindApplicationObject.GetGroupboxTextBoxList(grbShape0, button);
-				magicWindApplicationObject.SetTextBoxEnabled(grbShape0, button);
+				listConnParam = connectManage.GetGroupboxTextBoxList(grbShape0, button);
+				connectManage.SetTextBoxEnabled(grbShape0, button);
 			}
 			if (tabControl1.SelectedTab.Name == "tabPage2")
 			{
-				magicWindApplicationObject.ChangeButtnBackColor2(grbRectangleWidth, button);
-				DisplayedConnectStyle = magicWindApplicationObject.GetConnectStyle(button);
+				connectManage.ChangeButtnBackColor2(grbRectangleWidth, button);
+				DisplayedConnectStyle = connectManage.GetConnectStyle(button);
 				ductConn = DisplayedConnectStyle;
-				listConnParam = magicWindApplicationObject.GetGroupboxTextBoxList(grbRectangleWidth, button);
-				magicWindApplicationObject.SetTextBoxEnabled(grbRectangleWidth, button);
+				listConnParam = connectManage.GetGroupboxTextBoxList(grbRectangleWidth, button);
+				connectManage.SetTextBoxEnabled(grbRectangleWidth, button);
 			}
 		}
 
@@ -509,17 +509,17 @@ namespace WelviVio.HVAC
 			Button button = null;
 			if (e.TabPage.Name == "tabPage2")
 			{
-				button = magicWindApplicationObject.GetButtonByConnStyle2(DisplayedConnectStyle, grbRectangleWidth);
-				magicWindApplicationObject.SetTextBoxEnabled(grbRectangleWidth, button);
+				button = connectManage.GetButtonByConnStyle2(DisplayedConnectStyle, grbRectangleWidth);
+				connectManage.SetTextBoxEnabled(grbRectangleWidth, button);
 			}
 			if (e.TabPage.Name == "tabPage1")
 			{
-				button = magicWindApplicationObject.GetButtonByConnStyle2(DisplayedConnectStyle2, grbShape0);
-				magicWindApplicationObject.SetTextBoxEnabled(grbShape0, button);
+				button = connectManage.GetButtonByConnStyle2(DisplayedConnectStyle2, grbShape0);
+				connectManage.SetTextBoxEnabled(grbShape0, button);
 			}
 			if (button != null)
 			{
-				magicWindApplicationObject.SelectButton(button);
+				connectManage.SelectButton(button);
 			}
 		}
 
@@ -538,23 +538,23 @@ namespace WelviVio.HVAC
 			WinDPIManager.GetWinFormXYDpi(ref fxDpi, ref fyDpi);
 			if (tabControl.SelectedTab.Name == "tabPage2")
 			{
-				button = magicWindApplicationObject.GetButtonByConnStyle2(DisplayedConnectStyle, grbRectangleWidth);
+				button = connectManage.GetButtonByConnStyle2(DisplayedConnectStyle, grbRectangleWidth);
 				tabControl.Size = new Size(Convert.ToInt32(467 * fxDpi), Convert.ToInt32(300 * fyDpi));
 				Size = new Size(Convert.ToInt32(493 * fxDpi), Convert.ToInt32(347 * fyDpi));
-				magicWindApplicationObject.SetTextBoxEnabled(grbRectangleWidth, button);
+				connectManage.SetTextBoxEnabled(grbRectangleWidth, button);
 				ductConn = DisplayedConnectStyle;
 			}
 			if (tabControl.SelectedTab.Name == "tabPage1")
 			{
-				button = magicWindApplicationObject.GetButtonByConnStyle2(DisplayedConnectStyle2, grbShape0);
+				button = connectManage.GetButtonByConnStyle2(DisplayedConnectStyle2, grbShape0);
 				tabControl.Size = new Size(Convert.ToInt32(467 * fxDpi), Convert.ToInt32(267 * fyDpi));
 				Size = new Size(Convert.ToInt32(493 * fxDpi), Convert.ToInt32(312 * fyDpi));
-				magicWindApplicationObject.SetTextBoxEnabled(grbShape0, button);
+				connectManage.SetTextBoxEnabled(grbShape0, button);
 				ductConn = DisplayedConnectStyle2;
 			}
 			if (button != null)
 			{
-				magicWindApplicationObject.SelectButton(button);
+				connectManage.SelectButton(button);
 			}
 			label_TextChanged(sender, e);
 		}
@@ -586,8 +586,8 @@ namespace WelviVio.HVAC
 			{
 				groupBox = grbRectangleWidth;
 			}
-			Button button = magicWindApplicationObject.GetButtonByConnStyle2(ductConn, groupBox);
-			listConnParam = magicWindApplicationObject.GetGroupboxTextBoxList(groupBox, button);
+			Button button = connectManage.GetButtonByConnStyle2(ductConn, groupBox);
+			listConnParam = connectManage.GetGroupboxTextBoxList(groupBox, button);
 		}
 
 		protected override void Dispose(bool disposing)

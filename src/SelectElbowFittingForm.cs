@@ -24,7 +24,7 @@ namespace WelviVio.HVAC
         /// </summary>
         public ConnectDuctStyle ductConn = ConnectDuctStyle.连接类型4;
         public List<string> listConnParam = new List<string>();
-        private ConnectDuctManage rightConn = new ConnectDuctManage();
+        private ConnectDuctManage connectManage = new ConnectDuctManage();
         private ConnectDuctStyle connectStyle = ConnectDuctStyle.连接类型4;
         private ConnectDuctStyle connectStyle2 = ConnectDuctStyle.连接类型4;
         private int shape = -1;
@@ -89,8 +89,8 @@ namespace WelviVio.HVAC
         {
             HVACUserSetting c = new HVACUserSetting();
             shape = Convert.ToInt32(c.GetDuctShapeStyle());
-            connectStyle2 = rightConn.GetDuctConnStyle(c.GetDuctConnRoundElbowStyle());
-            connectStyle = rightConn.GetDuctConnStyle(c.GetDuctConnElbowStyle());
+            connectStyle2 = connectManage.GetDuctConnStyle(c.GetDuctConnRoundElbowStyle());
+            connectStyle = connectManage.GetDuctConnStyle(c.GetDuctConnElbowStyle());
 
             GroupBox con1 = null;
             // Any shape value other than 0 or 1 leaves con1 null and ductConn at its field
@@ -109,11 +109,11 @@ namespace WelviVio.HVAC
             }
             // The button is looked up before SetTextBoxEnabled and is passed to it even when null;
             // only the highlight step is skipped for a null button.
-            Button button = rightConn.GetButtonByConnStyle2(this.ductConn, con1);
-            rightConn.SetTextBoxEnabled(con1, button);
+            Button button = connectManage.GetButtonByConnStyle2(this.ductConn, con1);
+            connectManage.SetTextBoxEnabled(con1, button);
             if (button != null)
             {
-                rightConn.SelectButton(button);
+                connectManage.SelectButton(button);
             }
             // Saved parameter text is applied after the style is restored, so the text boxes hold
             // their stored values whichever fitting is active.
@@ -187,27 +187,27 @@ namespace WelviVio.HVAC
             if (b == null) return;
             // A new manager is created on every click, so per-click state in ConnectDuctManage
             // does not carry over from earlier clicks.
-            rightConn = new ConnectDuctManage();
+            connectManage = new ConnectDuctManage();
             #region 矩形风管弯头
             if (tabControl.SelectedTab.Name == "tabPage1")//矩形风管弯头
             {
-                rightConn.ChangeButtnBackColor2(this.grpRectElbow, b);
-                connectStyle = rightConn.GetConnectStyle(b);
+                connectManage.ChangeButtnBackColor2(this.grpRectElbow, b);
+                connectStyle = connectManage.GetConnectStyle(b);
                 // ductConn follows the last click and the tab shown, while connectStyle and
                 // connectStyle2 each keep the choice for their own shape.
                 this.ductConn = connectStyle;
-                this.listConnParam = rightConn.GetGroupboxTextBoxList(this.grpRectElbow, b);
-                rightConn.SetTextBoxEnabled(this.grpRectElbow, b);
+                this.listConnParam = connectManage.GetGroupboxTextBoxList(this.grpRectElbow, b);
+                connectManage.SetTextBoxEnabled(this.grpRectElbow, b);
             }
             #endregion
             #region 圆形风管弯头
             if (tabControl.SelectedTab.Name == "tabPage2")//圆形风管弯头
             {
-                rightConn.ChangeButtnBackColor2(this.grpRoundElbow, b);
-                connectStyle2 = rightConn.GetConnectStyle(b);
+                connectManage.ChangeButtnBackColor2(this.grpRoundElbow, b);
+                connectStyle2 = connectManage.GetConnectStyle(b);
                 this.ductConn = connectStyle2;
-                this.listConnParam = rightConn.GetGroupboxTextBoxList(this.grpRoundElbow, b);
-                rightConn.SetTextBoxEnabled(this.grpRoundElbow, b);
+                this.listConnParam = connectManage.GetGroupboxTextBoxList(this.grpRoundElbow, b);
+                connectManage.SetTextBoxEnabled(this.grpRoundElbow, b);
             }
 
             #endregion
@@ -274,8 +274,8 @@ namespace WelviVio.HVAC
             }
             // The button is looked up from ductConn, the style of the tab that is showing when the
             // form closes, and is searched in that tab's group.
-            Button button = rightConn.GetButtonByConnStyle2(this.ductConn, con1);
-            TextBox textBox = rightConn.GetTextNullTextBox(con1, button);
+            Button button = connectManage.GetButtonByConnStyle2(this.ductConn, con1);
+            TextBox textBox = connectManage.GetTextNullTextBox(con1, button);
             // A non-null result means a required text box in the chosen fitting's group is empty,
             // so closing is cancelled and focus moves to that box.
             if (textBox != null)
@@ -338,19 +338,19 @@ namespace WelviVio.HVAC
             TabControl tabControl = o as TabControl;
             if ((o as TabControl).SelectedTab.Name == "tabPage2")//默认圆形风管的弯头
             {
-                useButton = rightConn.GetButtonByConnStyle2(this.connectStyle2, this.grpRoundElbow);
-                rightConn.SetTextBoxEnabled(this.grpRoundElbow, useButton);
+                useButton = connectManage.GetButtonByConnStyle2(this.connectStyle2, this.grpRoundElbow);
+                connectManage.SetTextBoxEnabled(this.grpRoundElbow, useButton);
                 this.ductConn = this.connectStyle2;
             }
             if (tabControl.SelectedTab.Name == "tabPage1")//矩形风管的弯头
             {
-                useButton = rightConn.GetButtonByConnStyle2(this.connectStyle, this.grpRectElbow);
-                rightConn.SetTextBoxEnabled(this.grpRectElbow, useButton);
+                useButton = connectManage.GetButtonByConnStyle2(this.connectStyle, this.grpRectElbow);
+                connectManage.SetTextBoxEnabled(this.grpRectElbow, useButton);
                 this.ductConn = this.connectStyle;
             }
             if (useButton != null)
             {
-                rightConn.SelectButton(useButton);
+                connectManage.SelectButton(useButton);
             }
             // The dialog's output follows the tab shown: its style above, its sizes here.
             TextBox_TextChanged(o, s);
@@ -362,17 +362,17 @@ namespace WelviVio.HVAC
             Button useButton = null;
             if (s.TabPage.Name == "tabPage2")//默认圆形风管的弯头
             {
-                useButton = rightConn.GetButtonByConnStyle2(this.connectStyle2, this.grpRoundElbow);
-                rightConn.SetTextBoxEnabled(this.grpRoundElbow, useButton);
+                useButton = connectManage.GetButtonByConnStyle2(this.connectStyle2, this.grpRoundElbow);
+                connectManage.SetTextBoxEnabled(this.grpRoundElbow, useButton);
             }
             if (s.TabPage.Name == "tabPage1")//矩形风管的弯头
             {
-                useButton = rightConn.GetButtonByConnStyle2(this.connectStyle, this.grpRectElbow);
-                rightConn.SetTextBoxEnabled(this.grpRectElbow, useButton);
+                useButton = connectManage.GetButtonByConnStyle2(this.connectStyle, this.grpRectElbow);
+                connectManage.SetTextBoxEnabled(this.grpRectElbow, useButton);
             }
             if (useButton != null)
             {
-                rightConn.SelectButton(useButton);
+                connectManage.SelectButton(useButton);
             }
         }
 
@@ -410,8 +410,8 @@ namespace WelviVio.HVAC
             { con1 = this.grpRoundElbow; }
             // ductConn is the style of the tab shown; the lookup in con1 finds no button when that
             // tab has no style chosen.
-            Button button = rightConn.GetButtonByConnStyle2(ductConn, con1);
-            this.listConnParam = rightConn.GetGroupboxTextBoxList(con1, button);
+            Button button = connectManage.GetButtonByConnStyle2(ductConn, con1);
+            this.listConnParam = connectManage.GetGroupboxTextBoxList(con1, button);
         }
         #endregion
 
