@@ -139,9 +139,9 @@ namespace WelviVio.HVAC
 
 		private ConnectDuctManage connectManage;
 
-		private ConnectDuctStyle DisplayedConnectStyle;
+		private ConnectDuctStyle roundCrossStyle;
 
-		private ConnectDuctStyle DisplayedConnectStyle2;
+		private ConnectDuctStyle rectCrossStyle;
 
 		private int nShape;
 
@@ -156,8 +156,8 @@ namespace WelviVio.HVAC
 			ductConn = ConnectDuctStyle.NonConnect;
 			listConnParam = new List<string>();
 			connectManage = new ConnectDuctManage();
-			DisplayedConnectStyle = ConnectDuctStyle.NonConnect;
-			DisplayedConnectStyle2 = ConnectDuctStyle.NonConnect;
+			roundCrossStyle = ConnectDuctStyle.NonConnect;
+			rectCrossStyle = ConnectDuctStyle.NonConnect;
 			nShape = -1;
 			InitializeComponent();
 			new HYProcessTools().ShowInTaskbarChange(this);
@@ -191,22 +191,22 @@ namespace WelviVio.HVAC
 		{
 			HVACUserSetting setting = new HVACUserSetting();
 			nShape = Convert.ToInt32(setting.GetDuctShapeStyle());
-			// DisplayedConnectStyle always belongs to tabPage2 (grbRectangleWidth) and
-			// DisplayedConnectStyle2 to tabPage1 (grbShape0). Each tab keeps its own choice while
+			// roundCrossStyle always belongs to tabPage2 (grbRectangleWidth) and
+			// rectCrossStyle to tabPage1 (grbShape0). Each tab keeps its own choice while
 			// the user switches between them.
-			DisplayedConnectStyle = connectManage.GetDuctConnStyle(setting.GetDuctConnRoundCrossStyle());
-			DisplayedConnectStyle2 = connectManage.GetDuctConnStyle(setting.GetDuctConnCrossStyle());
+			roundCrossStyle = connectManage.GetDuctConnStyle(setting.GetDuctConnRoundCrossStyle());
+			rectCrossStyle = connectManage.GetDuctConnStyle(setting.GetDuctConnCrossStyle());
 			GroupBox groupBox = null;
 			if (nShape == 0)
 			{
 				tabControl1.SelectTab("tabPage2");
-				ductConn = DisplayedConnectStyle;
+				ductConn = roundCrossStyle;
 				groupBox = grbRectangleWidth;
 			}
 			if (nShape == 1)
 			{
 				tabControl1.SelectTab("tabPage1");
-				ductConn = DisplayedConnectStyle2;
+				ductConn = rectCrossStyle;
 				groupBox = grbShape0;
 			}
 			Button btn = connectManage.GetButtonByConnStyle2(ductConn, groupBox);
@@ -395,8 +395,8 @@ namespace WelviVio.HVAC
 		private void SelectCrossFittingForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			HVACUserSetting setting = new HVACUserSetting();
-			setting.WriteDuctConnCrossStyle(DisplayedConnectStyle2.ToString());
-			setting.WriteDuctConnRoundCrossStyle(DisplayedConnectStyle.ToString());
+			setting.WriteDuctConnCrossStyle(rectCrossStyle.ToString());
+			setting.WriteDuctConnRoundCrossStyle(roundCrossStyle.ToString());
 			GroupBox groupBox = null;
 			if (tabControl1.SelectedTab.Name == "tabPage1")
 			{
@@ -446,16 +446,16 @@ namespace WelviVio.HVAC
 			if (tabControl1.SelectedTab.Name == "tabPage1")
 			{
 				connectManage.ChangeButtnBackColor2(grbShape0, button);
-				DisplayedConnectStyle2 = connectManage.GetConnectStyle(button);
-				ductConn = DisplayedConnectStyle2;
+				rectCrossStyle = connectManage.GetConnectStyle(button);
+				ductConn = rectCrossStyle;
 				listConnParam = connectManage.GetGroupboxTextBoxList(grbShape0, button);
 				connectManage.SetTextBoxEnabled(grbShape0, button);
 			}
 			if (tabControl1.SelectedTab.Name == "tabPage2")
 			{
 				connectManage.ChangeButtnBackColor2(grbRectangleWidth, button);
-				DisplayedConnectStyle = connectManage.GetConnectStyle(button);
-				ductConn = DisplayedConnectStyle;
+				roundCrossStyle = connectManage.GetConnectStyle(button);
+				ductConn = roundCrossStyle;
 				listConnParam = connectManage.GetGroupboxTextBoxList(grbRectangleWidth, button);
 				connectManage.SetTextBoxEnabled(grbRectangleWidth, button);
 			}
@@ -509,12 +509,12 @@ namespace WelviVio.HVAC
 			Button button = null;
 			if (e.TabPage.Name == "tabPage2")
 			{
-				button = connectManage.GetButtonByConnStyle2(DisplayedConnectStyle, grbRectangleWidth);
+				button = connectManage.GetButtonByConnStyle2(roundCrossStyle, grbRectangleWidth);
 				connectManage.SetTextBoxEnabled(grbRectangleWidth, button);
 			}
 			if (e.TabPage.Name == "tabPage1")
 			{
-				button = connectManage.GetButtonByConnStyle2(DisplayedConnectStyle2, grbShape0);
+				button = connectManage.GetButtonByConnStyle2(rectCrossStyle, grbShape0);
 				connectManage.SetTextBoxEnabled(grbShape0, button);
 			}
 			if (button != null)
@@ -538,19 +538,19 @@ namespace WelviVio.HVAC
 			WinDPIManager.GetWinFormXYDpi(ref fxDpi, ref fyDpi);
 			if (tabControl.SelectedTab.Name == "tabPage2")
 			{
-				button = connectManage.GetButtonByConnStyle2(DisplayedConnectStyle, grbRectangleWidth);
+				button = connectManage.GetButtonByConnStyle2(roundCrossStyle, grbRectangleWidth);
 				tabControl.Size = new Size(Convert.ToInt32(467 * fxDpi), Convert.ToInt32(300 * fyDpi));
 				Size = new Size(Convert.ToInt32(493 * fxDpi), Convert.ToInt32(347 * fyDpi));
 				connectManage.SetTextBoxEnabled(grbRectangleWidth, button);
-				ductConn = DisplayedConnectStyle;
+				ductConn = roundCrossStyle;
 			}
 			if (tabControl.SelectedTab.Name == "tabPage1")
 			{
-				button = connectManage.GetButtonByConnStyle2(DisplayedConnectStyle2, grbShape0);
+				button = connectManage.GetButtonByConnStyle2(rectCrossStyle, grbShape0);
 				tabControl.Size = new Size(Convert.ToInt32(467 * fxDpi), Convert.ToInt32(267 * fyDpi));
 				Size = new Size(Convert.ToInt32(493 * fxDpi), Convert.ToInt32(312 * fyDpi));
 				connectManage.SetTextBoxEnabled(grbShape0, button);
-				ductConn = DisplayedConnectStyle2;
+				ductConn = rectCrossStyle;
 			}
 			if (button != null)
 			{

@@ -25,8 +25,8 @@ namespace WelviVio.HVAC
         public ConnectDuctStyle ductConn = ConnectDuctStyle.连接类型4;
         public List<string> listConnParam = new List<string>();
         private ConnectDuctManage connectManage = new ConnectDuctManage();
-        private ConnectDuctStyle connectStyle = ConnectDuctStyle.连接类型4;
-        private ConnectDuctStyle connectStyle2 = ConnectDuctStyle.连接类型4;
+        private ConnectDuctStyle rectElbowStyle = ConnectDuctStyle.连接类型4;
+        private ConnectDuctStyle roundElbowStyle = ConnectDuctStyle.连接类型4;
         private int shape = -1;
 
         private IContainer components;
@@ -89,8 +89,8 @@ namespace WelviVio.HVAC
         {
             HVACUserSetting c = new HVACUserSetting();
             shape = Convert.ToInt32(c.GetDuctShapeStyle());
-            connectStyle2 = connectManage.GetDuctConnStyle(c.GetDuctConnRoundElbowStyle());
-            connectStyle = connectManage.GetDuctConnStyle(c.GetDuctConnElbowStyle());
+            roundElbowStyle = connectManage.GetDuctConnStyle(c.GetDuctConnRoundElbowStyle());
+            rectElbowStyle = connectManage.GetDuctConnStyle(c.GetDuctConnElbowStyle());
 
             GroupBox con1 = null;
             // Any shape value other than 0 or 1 leaves con1 null and ductConn at its field
@@ -98,13 +98,13 @@ namespace WelviVio.HVAC
             if (shape == 0)
             {
                 this.tabControl.SelectTab("tabPage2");
-                this.ductConn = connectStyle2;
+                this.ductConn = roundElbowStyle;
                 con1 = this.grpRoundElbow;
             }
             if (shape == 1)
             {
                 this.tabControl.SelectTab("tabPage1");
-                this.ductConn = connectStyle;
+                this.ductConn = rectElbowStyle;
                 con1 = this.grpRectElbow;
             }
             // The button is looked up before SetTextBoxEnabled and is passed to it even when null;
@@ -192,10 +192,10 @@ namespace WelviVio.HVAC
             if (tabControl.SelectedTab.Name == "tabPage1")//矩形风管弯头
             {
                 connectManage.ChangeButtnBackColor2(this.grpRectElbow, b);
-                connectStyle = connectManage.GetConnectStyle(b);
-                // ductConn follows the last click and the tab shown, while connectStyle and
-                // connectStyle2 each keep the choice for their own shape.
-                this.ductConn = connectStyle;
+                rectElbowStyle = connectManage.GetConnectStyle(b);
+                // ductConn follows the last click and the tab shown, while rectElbowStyle and
+                // roundElbowStyle each keep the choice for their own shape.
+                this.ductConn = rectElbowStyle;
                 this.listConnParam = connectManage.GetGroupboxTextBoxList(this.grpRectElbow, b);
                 connectManage.SetTextBoxEnabled(this.grpRectElbow, b);
             }
@@ -204,8 +204,8 @@ namespace WelviVio.HVAC
             if (tabControl.SelectedTab.Name == "tabPage2")//圆形风管弯头
             {
                 connectManage.ChangeButtnBackColor2(this.grpRoundElbow, b);
-                connectStyle2 = connectManage.GetConnectStyle(b);
-                this.ductConn = connectStyle2;
+                roundElbowStyle = connectManage.GetConnectStyle(b);
+                this.ductConn = roundElbowStyle;
                 this.listConnParam = connectManage.GetGroupboxTextBoxList(this.grpRoundElbow, b);
                 connectManage.SetTextBoxEnabled(this.grpRoundElbow, b);
             }
@@ -254,8 +254,8 @@ namespace WelviVio.HVAC
             #region 记住当前选择的弯头类型
             HVACUserSetting c = new HVACUserSetting();
             //选择矩圆风管弯头类型
-            c.WriteDuctConnElbowStyle(this.connectStyle.ToString());
-            c.WriteDuctConnRoundElbowStyle(this.connectStyle2.ToString());
+            c.WriteDuctConnElbowStyle(this.rectElbowStyle.ToString());
+            c.WriteDuctConnRoundElbowStyle(this.roundElbowStyle.ToString());
 
             // If the selected tab is neither page, con1 stays null and the lookups below get a
             // null group.
@@ -338,15 +338,15 @@ namespace WelviVio.HVAC
             TabControl tabControl = o as TabControl;
             if ((o as TabControl).SelectedTab.Name == "tabPage2")//默认圆形风管的弯头
             {
-                useButton = connectManage.GetButtonByConnStyle2(this.connectStyle2, this.grpRoundElbow);
+                useButton = connectManage.GetButtonByConnStyle2(this.roundElbowStyle, this.grpRoundElbow);
                 connectManage.SetTextBoxEnabled(this.grpRoundElbow, useButton);
-                this.ductConn = this.connectStyle2;
+                this.ductConn = this.roundElbowStyle;
             }
             if (tabControl.SelectedTab.Name == "tabPage1")//矩形风管的弯头
             {
-                useButton = connectManage.GetButtonByConnStyle2(this.connectStyle, this.grpRectElbow);
+                useButton = connectManage.GetButtonByConnStyle2(this.rectElbowStyle, this.grpRectElbow);
                 connectManage.SetTextBoxEnabled(this.grpRectElbow, useButton);
-                this.ductConn = this.connectStyle;
+                this.ductConn = this.rectElbowStyle;
             }
             if (useButton != null)
             {
@@ -362,12 +362,12 @@ namespace WelviVio.HVAC
             Button useButton = null;
             if (s.TabPage.Name == "tabPage2")//默认圆形风管的弯头
             {
-                useButton = connectManage.GetButtonByConnStyle2(this.connectStyle2, this.grpRoundElbow);
+                useButton = connectManage.GetButtonByConnStyle2(this.roundElbowStyle, this.grpRoundElbow);
                 connectManage.SetTextBoxEnabled(this.grpRoundElbow, useButton);
             }
             if (s.TabPage.Name == "tabPage1")//矩形风管的弯头
             {
-                useButton = connectManage.GetButtonByConnStyle2(this.connectStyle, this.grpRectElbow);
+                useButton = connectManage.GetButtonByConnStyle2(this.rectElbowStyle, this.grpRectElbow);
                 connectManage.SetTextBoxEnabled(this.grpRectElbow, useButton);
             }
             if (useButton != null)
