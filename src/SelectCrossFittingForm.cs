@@ -228,163 +228,163 @@ namespace WelviVio.HVAC
 		private void LoadDisplayedParameters()
 		{
 			HVACUserSetting setting = new HVACUserSetting();
-			string[] RoundAngleCrossFittingText = setting.GetRoundAngleCrossFittingText();
-			if (RoundAngleCrossFittingText[0] == null || RoundAngleCrossFittingText[0] == "")
+			string[] fittingText = setting.GetRoundAngleCrossFittingText();
+			if (fittingText[0] == null || fittingText[0] == "")
 			{
 				txtDuctR1W.Text = "1000";
 			}
 			else
 			{
-				txtDuctR1W.Text = RoundAngleCrossFittingText[0];
+				txtDuctR1W.Text = fittingText[0];
 			}
-			RoundAngleCrossFittingText = setting.GetRightAngleCrossFittingText();
-			if (RoundAngleCrossFittingText[0] == null || RoundAngleCrossFittingText[0] == "")
+			fittingText = setting.GetRightAngleCrossFittingText();
+			if (fittingText[0] == null || fittingText[0] == "")
 			{
 				txtDuctR2W.Text = "500";
 			}
 			else
 			{
-				txtDuctR2W.Text = RoundAngleCrossFittingText[0];
+				txtDuctR2W.Text = fittingText[0];
 			}
-			if (RoundAngleCrossFittingText[1] == null || RoundAngleCrossFittingText[1] == "")
+			if (fittingText[1] == null || fittingText[1] == "")
 			{
 				txtDuctOutLWH.Text = "500";
 			}
 			else
 			{
-				txtDuctOutLWH.Text = RoundAngleCrossFittingText[1];
+				txtDuctOutLWH.Text = fittingText[1];
 			}
-			if (RoundAngleCrossFittingText[2] == null || RoundAngleCrossFittingText[2] == "")
+			if (fittingText[2] == null || fittingText[2] == "")
 			{
 				txtDuctOutRWH.Text = "500";
 			}
 			else
 			{
-				txtDuctOutRWH.Text = RoundAngleCrossFittingText[2];
+				txtDuctOutRWH.Text = fittingText[2];
 			}
-			RoundAngleCrossFittingText = setting.GetIntubationCrossFittingText();
-			if (RoundAngleCrossFittingText[0] == null || RoundAngleCrossFittingText[0] == "")
+			fittingText = setting.GetIntubationCrossFittingText();
+			if (fittingText[0] == null || fittingText[0] == "")
 			{
 				txtDuctR3R1R1.Text = "500";
 			}
 			else
 			{
-				txtDuctR3R1R1.Text = RoundAngleCrossFittingText[0];
+				txtDuctR3R1R1.Text = fittingText[0];
 			}
-			if (RoundAngleCrossFittingText[1] == null || RoundAngleCrossFittingText[1] == "")
+			if (fittingText[1] == null || fittingText[1] == "")
 			{
 				txtDuctR3R2R1.Text = "500";
 			}
 			else
 			{
-				txtDuctR3R2R1.Text = RoundAngleCrossFittingText[1];
+				txtDuctR3R2R1.Text = fittingText[1];
 			}
-			if (RoundAngleCrossFittingText[2] == null || RoundAngleCrossFittingText[2] == "")
+			if (fittingText[2] == null || fittingText[2] == "")
 			{
 				txtDuctR3R3R2.Text = "500";
 			}
 			else
 			{
-				txtDuctR3R3R2.Text = RoundAngleCrossFittingText[2];
+				txtDuctR3R3R2.Text = fittingText[2];
 			}
-			RoundAngleCrossFittingText = setting.GetRoundAngleCorssRoundFittingText();
-			if (RoundAngleCrossFittingText[0] == null || RoundAngleCrossFittingText[0] == "")
+			fittingText = setting.GetRoundAngleCorssRoundFittingText();
+			if (fittingText[0] == null || fittingText[0] == "")
 			{
 				txtDuctOutLR.Text = "500";
 			}
 			else
 			{
-				txtDuctOutLR.Text = RoundAngleCrossFittingText[0];
+				txtDuctOutLR.Text = fittingText[0];
 			}
-			if (RoundAngleCrossFittingText[1] == null || RoundAngleCrossFittingText[1] == "")
+			if (fittingText[1] == null || fittingText[1] == "")
 			{
 				txtDuctOutRR.Text = "500";
 			}
 			else
 			{
-				txtDuctOutRR.Text = RoundAngleCrossFittingText[1];
+				txtDuctOutRR.Text = fittingText[1];
 			}
-			if (RoundAngleCrossFittingText[2] == null || RoundAngleCrossFittingText[2] == "")
+			if (fittingText[2] == null || fittingText[2] == "")
 			{
 				txtRoundAngleR3.Text = "500";
 			}
 			else
 			{
-				txtRoundAngleR3.Text = RoundAngleCrossFittingText[2];
+				txtRoundAngleR3.Text = fittingText[2];
 			}
-			if (RoundAngleCrossFittingText[3] == null || RoundAngleCrossFittingText[3] == "")
+			if (fittingText[3] == null || fittingText[3] == "")
 			{
 				txtRoundAngleR1W.Text = "500";
 			}
 			else
 			{
-				txtRoundAngleR1W.Text = RoundAngleCrossFittingText[3];
+				txtRoundAngleR1W.Text = fittingText[3];
 			}
-			RoundAngleCrossFittingText = setting.GetIntubationCrossRoundFittingText();
-			if (RoundAngleCrossFittingText[0] == null || RoundAngleCrossFittingText[0] == "")
+			fittingText = setting.GetIntubationCrossRoundFittingText();
+			if (fittingText[0] == null || fittingText[0] == "")
 			{
 				txtDuctR2R1.Text = "500";
 			}
 			else
 			{
-				txtDuctR2R1.Text = RoundAngleCrossFittingText[0];
+				txtDuctR2R1.Text = fittingText[0];
 			}
-			if (RoundAngleCrossFittingText[1] == null || RoundAngleCrossFittingText[1] == "")
+			if (fittingText[1] == null || fittingText[1] == "")
 			{
 				txtDuctOutR.Text = "500";
 			}
 			else
 			{
-				txtDuctOutR.Text = RoundAngleCrossFittingText[1];
+				txtDuctOutR.Text = fittingText[1];
 			}
-			if (RoundAngleCrossFittingText[2] == null || RoundAngleCrossFittingText[2] == "")
+			if (fittingText[2] == null || fittingText[2] == "")
 			{
 				txtDuctOutL.Text = "500";
 			}
 			else
 			{
-				txtDuctOutL.Text = RoundAngleCrossFittingText[2];
+				txtDuctOutL.Text = fittingText[2];
 			}
-			if (RoundAngleCrossFittingText[3] == null || RoundAngleCrossFittingText[3] == "")
+			if (fittingText[3] == null || fittingText[3] == "")
 			{
 				txtIntubationR2W.Text = "500";
 			}
 			else
 			{
-				txtIntubationR2W.Text = RoundAngleCrossFittingText[3];
+				txtIntubationR2W.Text = fittingText[3];
 			}
-			RoundAngleCrossFittingText = setting.GetSlantingCrossRoundFittingText();
-			if (RoundAngleCrossFittingText[0] == null || RoundAngleCrossFittingText[0] == "")
+			fittingText = setting.GetSlantingCrossRoundFittingText();
+			if (fittingText[0] == null || fittingText[0] == "")
 			{
 				txtSlantingR1.Text = "500";
 			}
 			else
 			{
-				txtSlantingR1.Text = RoundAngleCrossFittingText[0];
+				txtSlantingR1.Text = fittingText[0];
 			}
-			if (RoundAngleCrossFittingText[1] == null || RoundAngleCrossFittingText[1] == "")
+			if (fittingText[1] == null || fittingText[1] == "")
 			{
 				txtSlantingOutR.Text = "500";
 			}
 			else
 			{
-				txtSlantingOutR.Text = RoundAngleCrossFittingText[1];
+				txtSlantingOutR.Text = fittingText[1];
 			}
-			if (RoundAngleCrossFittingText[2] == null || RoundAngleCrossFittingText[2] == "")
+			if (fittingText[2] == null || fittingText[2] == "")
 			{
 				txtSlantingOutL.Text = "500";
 			}
 			else
 			{
-				txtSlantingOutL.Text = RoundAngleCrossFittingText[2];
+				txtSlantingOutL.Text = fittingText[2];
 			}
-			if (RoundAngleCrossFittingText[3] == null || RoundAngleCrossFittingText[3] == "")
+			if (fittingText[3] == null || fittingText[3] == "")
 			{
 				txtSlantingR2W.Text = "500";
 			}
 			else
 			{
-				txtSlantingR2W.Text = RoundAngleCrossFittingText[3];
+				txtSlantingR2W.Text = fittingText[3];
 			}
 		}
 

@@ -176,68 +176,68 @@ namespace WelviVio.HVAC
             // Single-value fittings read index 0 only. The two- and three-box fittings read
             // indices 1 and 2, so those setting arrays must be at least that long or indexing
             // throws.
-            string[] roundAngleTeeFittingText = setting.GetRoundAngleTeeFittingText();
-            if ((roundAngleTeeFittingText[0] == null) || (roundAngleTeeFittingText[0] == ""))
+            string[] fittingText = setting.GetRoundAngleTeeFittingText();
+            if ((fittingText[0] == null) || (fittingText[0] == ""))
             {
                 this.txtRoundAngleTee.Text = RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(1506);
             }
             else
             {
-                this.txtRoundAngleTee.Text = roundAngleTeeFittingText[0];
+                this.txtRoundAngleTee.Text = fittingText[0];
             }
-            roundAngleTeeFittingText = setting.GetYShapeTeeFittingText();
-            if ((roundAngleTeeFittingText[0] == null) || (roundAngleTeeFittingText[0] == ""))
+            fittingText = setting.GetYShapeTeeFittingText();
+            if ((fittingText[0] == null) || (fittingText[0] == ""))
             {
                 this.txtYShapeTee.Text = RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(1506);
             }
             else
             {
-                this.txtYShapeTee.Text = roundAngleTeeFittingText[0];
+                this.txtYShapeTee.Text = fittingText[0];
             }
-            roundAngleTeeFittingText = setting.GetCommonTeeFittingText();
-            if ((roundAngleTeeFittingText[0] == null) || (roundAngleTeeFittingText[0] == ""))
+            fittingText = setting.GetCommonTeeFittingText();
+            if ((fittingText[0] == null) || (fittingText[0] == ""))
             {
                 this.txtCommonTee.Text = RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(1506);
             }
             else
             {
-                this.txtCommonTee.Text = roundAngleTeeFittingText[0];
+                this.txtCommonTee.Text = fittingText[0];
             }
-            roundAngleTeeFittingText = setting.GetTShapeTeeFittingText();
-            if ((roundAngleTeeFittingText[0] == null) || (roundAngleTeeFittingText[0] == ""))
+            fittingText = setting.GetTShapeTeeFittingText();
+            if ((fittingText[0] == null) || (fittingText[0] == ""))
             {
                 this.txtTShapeTee1.Text = RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(5982);
             }
             else
             {
-                this.txtTShapeTee1.Text = roundAngleTeeFittingText[0];
+                this.txtTShapeTee1.Text = fittingText[0];
             }
-            if ((roundAngleTeeFittingText[1] == null) || (roundAngleTeeFittingText[1] == ""))
+            if ((fittingText[1] == null) || (fittingText[1] == ""))
             {
                 this.txtTShapeTee2.Text = RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(5982);
             }
             else
             {
-                this.txtTShapeTee2.Text = roundAngleTeeFittingText[1];
+                this.txtTShapeTee2.Text = fittingText[1];
             }
-            roundAngleTeeFittingText = setting.GetRightAngleTeeFittingText();
-            if ((roundAngleTeeFittingText[0] == null) || (roundAngleTeeFittingText[0] == ""))
+            fittingText = setting.GetRightAngleTeeFittingText();
+            if ((fittingText[0] == null) || (fittingText[0] == ""))
             {
                 this.txtRightAngleTee1.Text = RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(5982);
             }
             else
             {
-                this.txtRightAngleTee1.Text = roundAngleTeeFittingText[0];
+                this.txtRightAngleTee1.Text = fittingText[0];
             }
-            if ((roundAngleTeeFittingText[1] == null) || (roundAngleTeeFittingText[1] == ""))
+            if ((fittingText[1] == null) || (fittingText[1] == ""))
             {
                 this.txtRightAngleTee2.Text = RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(5982);
             }
             else
             {
-                this.txtRightAngleTee2.Text = roundAngleTeeFittingText[1];
+                this.txtRightAngleTee2.Text = fittingText[1];
             }
-            if ((roundAngleTeeFittingText[2] == null) || (roundAngleTeeFittingText[2] == ""))
+            if ((fittingText[2] == null) || (fittingText[2] == ""))
             {
                 // The third box of this fitting uses a different default from its first two, and
                 // so does the third intubation box. The round right-angle and slanting fittings
@@ -246,91 +246,91 @@ namespace WelviVio.HVAC
             }
             else
             {
-                this.txtRightAngleTee3.Text = roundAngleTeeFittingText[2];
+                this.txtRightAngleTee3.Text = fittingText[2];
             }
-            roundAngleTeeFittingText = setting.GetIntubationTeeFittingText();
-            if ((roundAngleTeeFittingText[0] == null) || (roundAngleTeeFittingText[0] == ""))
+            fittingText = setting.GetIntubationTeeFittingText();
+            if ((fittingText[0] == null) || (fittingText[0] == ""))
             {
                 this.txtIntubationTee1.Text = RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(5982);
             }
             else
             {
-                this.txtIntubationTee1.Text = roundAngleTeeFittingText[0];
+                this.txtIntubationTee1.Text = fittingText[0];
             }
-            if ((roundAngleTeeFittingText[1] == null) || (roundAngleTeeFittingText[1] == ""))
+            if ((fittingText[1] == null) || (fittingText[1] == ""))
             {
                 this.txtIntubationTee2.Text = RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(5982);
             }
             else
             {
-                this.txtIntubationTee2.Text = roundAngleTeeFittingText[1];
+                this.txtIntubationTee2.Text = fittingText[1];
             }
-            if ((roundAngleTeeFittingText[2] == null) || (roundAngleTeeFittingText[2] == ""))
+            if ((fittingText[2] == null) || (fittingText[2] == ""))
             {
                 this.txtIntubationTee3.Text = RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(7476);
             }
             else
             {
-                this.txtIntubationTee3.Text = roundAngleTeeFittingText[2];
+                this.txtIntubationTee3.Text = fittingText[2];
             }
-            roundAngleTeeFittingText = setting.GetRightAngleTeeRoundFittingText();
-            if ((roundAngleTeeFittingText[0] == null) || (roundAngleTeeFittingText[0] == ""))
+            fittingText = setting.GetRightAngleTeeRoundFittingText();
+            if ((fittingText[0] == null) || (fittingText[0] == ""))
             {
                 this.txtRightAngleTeeRound1.Text = RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(5982);
             }
             else
             {
-                this.txtRightAngleTeeRound1.Text = roundAngleTeeFittingText[0];
+                this.txtRightAngleTeeRound1.Text = fittingText[0];
             }
-            if ((roundAngleTeeFittingText[1] == null) || (roundAngleTeeFittingText[1] == ""))
+            if ((fittingText[1] == null) || (fittingText[1] == ""))
             {
                 this.txtRightAngleTeeRound2.Text = RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(5982);
             }
             else
             {
-                this.txtRightAngleTeeRound2.Text = roundAngleTeeFittingText[1];
+                this.txtRightAngleTeeRound2.Text = fittingText[1];
             }
-            if ((roundAngleTeeFittingText[2] == null) || (roundAngleTeeFittingText[2] == ""))
+            if ((fittingText[2] == null) || (fittingText[2] == ""))
             {
                 this.txtRightAngleTeeRound3.Text = RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(5982);
             }
             else
             {
-                this.txtRightAngleTeeRound3.Text = roundAngleTeeFittingText[2];
+                this.txtRightAngleTeeRound3.Text = fittingText[2];
             }
-            roundAngleTeeFittingText = setting.GetSlantingTeeRoundFittingText();
-            if ((roundAngleTeeFittingText[0] == null) || (roundAngleTeeFittingText[0] == ""))
+            fittingText = setting.GetSlantingTeeRoundFittingText();
+            if ((fittingText[0] == null) || (fittingText[0] == ""))
             {
                 this.txtSlantingTeeRound1.Text = RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(5982);
             }
             else
             {
-                this.txtSlantingTeeRound1.Text = roundAngleTeeFittingText[0];
+                this.txtSlantingTeeRound1.Text = fittingText[0];
             }
-            if ((roundAngleTeeFittingText[1] == null) || (roundAngleTeeFittingText[1] == ""))
+            if ((fittingText[1] == null) || (fittingText[1] == ""))
             {
                 this.txtSlantingTeeRound2.Text = RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(5982);
             }
             else
             {
-                this.txtSlantingTeeRound2.Text = roundAngleTeeFittingText[1];
+                this.txtSlantingTeeRound2.Text = fittingText[1];
             }
-            if ((roundAngleTeeFittingText[2] == null) || (roundAngleTeeFittingText[2] == ""))
+            if ((fittingText[2] == null) || (fittingText[2] == ""))
             {
                 this.txtSlantingTeeRound3.Text = RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(5982);
             }
             else
             {
-                this.txtSlantingTeeRound3.Text = roundAngleTeeFittingText[2];
+                this.txtSlantingTeeRound3.Text = fittingText[2];
             }
-            roundAngleTeeFittingText = setting.GetCommonTeeRoundFittingText();
-            if ((roundAngleTeeFittingText[0] == null) || (roundAngleTeeFittingText[0] == ""))
+            fittingText = setting.GetCommonTeeRoundFittingText();
+            if ((fittingText[0] == null) || (fittingText[0] == ""))
             {
                 this.txtCommonTeeRound.Text = RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(1506);
             }
             else
             {
-                this.txtCommonTeeRound.Text = roundAngleTeeFittingText[0];
+                this.txtCommonTeeRound.Text = fittingText[0];
             }
         }
 
@@ -411,38 +411,38 @@ namespace WelviVio.HVAC
             }
             // ductConn decides which fitting's boxes are checked. Boxes of unselected fittings may
             // be empty without blocking the close.
-            Button buttonByConnStyle2 = this.connectManage.GetButtonByConnStyle2(this.ductConn, box);
+            Button buttonByConnStyle = this.connectManage.GetButtonByConnStyle2(this.ductConn, box);
             // A box returned here is empty. Focusing it and setting Cancel keeps the dialog open
             // on that box.
-            TextBox notNullTextBox = this.connectManage.GetTextNullTextBox(box, buttonByConnStyle2);
-            if (notNullTextBox != null)
+            TextBox emptyTextBox = this.connectManage.GetTextNullTextBox(box, buttonByConnStyle);
+            if (emptyTextBox != null)
             {
                 HYMessageBox.Show(RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(14434));
-                notNullTextBox.Focus();
+                emptyTextBox.Focus();
                 s.Cancel = true;
             }
-            else if ((buttonByConnStyle2 == this.btnRoundAngleTee) && (this.txtRoundAngleTee.Text == RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(80)))
+            else if ((buttonByConnStyle == this.btnRoundAngleTee) && (this.txtRoundAngleTee.Text == RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(80)))
             {
                 HYMessageBox.Show(RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(14456));
                 this.txtRoundAngleTee.Focus();
                 this.txtRoundAngleTee.SelectAll();
                 s.Cancel = true;
             }
-            else if ((buttonByConnStyle2 == this.btnYShapeTee) && (this.txtYShapeTee.Text == RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(80)))
+            else if ((buttonByConnStyle == this.btnYShapeTee) && (this.txtYShapeTee.Text == RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(80)))
             {
                 HYMessageBox.Show(RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(14456));
                 this.txtYShapeTee.Focus();
                 this.txtYShapeTee.SelectAll();
                 s.Cancel = true;
             }
-            else if ((buttonByConnStyle2 == this.btnCommonTee) && (this.txtCommonTee.Text == RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(80)))
+            else if ((buttonByConnStyle == this.btnCommonTee) && (this.txtCommonTee.Text == RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(80)))
             {
                 HYMessageBox.Show(RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(14456));
                 this.txtCommonTee.Focus();
                 this.txtCommonTee.SelectAll();
                 s.Cancel = true;
             }
-            else if ((buttonByConnStyle2 == this.btnCommonTeeRound) && (this.txtCommonTeeRound.Text == RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(80)))
+            else if ((buttonByConnStyle == this.btnCommonTeeRound) && (this.txtCommonTeeRound.Text == RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(80)))
             {
                 HYMessageBox.Show(RdFGSjcXRCVatWH9gn.bVFk2FjT4ZVqSwlRaQ.FH4urITJs2(14456));
                 this.txtCommonTeeRound.Focus();
@@ -538,8 +538,8 @@ namespace WelviVio.HVAC
             }
             // ductConn is the style of the tab shown; when that tab has none chosen the lookup
             // returns null and the list is rebuilt from that.
-            Button buttonByConnStyle2 = this.connectManage.GetButtonByConnStyle2(this.ductConn, currentBox);
-            this.listConnParam = this.connectManage.GetGroupboxTextBoxList(currentBox, buttonByConnStyle2);
+            Button buttonByConnStyle = this.connectManage.GetButtonByConnStyle2(this.ductConn, currentBox);
+            this.listConnParam = this.connectManage.GetGroupboxTextBoxList(currentBox, buttonByConnStyle);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
