@@ -66,13 +66,13 @@ namespace WelviVio.HVAC
 
         private void select_Click(object sender, EventArgs e)
         {
-            Button button1 = sender as Button;
-            if (button1 == null)
+            Button button = sender as Button;
+            if (button == null)
                 return;
             if (this.manage != null)
                 this.manage = new ConnectDuctManage();
-            this.manage.ChangeButtnBackColor(this.groupBox1, button1);
-            this.ductConn = this.manage.GetConnectStyle(button1);
+            this.manage.ChangeButtnBackColor(this.groupBox1, button);
+            this.ductConn = this.manage.GetConnectStyle(button);
         }
 
         /// <summary>

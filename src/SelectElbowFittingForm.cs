@@ -92,25 +92,25 @@ namespace WelviVio.HVAC
             roundElbowStyle = connectManage.GetDuctConnStyle(c.GetDuctConnRoundElbowStyle());
             rectElbowStyle = connectManage.GetDuctConnStyle(c.GetDuctConnElbowStyle());
 
-            GroupBox con1 = null;
-            // Any shape value other than 0 or 1 leaves con1 null and ductConn at its field
+            GroupBox box = null;
+            // Any shape value other than 0 or 1 leaves box null and ductConn at its field
             // default, so the lookup below receives a null group.
             if (shape == 0)
             {
                 this.tabControl.SelectTab("tabPage2");
                 this.ductConn = roundElbowStyle;
-                con1 = this.grpRoundElbow;
+                box = this.grpRoundElbow;
             }
             if (shape == 1)
             {
                 this.tabControl.SelectTab("tabPage1");
                 this.ductConn = rectElbowStyle;
-                con1 = this.grpRectElbow;
+                box = this.grpRectElbow;
             }
             // The button is looked up before SetTextBoxEnabled and is passed to it even when null;
             // only the highlight step is skipped for a null button.
-            Button button = connectManage.GetButtonByConnStyle2(this.ductConn, con1);
-            connectManage.SetTextBoxEnabled(con1, button);
+            Button button = connectManage.GetButtonByConnStyle2(this.ductConn, box);
+            connectManage.SetTextBoxEnabled(box, button);
             if (button != null)
             {
                 connectManage.SelectButton(button);
@@ -257,25 +257,25 @@ namespace WelviVio.HVAC
             c.WriteDuctConnElbowStyle(this.rectElbowStyle.ToString());
             c.WriteDuctConnRoundElbowStyle(this.roundElbowStyle.ToString());
 
-            // If the selected tab is neither page, con1 stays null and the lookups below get a
+            // If the selected tab is neither page, box stays null and the lookups below get a
             // null group.
-            GroupBox con1 = null;
+            GroupBox box = null;
             if (tabControl.SelectedTab.Name == "tabPage1")
             {
                 // The shape code written here is the one read back in MyForm_Load: "1" selects the
                 // rectangular tab and "0" selects the round tab.
                 c.WriteDuctShapeStyle("1");
-                con1 = this.grpRectElbow;
+                box = this.grpRectElbow;
             }
             if (tabControl.SelectedTab.Name == "tabPage2")
             {
                 c.WriteDuctShapeStyle("0");
-                con1 = this.grpRoundElbow;
+                box = this.grpRoundElbow;
             }
             // The button is looked up from ductConn, the style of the tab that is showing when the
             // form closes, and is searched in that tab's group.
-            Button button = connectManage.GetButtonByConnStyle2(this.ductConn, con1);
-            TextBox textBox = connectManage.GetTextNullTextBox(con1, button);
+            Button button = connectManage.GetButtonByConnStyle2(this.ductConn, box);
+            TextBox textBox = connectManage.GetTextNullTextBox(box, button);
             // A non-null result means a required text box in the chosen fitting's group is empty,
             // so closing is cancelled and focus moves to that box.
             if (textBox != null)
@@ -403,15 +403,15 @@ namespace WelviVio.HVAC
         /// </summary>
         void TextBox_TextChanged(object o, EventArgs s)
         {
-            GroupBox con1 = null;
+            GroupBox box = null;
             if (this.tabControl.SelectedTab.Name == "tabPage1")
-            { con1 = this.grpRectElbow; }
+            { box = this.grpRectElbow; }
             if (this.tabControl.SelectedTab.Name == "tabPage2")
-            { con1 = this.grpRoundElbow; }
-            // ductConn is the style of the tab shown; the lookup in con1 finds no button when that
+            { box = this.grpRoundElbow; }
+            // ductConn is the style of the tab shown; the lookup in box finds no button when that
             // tab has no style chosen.
-            Button button = connectManage.GetButtonByConnStyle2(ductConn, con1);
-            this.listConnParam = connectManage.GetGroupboxTextBoxList(con1, button);
+            Button button = connectManage.GetButtonByConnStyle2(ductConn, box);
+            this.listConnParam = connectManage.GetGroupboxTextBoxList(box, button);
         }
         #endregion
 
