@@ -28,7 +28,7 @@ namespace WelviVio.HVAC
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Button reduceFittingButton;
         private System.Windows.Forms.ToolTip toolTip;
-        private WelviVio.LIB.HYControls.HYGroupBoxBlackSide grroupBox;
+        private WelviVio.LIB.HYControls.HYGroupBoxBlackSide reduceGroupBox;
         private System.Windows.Forms.Label reduceLabel;
         private HYTextBox reduceValueTextBox;
 
@@ -97,7 +97,7 @@ namespace WelviVio.HVAC
             // it, if any, is shown as selected.
             Button button;
 
-            button = connDuctManage.GetButtonByConnStyle(this.ductConn, this.grroupBox);
+            button = connDuctManage.GetButtonByConnStyle(this.ductConn, this.reduceGroupBox);
             if (button != null)
             {
                 connDuctManage.SelectButton(button);
@@ -155,7 +155,7 @@ namespace WelviVio.HVAC
         /// <param name="e">系统默认</param>
         private void Button_Click(object sender, EventArgs e)
         {
-            Color backColor = grroupBox.BackColor;
+            Color backColor = reduceGroupBox.BackColor;
             Button button = sender as Button;
             if (button == null) { return; }
 
@@ -167,7 +167,7 @@ namespace WelviVio.HVAC
                 // on every click.
                 connDuctManage = new ConnectDuctManage();
             }
-            connDuctManage.ChangeButtnBackColor(this.grroupBox, button);
+            connDuctManage.ChangeButtnBackColor(this.reduceGroupBox, button);
 
 
 
@@ -176,7 +176,7 @@ namespace WelviVio.HVAC
 
 
             // 获取常规参数的列表
-            this.listConnParam = connDuctManage.GetGroupboxTextBoxList2(this.grroupBox, button);
+            this.listConnParam = connDuctManage.GetGroupboxTextBoxList2(this.reduceGroupBox, button);
         }
 
 
@@ -226,7 +226,7 @@ namespace WelviVio.HVAC
 
 
             // 窗体关闭 检查窗体控件 是否输入了null值。
-            GroupBox groupBox = this.grroupBox;
+            GroupBox groupBox = this.reduceGroupBox;
             Button button = connDuctManage.GetButtonByConnStyle2(this.ductConn, groupBox);
             // If any text box in the group is empty, the close is cancelled and focus moves to
             // that box.
@@ -330,7 +330,7 @@ namespace WelviVio.HVAC
         /// <param name="e">系统默认</param>
         private void TextLabel_TextChanged(object sender, EventArgs e)
         {
-            GroupBox groupBox = this.grroupBox;
+            GroupBox groupBox = this.reduceGroupBox;
 
 
             // The parameter list is rebuilt from the group's text boxes on every edit, so
@@ -370,25 +370,25 @@ namespace WelviVio.HVAC
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SelectReduceFittingForm));
-            this.grroupBox = new WelviVio.LIB.HYControls.HYGroupBoxBlackSide();
+            this.reduceGroupBox = new WelviVio.LIB.HYControls.HYGroupBoxBlackSide();
             this.reduceLabel = new System.Windows.Forms.Label();
             this.reduceValueTextBox = new HYTextBox();
             this.reduceFittingButton = new System.Windows.Forms.Button();
             this.toolTip = new System.Windows.Forms.ToolTip(this.components);
-            this.grroupBox.SuspendLayout();
+            this.reduceGroupBox.SuspendLayout();
             this.SuspendLayout();
             // 
-            // grroupBox
+            // reduceGroupBox
             // 
-            this.grroupBox.Controls.Add(this.reduceLabel);
-            this.grroupBox.Controls.Add(this.reduceValueTextBox);
-            this.grroupBox.Controls.Add(this.reduceFittingButton);
-            this.grroupBox.Location = new System.Drawing.Point(7, 7);
-            this.grroupBox.Name = "grroupBox";
-            this.grroupBox.Size = new System.Drawing.Size(141, 175);
-            this.grroupBox.TabIndex = 0;
-            this.grroupBox.TabStop = false;
-            this.grroupBox.Text = "";
+            this.reduceGroupBox.Controls.Add(this.reduceLabel);
+            this.reduceGroupBox.Controls.Add(this.reduceValueTextBox);
+            this.reduceGroupBox.Controls.Add(this.reduceFittingButton);
+            this.reduceGroupBox.Location = new System.Drawing.Point(7, 7);
+            this.reduceGroupBox.Name = "reduceGroupBox";
+            this.reduceGroupBox.Size = new System.Drawing.Size(141, 175);
+            this.reduceGroupBox.TabIndex = 0;
+            this.reduceGroupBox.TabStop = false;
+            this.reduceGroupBox.Text = "";
             // 
             // reduceLabel
             // 
@@ -444,7 +444,7 @@ namespace WelviVio.HVAC
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(153, 187);
-            this.Controls.Add(this.grroupBox);
+            this.Controls.Add(this.reduceGroupBox);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -454,8 +454,8 @@ namespace WelviVio.HVAC
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.SelectReduceFittingForm_FormClosing);
             this.Load += new System.EventHandler(this.SelectReduceFittingForm_Load);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SelectReduceFittingForm_KeyDown);
-            this.grroupBox.ResumeLayout(false);
-            this.grroupBox.PerformLayout();
+            this.reduceGroupBox.ResumeLayout(false);
+            this.reduceGroupBox.PerformLayout();
             this.ResumeLayout(false);
         }
 
