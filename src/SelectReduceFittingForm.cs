@@ -309,7 +309,7 @@ namespace WelviVio.HVAC
         /// </summary>
         /// <param name="sender">系统默认</param>
         /// <param name="e">系统默认</param>
-        private void ThisWillValue_KeyPress(object sender, KeyPressEventArgs e)
+        private void reduceValueTextBox_KeyPress(object sender, KeyPressEventArgs e)
         {
             // Only the digits 0–9 and backspace (char 8) are accepted, so a decimal point cannot
             // be typed in.
@@ -419,7 +419,7 @@ namespace WelviVio.HVAC
             this.reduceValueTextBox.Size = new System.Drawing.Size(52, 21);
             this.reduceValueTextBox.TabIndex = 7;
             this.reduceValueTextBox.TextChanged += new System.EventHandler(this.TextLabel_TextChanged);
-            this.reduceValueTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ThisWillValue_KeyPress);
+            this.reduceValueTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.reduceValueTextBox_KeyPress);
             // 
             // reduceFittingButton
             // 
