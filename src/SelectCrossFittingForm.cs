@@ -434,7 +434,6 @@ namespace WelviVio.HVAC
 		/// </summary>
 		private void btnShape_Click(object sender, EventArgs e)
 		{
-			_ = grbShape0.BackColor;
 			Button button = sender as Button;
 			if (button == null)
 			{

@@ -155,7 +155,6 @@ namespace WelviVio.HVAC
         /// <param name="e">系统默认</param>
         private void Button_Click(object sender, EventArgs e)
         {
-            Color backColor = reduceGroupBox.BackColor;
             Button button = sender as Button;
             if (button == null) { return; }
 
@@ -227,7 +226,7 @@ namespace WelviVio.HVAC
 
             // 窗体关闭 检查窗体控件 是否输入了null值。
             GroupBox groupBox = this.reduceGroupBox;
-            Button button = connDuctManage.GetButtonByConnStyle2(this.ductConn, groupBox);
+            connDuctManage.GetButtonByConnStyle2(this.ductConn, groupBox);
             // If any text box in the group is empty, the close is cancelled and focus moves to
             // that box.
             TextBox nullTextBox = connDuctManage.GetTextNullTextBox2(groupBox);

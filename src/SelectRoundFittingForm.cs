@@ -92,7 +92,6 @@ namespace WelviVio.HVAC
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ConnectSwitchButton_Click(object sender, EventArgs e)
 		{
-			_ = rectRoundGroupbox.BackColor;
 			if (!(sender is Button button))
 			{
 				return;

@@ -75,7 +75,6 @@ namespace WelviVio.HVAC
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ConnectSwitchButton_Click(object sender, EventArgs e)
 		{
-			_ = staticPressureGroupbox.BackColor;
 			// Clears the highlight on the button in the other group box before the buttons in this
 			// group are recoloured.
 			staticPressureConnectButton.BackColor = Color.White;
@@ -132,7 +131,6 @@ namespace WelviVio.HVAC
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void StatePressureConnectSwitchButton_Click(object sender, EventArgs e)
 		{
-			_ = statePressureGroupbox.BackColor;
 			// Clears the highlight on the button in the other group box, mirroring the other click
 			// handler.
 			statePressureConnectButton.BackColor = Color.White;
