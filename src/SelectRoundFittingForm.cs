@@ -42,7 +42,7 @@ namespace WelviVio.HVAC
 			roundStyleName = "";
 			// Holds a default style until Load resolves the stored style name. If the form closes
 			// before Load runs, this value is the one saved.
-			ductConn = (ConnectDuctStyle)29;
+			ductConn = ConnectDuctStyle.天圆地方;
 			listConnParam = new System.Collections.Generic.List<string>();
 			ductManage = new ConnectDuctManage();
 			InitializeComponent();

@@ -38,7 +38,7 @@ namespace WelviVio.HVAC
 			awt2A9usRyPP2487JD.TKLnU7tJcHNePJUChm.UBA56p3zX88os();
 			lateralStyleName = "";
 			// A default style until Load replaces it with the stored style.
-			ductConn = (ConnectDuctStyle)29;
+			ductConn = ConnectDuctStyle.天圆地方;
 			ductManage = new ConnectDuctManage();
 			InitializeComponent();
 			new HYProcessTools().ShowInTaskbarChange(this);
