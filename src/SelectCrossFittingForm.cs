@@ -37,9 +37,9 @@ namespace WelviVio.HVAC
 
 		private Button btnESC;
 
-		private HYGroupBoxBlackSide grbShape0;
+		private HYGroupBoxBlackSide grbRectangular;
 
-		private HYGroupBoxBlackSide grbRectangleWidth;
+		private HYGroupBoxBlackSide grbRound;
 
 		private HYGroupBoxBlackSide grbShape2Round;
 
@@ -191,8 +191,8 @@ namespace WelviVio.HVAC
 		{
 			HVACUserSetting setting = new HVACUserSetting();
 			nShape = Convert.ToInt32(setting.GetDuctShapeStyle());
-			// roundCrossStyle always belongs to tabPage2 (grbRectangleWidth) and
-			// rectCrossStyle to tabPage1 (grbShape0). Each tab keeps its own choice while
+			// roundCrossStyle always belongs to tabPage2 (grbRound) and
+			// rectCrossStyle to tabPage1 (grbRectangular). Each tab keeps its own choice while
 			// the user switches between them.
 			roundCrossStyle = connectManage.GetDuctConnStyle(setting.GetDuctConnRoundCrossStyle());
 			rectCrossStyle = connectManage.GetDuctConnStyle(setting.GetDuctConnCrossStyle());
@@ -201,13 +201,13 @@ namespace WelviVio.HVAC
 			{
 				tabControl1.SelectTab("tabPage2");
 				ductConn = roundCrossStyle;
-				groupBox = grbRectangleWidth;
+				groupBox = grbRound;
 			}
 			if (nShape == 1)
 			{
 				tabControl1.SelectTab("tabPage1");
 				ductConn = rectCrossStyle;
-				groupBox = grbShape0;
+				groupBox = grbRectangular;
 			}
 			Button btn = connectManage.GetButtonByConnStyle2(ductConn, groupBox);
 			connectManage.SetTextBoxEnabled(groupBox, btn);
@@ -401,12 +401,12 @@ namespace WelviVio.HVAC
 			if (tabControl1.SelectedTab.Name == "tabPage1")
 			{
 				setting.WriteDuctShapeStyle("1");
-				groupBox = grbShape0;
+				groupBox = grbRectangular;
 			}
 			if (tabControl1.SelectedTab.Name == "tabPage2")
 			{
 				setting.WriteDuctShapeStyle("0");
-				groupBox = grbRectangleWidth;
+				groupBox = grbRound;
 			}
 			// Only the boxes that belong to the selected button are checked. Setting e.Cancel
 			// keeps the dialog open with focus on the offending box. Escape, double-click and
@@ -444,19 +444,19 @@ namespace WelviVio.HVAC
 			connectManage = new ConnectDuctManage();
 			if (tabControl1.SelectedTab.Name == "tabPage1")
 			{
-				connectManage.ChangeButtnBackColor2(grbShape0, button);
+				connectManage.ChangeButtnBackColor2(grbRectangular, button);
 				rectCrossStyle = connectManage.GetConnectStyle(button);
 				ductConn = rectCrossStyle;
-				listConnParam = connectManage.GetGroupboxTextBoxList(grbShape0, button);
-				connectManage.SetTextBoxEnabled(grbShape0, button);
+				listConnParam = connectManage.GetGroupboxTextBoxList(grbRectangular, button);
+				connectManage.SetTextBoxEnabled(grbRectangular, button);
 			}
 			if (tabControl1.SelectedTab.Name == "tabPage2")
 			{
-				connectManage.ChangeButtnBackColor2(grbRectangleWidth, button);
+				connectManage.ChangeButtnBackColor2(grbRound, button);
 				roundCrossStyle = connectManage.GetConnectStyle(button);
 				ductConn = roundCrossStyle;
-				listConnParam = connectManage.GetGroupboxTextBoxList(grbRectangleWidth, button);
-				connectManage.SetTextBoxEnabled(grbRectangleWidth, button);
+				listConnParam = connectManage.GetGroupboxTextBoxList(grbRound, button);
+				connectManage.SetTextBoxEnabled(grbRound, button);
 			}
 		}
 
@@ -508,13 +508,13 @@ namespace WelviVio.HVAC
 			Button button = null;
 			if (e.TabPage.Name == "tabPage2")
 			{
-				button = connectManage.GetButtonByConnStyle2(roundCrossStyle, grbRectangleWidth);
-				connectManage.SetTextBoxEnabled(grbRectangleWidth, button);
+				button = connectManage.GetButtonByConnStyle2(roundCrossStyle, grbRound);
+				connectManage.SetTextBoxEnabled(grbRound, button);
 			}
 			if (e.TabPage.Name == "tabPage1")
 			{
-				button = connectManage.GetButtonByConnStyle2(rectCrossStyle, grbShape0);
-				connectManage.SetTextBoxEnabled(grbShape0, button);
+				button = connectManage.GetButtonByConnStyle2(rectCrossStyle, grbRectangular);
+				connectManage.SetTextBoxEnabled(grbRectangular, button);
 			}
 			if (button != null)
 			{
@@ -537,18 +537,18 @@ namespace WelviVio.HVAC
 			WinDPIManager.GetWinFormXYDpi(ref fxDpi, ref fyDpi);
 			if (tabControl.SelectedTab.Name == "tabPage2")
 			{
-				button = connectManage.GetButtonByConnStyle2(roundCrossStyle, grbRectangleWidth);
+				button = connectManage.GetButtonByConnStyle2(roundCrossStyle, grbRound);
 				tabControl.Size = new Size(Convert.ToInt32(467 * fxDpi), Convert.ToInt32(300 * fyDpi));
 				Size = new Size(Convert.ToInt32(493 * fxDpi), Convert.ToInt32(347 * fyDpi));
-				connectManage.SetTextBoxEnabled(grbRectangleWidth, button);
+				connectManage.SetTextBoxEnabled(grbRound, button);
 				ductConn = roundCrossStyle;
 			}
 			if (tabControl.SelectedTab.Name == "tabPage1")
 			{
-				button = connectManage.GetButtonByConnStyle2(rectCrossStyle, grbShape0);
+				button = connectManage.GetButtonByConnStyle2(rectCrossStyle, grbRectangular);
 				tabControl.Size = new Size(Convert.ToInt32(467 * fxDpi), Convert.ToInt32(267 * fyDpi));
 				Size = new Size(Convert.ToInt32(493 * fxDpi), Convert.ToInt32(312 * fyDpi));
-				connectManage.SetTextBoxEnabled(grbShape0, button);
+				connectManage.SetTextBoxEnabled(grbRectangular, button);
 				ductConn = rectCrossStyle;
 			}
 			if (button != null)
@@ -579,11 +579,11 @@ namespace WelviVio.HVAC
 			GroupBox groupBox = null;
 			if (tabControl1.SelectedTab.Name == "tabPage1")
 			{
-				groupBox = grbShape0;
+				groupBox = grbRectangular;
 			}
 			if (tabControl1.SelectedTab.Name == "tabPage2")
 			{
-				groupBox = grbRectangleWidth;
+				groupBox = grbRound;
 			}
 			Button button = connectManage.GetButtonByConnStyle2(ductConn, groupBox);
 			listConnParam = connectManage.GetGroupboxTextBoxList(groupBox, button);
@@ -607,7 +607,7 @@ namespace WelviVio.HVAC
 			tabPage1 = new TabPage();
 			tabPage2 = new TabPage();
 			btnESC = new Button();
-			grbShape0 = new HYGroupBoxBlackSide();
+			grbRectangular = new HYGroupBoxBlackSide();
 			grbShape0Round = new HYGroupBoxBlackSide();
 			txtDuctR3R3R2 = new HYTextBox();
 			lblDuctR3R3R2 = new Label();
@@ -628,7 +628,7 @@ namespace WelviVio.HVAC
 			lblDuctR1W = new Label();
 			txtDuctR1W = new HYTextBox();
 			btnShape_RR2 = new Button();
-			grbRectangleWidth = new HYGroupBoxBlackSide();
+			grbRound = new HYGroupBoxBlackSide();
 			grbShape2 = new HYGroupBoxBlackSide();
 			btnShape_RR = new Button();
 			txtSlantingR2W = new HYTextBox();
@@ -662,11 +662,11 @@ namespace WelviVio.HVAC
 			tabControl1.SuspendLayout();
 			tabPage1.SuspendLayout();
 			tabPage2.SuspendLayout();
-			grbShape0.SuspendLayout();
+			grbRectangular.SuspendLayout();
 			grbShape0Round.SuspendLayout();
 			grbRoundWidth.SuspendLayout();
 			grbShape2Round.SuspendLayout();
-			grbRectangleWidth.SuspendLayout();
+			grbRound.SuspendLayout();
 			grbShape2.SuspendLayout();
 			grbRoundAngleRound.SuspendLayout();
 			grbIntubationRound.SuspendLayout();
@@ -680,7 +680,7 @@ namespace WelviVio.HVAC
 			tabControl1.TabIndex = 2;
 			tabControl1.SelectedIndexChanged += new EventHandler(tabControl1_SelectedIndexChanged);
 			tabControl1.Selected += new TabControlEventHandler(tabControl1_Selected);
-			tabPage1.Controls.Add(grbShape0);
+			tabPage1.Controls.Add(grbRectangular);
 			tabPage1.Location = new Point(4, 22);
 			tabPage1.Name = "tabPage1";
 			tabPage1.Padding = new Padding(3);
@@ -688,7 +688,7 @@ namespace WelviVio.HVAC
 			tabPage1.TabIndex = 0;
 			tabPage1.Text = "斜插连接";
 			tabPage1.UseVisualStyleBackColor = true;
-			tabPage2.Controls.Add(grbRectangleWidth);
+			tabPage2.Controls.Add(grbRound);
 			tabPage2.Location = new Point(4, 22);
 			tabPage2.Name = "tabPage2";
 			tabPage2.Padding = new Padding(3);
@@ -705,14 +705,14 @@ namespace WelviVio.HVAC
 			btnESC.UseVisualStyleBackColor = true;
 			btnESC.Visible = false;
 			btnESC.Click += new EventHandler(btnESC_Click);
-			grbShape0.Controls.Add(grbShape0Round);
-			grbShape0.Controls.Add(grbRoundWidth);
-			grbShape0.Controls.Add(grbShape2Round);
-			grbShape0.Location = new Point(2, -3);
-			grbShape0.Name = "grbShape0";
-			grbShape0.Size = new Size(449, 239);
-			grbShape0.TabIndex = 1;
-			grbShape0.TabStop = false;
+			grbRectangular.Controls.Add(grbShape0Round);
+			grbRectangular.Controls.Add(grbRoundWidth);
+			grbRectangular.Controls.Add(grbShape2Round);
+			grbRectangular.Location = new Point(2, -3);
+			grbRectangular.Name = "grbRectangular";
+			grbRectangular.Size = new Size(449, 239);
+			grbRectangular.TabIndex = 1;
+			grbRectangular.TabStop = false;
 			grbShape0Round.Controls.Add(txtDuctR3R3R2);
 			grbShape0Round.Controls.Add(lblDuctR3R3R2);
 			grbShape0Round.Controls.Add(txtDuctR3R2R1);
@@ -960,14 +960,14 @@ namespace WelviVio.HVAC
 			btnShape_RR2.UseVisualStyleBackColor = false;
 			btnShape_RR2.Click += new EventHandler(btnShape_Click);
 			btnShape_RR2.MouseDown += new MouseEventHandler(pictureBox_MouseDown);
-			grbRectangleWidth.Controls.Add(grbShape2);
-			grbRectangleWidth.Controls.Add(grbRoundAngleRound);
-			grbRectangleWidth.Controls.Add(grbIntubationRound);
-			grbRectangleWidth.Location = new Point(2, -3);
-			grbRectangleWidth.Name = "grbRectangleWidth";
-			grbRectangleWidth.Size = new Size(449, 272);
-			grbRectangleWidth.TabIndex = 2;
-			grbRectangleWidth.TabStop = false;
+			grbRound.Controls.Add(grbShape2);
+			grbRound.Controls.Add(grbRoundAngleRound);
+			grbRound.Controls.Add(grbIntubationRound);
+			grbRound.Location = new Point(2, -3);
+			grbRound.Name = "grbRound";
+			grbRound.Size = new Size(449, 272);
+			grbRound.TabIndex = 2;
+			grbRound.TabStop = false;
 			grbShape2.Controls.Add(btnShape_RR);
 			grbShape2.Controls.Add(txtSlantingR2W);
 			grbShape2.Controls.Add(lblSlantingR2W);
@@ -1364,14 +1364,14 @@ namespace WelviVio.HVAC
 			tabControl1.ResumeLayout(false);
 			tabPage1.ResumeLayout(false);
 			tabPage2.ResumeLayout(false);
-			grbShape0.ResumeLayout(false);
+			grbRectangular.ResumeLayout(false);
 			grbShape0Round.ResumeLayout(false);
 			grbShape0Round.PerformLayout();
 			grbRoundWidth.ResumeLayout(false);
 			grbRoundWidth.PerformLayout();
 			grbShape2Round.ResumeLayout(false);
 			grbShape2Round.PerformLayout();
-			grbRectangleWidth.ResumeLayout(false);
+			grbRound.ResumeLayout(false);
 			grbShape2.ResumeLayout(false);
 			grbShape2.PerformLayout();
 			grbRoundAngleRound.ResumeLayout(false);
