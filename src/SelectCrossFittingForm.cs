@@ -37,9 +37,9 @@ namespace WelviVio.HVAC
 
 		private Button btnESC;
 
-		private HYGroupBoxBlackSide grbShape0;
+		private HYGroupBoxBlackSide grbRectangular;
 
-		private HYGroupBoxBlackSide grbRectangleWidth;
+		private HYGroupBoxBlackSide grbRound;
 
 		private HYGroupBoxBlackSide grbShape2Round;
 
@@ -137,11 +137,11 @@ namespace WelviVio.HVAC
 
 		public List<string> listConnParam;
 
-		private ConnectDuctManage magicWindApplicationObject;
+		private ConnectDuctManage connectManage;
 
-		private ConnectDuctStyle DisplayedConnectStyle;
+		private ConnectDuctStyle roundCrossStyle;
 
-		private ConnectDuctStyle DisplayedConnectStyle2;
+		private ConnectDuctStyle rectCrossStyle;
 
 		private int nShape;
 
@@ -155,9 +155,9 @@ namespace WelviVio.HVAC
 		{
 			ductConn = ConnectDuctStyle.NonConnect;
 			listConnParam = new List<string>();
-			magicWindApplicationObject = new ConnectDuctManage();
-			DisplayedConnectStyle = ConnectDuctStyle.NonConnect;
-			DisplayedConnectStyle2 = ConnectDuctStyle.NonConnect;
+			connectManage = new ConnectDuctManage();
+			roundCrossStyle = ConnectDuctStyle.NonConnect;
+			rectCrossStyle = ConnectDuctStyle.NonConnect;
 			nShape = -1;
 			InitializeComponent();
 			new HYProcessTools().ShowInTaskbarChange(this);
@@ -191,29 +191,29 @@ namespace WelviVio.HVAC
 		{
 			HVACUserSetting setting = new HVACUserSetting();
 			nShape = Convert.ToInt32(setting.GetDuctShapeStyle());
-			// DisplayedConnectStyle always belongs to tabPage2 (grbRectangleWidth) and
-			// DisplayedConnectStyle2 to tabPage1 (grbShape0). Each tab keeps its own choice while
+			// roundCrossStyle always belongs to tabPage2 (grbRound) and
+			// rectCrossStyle to tabPage1 (grbRectangular). Each tab keeps its own choice while
 			// the user switches between them.
-			DisplayedConnectStyle = magicWindApplicationObject.GetDuctConnStyle(setting.GetDuctConnRoundCrossStyle());
-			DisplayedConnectStyle2 = magicWindApplicationObject.GetDuctConnStyle(setting.GetDuctConnCrossStyle());
+			roundCrossStyle = connectManage.GetDuctConnStyle(setting.GetDuctConnRoundCrossStyle());
+			rectCrossStyle = connectManage.GetDuctConnStyle(setting.GetDuctConnCrossStyle());
 			GroupBox groupBox = null;
 			if (nShape == 0)
 			{
 				tabControl1.SelectTab("tabPage2");
-				ductConn = DisplayedConnectStyle;
-				groupBox = grbRectangleWidth;
+				ductConn = roundCrossStyle;
+				groupBox = grbRound;
 			}
 			if (nShape == 1)
 			{
 				tabControl1.SelectTab("tabPage1");
-				ductConn = DisplayedConnectStyle2;
-				groupBox = grbShape0;
+				ductConn = rectCrossStyle;
+				groupBox = grbRectangular;
 			}
-			Button btn = magicWindApplicationObject.GetButtonByConnStyle2(ductConn, groupBox);
-			magicWindApplicationObject.SetTextBoxEnabled(groupBox, btn);
+			Button btn = connectManage.GetButtonByConnStyle2(ductConn, groupBox);
+			connectManage.SetTextBoxEnabled(groupBox, btn);
 			if (btn != null)
 			{
-				magicWindApplicationObject.SelectButton(btn);
+				connectManage.SelectButton(btn);
 			}
 			// Fields are filled after the button is selected. Every TextChanged runs
 			// label_TextChanged, which needs ductConn already set to rebuild listConnParam.
@@ -228,163 +228,163 @@ namespace WelviVio.HVAC
 		private void LoadDisplayedParameters()
 		{
 			HVACUserSetting setting = new HVACUserSetting();
-			string[] RoundAngleCrossFittingText = setting.GetRoundAngleCrossFittingText();
-			if (RoundAngleCrossFittingText[0] == null || RoundAngleCrossFittingText[0] == "")
+			string[] fittingText = setting.GetRoundAngleCrossFittingText();
+			if (fittingText[0] == null || fittingText[0] == "")
 			{
 				txtDuctR1W.Text = "1000";
 			}
 			else
 			{
-				txtDuctR1W.Text = RoundAngleCrossFittingText[0];
+				txtDuctR1W.Text = fittingText[0];
 			}
-			RoundAngleCrossFittingText = setting.GetRightAngleCrossFittingText();
-			if (RoundAngleCrossFittingText[0] == null || RoundAngleCrossFittingText[0] == "")
+			fittingText = setting.GetRightAngleCrossFittingText();
+			if (fittingText[0] == null || fittingText[0] == "")
 			{
 				txtDuctR2W.Text = "500";
 			}
 			else
 			{
-				txtDuctR2W.Text = RoundAngleCrossFittingText[0];
+				txtDuctR2W.Text = fittingText[0];
 			}
-			if (RoundAngleCrossFittingText[1] == null || RoundAngleCrossFittingText[1] == "")
+			if (fittingText[1] == null || fittingText[1] == "")
 			{
 				txtDuctOutLWH.Text = "500";
 			}
 			else
 			{
-				txtDuctOutLWH.Text = RoundAngleCrossFittingText[1];
+				txtDuctOutLWH.Text = fittingText[1];
 			}
-			if (RoundAngleCrossFittingText[2] == null || RoundAngleCrossFittingText[2] == "")
+			if (fittingText[2] == null || fittingText[2] == "")
 			{
 				txtDuctOutRWH.Text = "500";
 			}
 			else
 			{
-				txtDuctOutRWH.Text = RoundAngleCrossFittingText[2];
+				txtDuctOutRWH.Text = fittingText[2];
 			}
-			RoundAngleCrossFittingText = setting.GetIntubationCrossFittingText();
-			if (RoundAngleCrossFittingText[0] == null || RoundAngleCrossFittingText[0] == "")
+			fittingText = setting.GetIntubationCrossFittingText();
+			if (fittingText[0] == null || fittingText[0] == "")
 			{
 				txtDuctR3R1R1.Text = "500";
 			}
 			else
 			{
-				txtDuctR3R1R1.Text = RoundAngleCrossFittingText[0];
+				txtDuctR3R1R1.Text = fittingText[0];
 			}
-			if (RoundAngleCrossFittingText[1] == null || RoundAngleCrossFittingText[1] == "")
+			if (fittingText[1] == null || fittingText[1] == "")
 			{
 				txtDuctR3R2R1.Text = "500";
 			}
 			else
 			{
-				txtDuctR3R2R1.Text = RoundAngleCrossFittingText[1];
+				txtDuctR3R2R1.Text = fittingText[1];
 			}
-			if (RoundAngleCrossFittingText[2] == null || RoundAngleCrossFittingText[2] == "")
+			if (fittingText[2] == null || fittingText[2] == "")
 			{
 				txtDuctR3R3R2.Text = "500";
 			}
 			else
 			{
-				txtDuctR3R3R2.Text = RoundAngleCrossFittingText[2];
+				txtDuctR3R3R2.Text = fittingText[2];
 			}
-			RoundAngleCrossFittingText = setting.GetRoundAngleCorssRoundFittingText();
-			if (RoundAngleCrossFittingText[0] == null || RoundAngleCrossFittingText[0] == "")
+			fittingText = setting.GetRoundAngleCorssRoundFittingText();
+			if (fittingText[0] == null || fittingText[0] == "")
 			{
 				txtDuctOutLR.Text = "500";
 			}
 			else
 			{
-				txtDuctOutLR.Text = RoundAngleCrossFittingText[0];
+				txtDuctOutLR.Text = fittingText[0];
 			}
-			if (RoundAngleCrossFittingText[1] == null || RoundAngleCrossFittingText[1] == "")
+			if (fittingText[1] == null || fittingText[1] == "")
 			{
 				txtDuctOutRR.Text = "500";
 			}
 			else
 			{
-				txtDuctOutRR.Text = RoundAngleCrossFittingText[1];
+				txtDuctOutRR.Text = fittingText[1];
 			}
-			if (RoundAngleCrossFittingText[2] == null || RoundAngleCrossFittingText[2] == "")
+			if (fittingText[2] == null || fittingText[2] == "")
 			{
 				txtRoundAngleR3.Text = "500";
 			}
 			else
 			{
-				txtRoundAngleR3.Text = RoundAngleCrossFittingText[2];
+				txtRoundAngleR3.Text = fittingText[2];
 			}
-			if (RoundAngleCrossFittingText[3] == null || RoundAngleCrossFittingText[3] == "")
+			if (fittingText[3] == null || fittingText[3] == "")
 			{
 				txtRoundAngleR1W.Text = "500";
 			}
 			else
 			{
-				txtRoundAngleR1W.Text = RoundAngleCrossFittingText[3];
+				txtRoundAngleR1W.Text = fittingText[3];
 			}
-			RoundAngleCrossFittingText = setting.GetIntubationCrossRoundFittingText();
-			if (RoundAngleCrossFittingText[0] == null || RoundAngleCrossFittingText[0] == "")
+			fittingText = setting.GetIntubationCrossRoundFittingText();
+			if (fittingText[0] == null || fittingText[0] == "")
 			{
 				txtDuctR2R1.Text = "500";
 			}
 			else
 			{
-				txtDuctR2R1.Text = RoundAngleCrossFittingText[0];
+				txtDuctR2R1.Text = fittingText[0];
 			}
-			if (RoundAngleCrossFittingText[1] == null || RoundAngleCrossFittingText[1] == "")
+			if (fittingText[1] == null || fittingText[1] == "")
 			{
 				txtDuctOutR.Text = "500";
 			}
 			else
 			{
-				txtDuctOutR.Text = RoundAngleCrossFittingText[1];
+				txtDuctOutR.Text = fittingText[1];
 			}
-			if (RoundAngleCrossFittingText[2] == null || RoundAngleCrossFittingText[2] == "")
+			if (fittingText[2] == null || fittingText[2] == "")
 			{
 				txtDuctOutL.Text = "500";
 			}
 			else
 			{
-				txtDuctOutL.Text = RoundAngleCrossFittingText[2];
+				txtDuctOutL.Text = fittingText[2];
 			}
-			if (RoundAngleCrossFittingText[3] == null || RoundAngleCrossFittingText[3] == "")
+			if (fittingText[3] == null || fittingText[3] == "")
 			{
 				txtIntubationR2W.Text = "500";
 			}
 			else
 			{
-				txtIntubationR2W.Text = RoundAngleCrossFittingText[3];
+				txtIntubationR2W.Text = fittingText[3];
 			}
-			RoundAngleCrossFittingText = setting.GetSlantingCrossRoundFittingText();
-			if (RoundAngleCrossFittingText[0] == null || RoundAngleCrossFittingText[0] == "")
+			fittingText = setting.GetSlantingCrossRoundFittingText();
+			if (fittingText[0] == null || fittingText[0] == "")
 			{
 				txtSlantingR1.Text = "500";
 			}
 			else
 			{
-				txtSlantingR1.Text = RoundAngleCrossFittingText[0];
+				txtSlantingR1.Text = fittingText[0];
 			}
-			if (RoundAngleCrossFittingText[1] == null || RoundAngleCrossFittingText[1] == "")
+			if (fittingText[1] == null || fittingText[1] == "")
 			{
 				txtSlantingOutR.Text = "500";
 			}
 			else
 			{
-				txtSlantingOutR.Text = RoundAngleCrossFittingText[1];
+				txtSlantingOutR.Text = fittingText[1];
 			}
-			if (RoundAngleCrossFittingText[2] == null || RoundAngleCrossFittingText[2] == "")
+			if (fittingText[2] == null || fittingText[2] == "")
 			{
 				txtSlantingOutL.Text = "500";
 			}
 			else
 			{
-				txtSlantingOutL.Text = RoundAngleCrossFittingText[2];
+				txtSlantingOutL.Text = fittingText[2];
 			}
-			if (RoundAngleCrossFittingText[3] == null || RoundAngleCrossFittingText[3] == "")
+			if (fittingText[3] == null || fittingText[3] == "")
 			{
 				txtSlantingR2W.Text = "500";
 			}
 			else
 			{
-				txtSlantingR2W.Text = RoundAngleCrossFittingText[3];
+				txtSlantingR2W.Text = fittingText[3];
 			}
 		}
 
@@ -395,24 +395,24 @@ namespace WelviVio.HVAC
 		private void SelectCrossFittingForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			HVACUserSetting setting = new HVACUserSetting();
-			setting.WriteDuctConnCrossStyle(DisplayedConnectStyle2.ToString());
-			setting.WriteDuctConnRoundCrossStyle(DisplayedConnectStyle.ToString());
+			setting.WriteDuctConnCrossStyle(rectCrossStyle.ToString());
+			setting.WriteDuctConnRoundCrossStyle(roundCrossStyle.ToString());
 			GroupBox groupBox = null;
 			if (tabControl1.SelectedTab.Name == "tabPage1")
 			{
 				setting.WriteDuctShapeStyle("1");
-				groupBox = grbShape0;
+				groupBox = grbRectangular;
 			}
 			if (tabControl1.SelectedTab.Name == "tabPage2")
 			{
 				setting.WriteDuctShapeStyle("0");
-				groupBox = grbRectangleWidth;
+				groupBox = grbRound;
 			}
 			// Only the boxes that belong to the selected button are checked. Setting e.Cancel
 			// keeps the dialog open with focus on the offending box. Escape, double-click and
 			// btnESC all go through Close, so they are held back by these checks too.
-			Button button = magicWindApplicationObject.GetButtonByConnStyle2(ductConn, groupBox);
-			TextBox emptyTextBox = magicWindApplicationObject.GetTextNullTextBox(groupBox, button);
+			Button button = connectManage.GetButtonByConnStyle2(ductConn, groupBox);
+			TextBox emptyTextBox = connectManage.GetTextNullTextBox(groupBox, button);
 			if (emptyTextBox != null)
 			{
 				HYMessageBox.Show("带*的参数不能为空！");
@@ -434,7 +434,6 @@ namespace WelviVio.HVAC
 		/// </summary>
 		private void btnShape_Click(object sender, EventArgs e)
 		{
-			_ = grbShape0.BackColor;
 			Button button = sender as Button;
 			if (button == null)
 			{
@@ -442,22 +441,22 @@ namespace WelviVio.HVAC
 			}
 			// A new manager is created on each click. State kept in the previous instance is not
 			// carried over.
-			magicWindApplicationObject = new ConnectDuctManage();
+			connectManage = new ConnectDuctManage();
 			if (tabControl1.SelectedTab.Name == "tabPage1")
 			{
-				magicWindApplicationObject.ChangeButtnBackColor2(grbShape0, button);
-				DisplayedConnectStyle2 = magicWindApplicationObject.GetConnectStyle(button);
-				ductConn = DisplayedConnectStyle2;
-				listConnParam = magicWindApplicationObject.GetGroupboxTextBoxList(grbShape0, button);
-				magicWindApplicationObject.SetTextBoxEnabled(grbShape0, button);
+				connectManage.ChangeButtnBackColor2(grbRectangular, button);
+				rectCrossStyle = connectManage.GetConnectStyle(button);
+				ductConn = rectCrossStyle;
+				listConnParam = connectManage.GetGroupboxTextBoxList(grbRectangular, button);
+				connectManage.SetTextBoxEnabled(grbRectangular, button);
 			}
 			if (tabControl1.SelectedTab.Name == "tabPage2")
 			{
-				magicWindApplicationObject.ChangeButtnBackColor2(grbRectangleWidth, button);
-				DisplayedConnectStyle = magicWindApplicationObject.GetConnectStyle(button);
-				ductConn = DisplayedConnectStyle;
-				listConnParam = magicWindApplicationObject.GetGroupboxTextBoxList(grbRectangleWidth, button);
-				magicWindApplicationObject.SetTextBoxEnabled(grbRectangleWidth, button);
+				connectManage.ChangeButtnBackColor2(grbRound, button);
+				roundCrossStyle = connectManage.GetConnectStyle(button);
+				ductConn = roundCrossStyle;
+				listConnParam = connectManage.GetGroupboxTextBoxList(grbRound, button);
+				connectManage.SetTextBoxEnabled(grbRound, button);
 			}
 		}
 
@@ -509,17 +508,17 @@ namespace WelviVio.HVAC
 			Button button = null;
 			if (e.TabPage.Name == "tabPage2")
 			{
-				button = magicWindApplicationObject.GetButtonByConnStyle2(DisplayedConnectStyle, grbRectangleWidth);
-				magicWindApplicationObject.SetTextBoxEnabled(grbRectangleWidth, button);
+				button = connectManage.GetButtonByConnStyle2(roundCrossStyle, grbRound);
+				connectManage.SetTextBoxEnabled(grbRound, button);
 			}
 			if (e.TabPage.Name == "tabPage1")
 			{
-				button = magicWindApplicationObject.GetButtonByConnStyle2(DisplayedConnectStyle2, grbShape0);
-				magicWindApplicationObject.SetTextBoxEnabled(grbShape0, button);
+				button = connectManage.GetButtonByConnStyle2(rectCrossStyle, grbRectangular);
+				connectManage.SetTextBoxEnabled(grbRectangular, button);
 			}
 			if (button != null)
 			{
-				magicWindApplicationObject.SelectButton(button);
+				connectManage.SelectButton(button);
 			}
 		}
 
@@ -538,23 +537,23 @@ namespace WelviVio.HVAC
 			WinDPIManager.GetWinFormXYDpi(ref fxDpi, ref fyDpi);
 			if (tabControl.SelectedTab.Name == "tabPage2")
 			{
-				button = magicWindApplicationObject.GetButtonByConnStyle2(DisplayedConnectStyle, grbRectangleWidth);
+				button = connectManage.GetButtonByConnStyle2(roundCrossStyle, grbRound);
 				tabControl.Size = new Size(Convert.ToInt32(467 * fxDpi), Convert.ToInt32(300 * fyDpi));
 				Size = new Size(Convert.ToInt32(493 * fxDpi), Convert.ToInt32(347 * fyDpi));
-				magicWindApplicationObject.SetTextBoxEnabled(grbRectangleWidth, button);
-				ductConn = DisplayedConnectStyle;
+				connectManage.SetTextBoxEnabled(grbRound, button);
+				ductConn = roundCrossStyle;
 			}
 			if (tabControl.SelectedTab.Name == "tabPage1")
 			{
-				button = magicWindApplicationObject.GetButtonByConnStyle2(DisplayedConnectStyle2, grbShape0);
+				button = connectManage.GetButtonByConnStyle2(rectCrossStyle, grbRectangular);
 				tabControl.Size = new Size(Convert.ToInt32(467 * fxDpi), Convert.ToInt32(267 * fyDpi));
 				Size = new Size(Convert.ToInt32(493 * fxDpi), Convert.ToInt32(312 * fyDpi));
-				magicWindApplicationObject.SetTextBoxEnabled(grbShape0, button);
-				ductConn = DisplayedConnectStyle2;
+				connectManage.SetTextBoxEnabled(grbRectangular, button);
+				ductConn = rectCrossStyle;
 			}
 			if (button != null)
 			{
-				magicWindApplicationObject.SelectButton(button);
+				connectManage.SelectButton(button);
 			}
 			label_TextChanged(sender, e);
 		}
@@ -580,14 +579,14 @@ namespace WelviVio.HVAC
 			GroupBox groupBox = null;
 			if (tabControl1.SelectedTab.Name == "tabPage1")
 			{
-				groupBox = grbShape0;
+				groupBox = grbRectangular;
 			}
 			if (tabControl1.SelectedTab.Name == "tabPage2")
 			{
-				groupBox = grbRectangleWidth;
+				groupBox = grbRound;
 			}
-			Button button = magicWindApplicationObject.GetButtonByConnStyle2(ductConn, groupBox);
-			listConnParam = magicWindApplicationObject.GetGroupboxTextBoxList(groupBox, button);
+			Button button = connectManage.GetButtonByConnStyle2(ductConn, groupBox);
+			listConnParam = connectManage.GetGroupboxTextBoxList(groupBox, button);
 		}
 
 		protected override void Dispose(bool disposing)
@@ -608,7 +607,7 @@ namespace WelviVio.HVAC
 			tabPage1 = new TabPage();
 			tabPage2 = new TabPage();
 			btnESC = new Button();
-			grbShape0 = new HYGroupBoxBlackSide();
+			grbRectangular = new HYGroupBoxBlackSide();
 			grbShape0Round = new HYGroupBoxBlackSide();
 			txtDuctR3R3R2 = new HYTextBox();
 			lblDuctR3R3R2 = new Label();
@@ -629,7 +628,7 @@ namespace WelviVio.HVAC
 			lblDuctR1W = new Label();
 			txtDuctR1W = new HYTextBox();
 			btnShape_RR2 = new Button();
-			grbRectangleWidth = new HYGroupBoxBlackSide();
+			grbRound = new HYGroupBoxBlackSide();
 			grbShape2 = new HYGroupBoxBlackSide();
 			btnShape_RR = new Button();
 			txtSlantingR2W = new HYTextBox();
@@ -663,11 +662,11 @@ namespace WelviVio.HVAC
 			tabControl1.SuspendLayout();
 			tabPage1.SuspendLayout();
 			tabPage2.SuspendLayout();
-			grbShape0.SuspendLayout();
+			grbRectangular.SuspendLayout();
 			grbShape0Round.SuspendLayout();
 			grbRoundWidth.SuspendLayout();
 			grbShape2Round.SuspendLayout();
-			grbRectangleWidth.SuspendLayout();
+			grbRound.SuspendLayout();
 			grbShape2.SuspendLayout();
 			grbRoundAngleRound.SuspendLayout();
 			grbIntubationRound.SuspendLayout();
@@ -681,7 +680,7 @@ namespace WelviVio.HVAC
 			tabControl1.TabIndex = 2;
 			tabControl1.SelectedIndexChanged += new EventHandler(tabControl1_SelectedIndexChanged);
 			tabControl1.Selected += new TabControlEventHandler(tabControl1_Selected);
-			tabPage1.Controls.Add(grbShape0);
+			tabPage1.Controls.Add(grbRectangular);
 			tabPage1.Location = new Point(4, 22);
 			tabPage1.Name = "tabPage1";
 			tabPage1.Padding = new Padding(3);
@@ -689,7 +688,7 @@ namespace WelviVio.HVAC
 			tabPage1.TabIndex = 0;
 			tabPage1.Text = "斜插连接";
 			tabPage1.UseVisualStyleBackColor = true;
-			tabPage2.Controls.Add(grbRectangleWidth);
+			tabPage2.Controls.Add(grbRound);
 			tabPage2.Location = new Point(4, 22);
 			tabPage2.Name = "tabPage2";
 			tabPage2.Padding = new Padding(3);
@@ -706,14 +705,14 @@ namespace WelviVio.HVAC
 			btnESC.UseVisualStyleBackColor = true;
 			btnESC.Visible = false;
 			btnESC.Click += new EventHandler(btnESC_Click);
-			grbShape0.Controls.Add(grbShape0Round);
-			grbShape0.Controls.Add(grbRoundWidth);
-			grbShape0.Controls.Add(grbShape2Round);
-			grbShape0.Location = new Point(2, -3);
-			grbShape0.Name = "grbShape0";
-			grbShape0.Size = new Size(449, 239);
-			grbShape0.TabIndex = 1;
-			grbShape0.TabStop = false;
+			grbRectangular.Controls.Add(grbShape0Round);
+			grbRectangular.Controls.Add(grbRoundWidth);
+			grbRectangular.Controls.Add(grbShape2Round);
+			grbRectangular.Location = new Point(2, -3);
+			grbRectangular.Name = "grbRectangular";
+			grbRectangular.Size = new Size(449, 239);
+			grbRectangular.TabIndex = 1;
+			grbRectangular.TabStop = false;
 			grbShape0Round.Controls.Add(txtDuctR3R3R2);
 			grbShape0Round.Controls.Add(lblDuctR3R3R2);
 			grbShape0Round.Controls.Add(txtDuctR3R2R1);
@@ -733,9 +732,9 @@ namespace WelviVio.HVAC
 			txtDuctR3R3R2.IsEmpty = true;
 			txtDuctR3R3R2.IsInputMinus = false;
 			txtDuctR3R3R2.IsInputPlus = false;
-			txtDuctR3R3R2.IsInt = (NumberType)1;
-			txtDuctR3R3R2.IsNumber = (InputSelection)1;
-			txtDuctR3R3R2.IsPositive = (SymbolSelect)1;
+			txtDuctR3R3R2.IsInt = NumberType.整数;
+			txtDuctR3R3R2.IsNumber = InputSelection.限制输入;
+			txtDuctR3R3R2.IsPositive = SymbolSelect.强制为正;
 			txtDuctR3R3R2.IsRecord = false;
 			txtDuctR3R3R2.IsRemoveZero = true;
 			txtDuctR3R3R2.Location = new Point(77, 199);
@@ -757,9 +756,9 @@ namespace WelviVio.HVAC
 			txtDuctR3R2R1.IsEmpty = true;
 			txtDuctR3R2R1.IsInputMinus = false;
 			txtDuctR3R2R1.IsInputPlus = false;
-			txtDuctR3R2R1.IsInt = (NumberType)1;
-			txtDuctR3R2R1.IsNumber = (InputSelection)1;
-			txtDuctR3R2R1.IsPositive = (SymbolSelect)1;
+			txtDuctR3R2R1.IsInt = NumberType.整数;
+			txtDuctR3R2R1.IsNumber = InputSelection.限制输入;
+			txtDuctR3R2R1.IsPositive = SymbolSelect.强制为正;
 			txtDuctR3R2R1.IsRecord = false;
 			txtDuctR3R2R1.IsRemoveZero = true;
 			txtDuctR3R2R1.Location = new Point(77, 171);
@@ -796,9 +795,9 @@ namespace WelviVio.HVAC
 			txtDuctR3R1R1.IsEmpty = true;
 			txtDuctR3R1R1.IsInputMinus = false;
 			txtDuctR3R1R1.IsInputPlus = false;
-			txtDuctR3R1R1.IsInt = (NumberType)1;
-			txtDuctR3R1R1.IsNumber = (InputSelection)1;
-			txtDuctR3R1R1.IsPositive = (SymbolSelect)1;
+			txtDuctR3R1R1.IsInt = NumberType.整数;
+			txtDuctR3R1R1.IsNumber = InputSelection.限制输入;
+			txtDuctR3R1R1.IsPositive = SymbolSelect.强制为正;
 			txtDuctR3R1R1.IsRecord = false;
 			txtDuctR3R1R1.IsRemoveZero = true;
 			txtDuctR3R1R1.Location = new Point(77, 143);
@@ -833,9 +832,9 @@ namespace WelviVio.HVAC
 			txtDuctOutRWH.IsEmpty = true;
 			txtDuctOutRWH.IsInputMinus = false;
 			txtDuctOutRWH.IsInputPlus = false;
-			txtDuctOutRWH.IsInt = (NumberType)1;
-			txtDuctOutRWH.IsNumber = (InputSelection)1;
-			txtDuctOutRWH.IsPositive = (SymbolSelect)1;
+			txtDuctOutRWH.IsInt = NumberType.整数;
+			txtDuctOutRWH.IsNumber = InputSelection.限制输入;
+			txtDuctOutRWH.IsPositive = SymbolSelect.强制为正;
 			txtDuctOutRWH.IsRecord = false;
 			txtDuctOutRWH.IsRemoveZero = true;
 			txtDuctOutRWH.Location = new Point(77, 199);
@@ -857,9 +856,9 @@ namespace WelviVio.HVAC
 			txtDuctOutLWH.IsEmpty = true;
 			txtDuctOutLWH.IsInputMinus = false;
 			txtDuctOutLWH.IsInputPlus = false;
-			txtDuctOutLWH.IsInt = (NumberType)1;
-			txtDuctOutLWH.IsNumber = (InputSelection)1;
-			txtDuctOutLWH.IsPositive = (SymbolSelect)1;
+			txtDuctOutLWH.IsInt = NumberType.整数;
+			txtDuctOutLWH.IsNumber = InputSelection.限制输入;
+			txtDuctOutLWH.IsPositive = SymbolSelect.强制为正;
 			txtDuctOutLWH.IsRecord = false;
 			txtDuctOutLWH.IsRemoveZero = true;
 			txtDuctOutLWH.Location = new Point(77, 171);
@@ -896,9 +895,9 @@ namespace WelviVio.HVAC
 			txtDuctR2W.IsEmpty = true;
 			txtDuctR2W.IsInputMinus = false;
 			txtDuctR2W.IsInputPlus = false;
-			txtDuctR2W.IsInt = (NumberType)1;
-			txtDuctR2W.IsNumber = (InputSelection)1;
-			txtDuctR2W.IsPositive = (SymbolSelect)1;
+			txtDuctR2W.IsInt = NumberType.整数;
+			txtDuctR2W.IsNumber = InputSelection.限制输入;
+			txtDuctR2W.IsPositive = SymbolSelect.强制为正;
 			txtDuctR2W.IsRecord = false;
 			txtDuctR2W.IsRemoveZero = true;
 			txtDuctR2W.Location = new Point(77, 143);
@@ -935,9 +934,9 @@ namespace WelviVio.HVAC
 			txtDuctR1W.IsEmpty = true;
 			txtDuctR1W.IsInputMinus = false;
 			txtDuctR1W.IsInputPlus = false;
-			txtDuctR1W.IsInt = (NumberType)2;
-			txtDuctR1W.IsNumber = (InputSelection)1;
-			txtDuctR1W.IsPositive = (SymbolSelect)1;
+			txtDuctR1W.IsInt = NumberType.正实数;
+			txtDuctR1W.IsNumber = InputSelection.限制输入;
+			txtDuctR1W.IsPositive = SymbolSelect.强制为正;
 			txtDuctR1W.IsRecord = false;
 			txtDuctR1W.IsRemoveZero = true;
 			txtDuctR1W.Location = new Point(75, 143);
@@ -961,14 +960,14 @@ namespace WelviVio.HVAC
 			btnShape_RR2.UseVisualStyleBackColor = false;
 			btnShape_RR2.Click += new EventHandler(btnShape_Click);
 			btnShape_RR2.MouseDown += new MouseEventHandler(pictureBox_MouseDown);
-			grbRectangleWidth.Controls.Add(grbShape2);
-			grbRectangleWidth.Controls.Add(grbRoundAngleRound);
-			grbRectangleWidth.Controls.Add(grbIntubationRound);
-			grbRectangleWidth.Location = new Point(2, -3);
-			grbRectangleWidth.Name = "grbRectangleWidth";
-			grbRectangleWidth.Size = new Size(449, 272);
-			grbRectangleWidth.TabIndex = 2;
-			grbRectangleWidth.TabStop = false;
+			grbRound.Controls.Add(grbShape2);
+			grbRound.Controls.Add(grbRoundAngleRound);
+			grbRound.Controls.Add(grbIntubationRound);
+			grbRound.Location = new Point(2, -3);
+			grbRound.Name = "grbRound";
+			grbRound.Size = new Size(449, 272);
+			grbRound.TabIndex = 2;
+			grbRound.TabStop = false;
 			grbShape2.Controls.Add(btnShape_RR);
 			grbShape2.Controls.Add(txtSlantingR2W);
 			grbShape2.Controls.Add(lblSlantingR2W);
@@ -1005,9 +1004,9 @@ namespace WelviVio.HVAC
 			txtSlantingR2W.IsEmpty = true;
 			txtSlantingR2W.IsInputMinus = false;
 			txtSlantingR2W.IsInputPlus = false;
-			txtSlantingR2W.IsInt = (NumberType)1;
-			txtSlantingR2W.IsNumber = (InputSelection)1;
-			txtSlantingR2W.IsPositive = (SymbolSelect)1;
+			txtSlantingR2W.IsInt = NumberType.整数;
+			txtSlantingR2W.IsNumber = InputSelection.限制输入;
+			txtSlantingR2W.IsPositive = SymbolSelect.强制为正;
 			txtSlantingR2W.IsRecord = false;
 			txtSlantingR2W.IsRemoveZero = true;
 			txtSlantingR2W.Location = new Point(77, 227);
@@ -1029,9 +1028,9 @@ namespace WelviVio.HVAC
 			txtSlantingOutL.IsEmpty = true;
 			txtSlantingOutL.IsInputMinus = false;
 			txtSlantingOutL.IsInputPlus = false;
-			txtSlantingOutL.IsInt = (NumberType)1;
-			txtSlantingOutL.IsNumber = (InputSelection)1;
-			txtSlantingOutL.IsPositive = (SymbolSelect)1;
+			txtSlantingOutL.IsInt = NumberType.整数;
+			txtSlantingOutL.IsNumber = InputSelection.限制输入;
+			txtSlantingOutL.IsPositive = SymbolSelect.强制为正;
 			txtSlantingOutL.IsRecord = false;
 			txtSlantingOutL.IsRemoveZero = true;
 			txtSlantingOutL.Location = new Point(77, 199);
@@ -1053,9 +1052,9 @@ namespace WelviVio.HVAC
 			txtSlantingOutR.IsEmpty = true;
 			txtSlantingOutR.IsInputMinus = false;
 			txtSlantingOutR.IsInputPlus = false;
-			txtSlantingOutR.IsInt = (NumberType)1;
-			txtSlantingOutR.IsNumber = (InputSelection)1;
-			txtSlantingOutR.IsPositive = (SymbolSelect)1;
+			txtSlantingOutR.IsInt = NumberType.整数;
+			txtSlantingOutR.IsNumber = InputSelection.限制输入;
+			txtSlantingOutR.IsPositive = SymbolSelect.强制为正;
 			txtSlantingOutR.IsRecord = false;
 			txtSlantingOutR.IsRemoveZero = true;
 			txtSlantingOutR.Location = new Point(77, 171);
@@ -1077,9 +1076,9 @@ namespace WelviVio.HVAC
 			txtSlantingR1.IsEmpty = true;
 			txtSlantingR1.IsInputMinus = false;
 			txtSlantingR1.IsInputPlus = false;
-			txtSlantingR1.IsInt = (NumberType)1;
-			txtSlantingR1.IsNumber = (InputSelection)1;
-			txtSlantingR1.IsPositive = (SymbolSelect)1;
+			txtSlantingR1.IsInt = NumberType.整数;
+			txtSlantingR1.IsNumber = InputSelection.限制输入;
+			txtSlantingR1.IsPositive = SymbolSelect.强制为正;
 			txtSlantingR1.IsRecord = false;
 			txtSlantingR1.IsRemoveZero = true;
 			txtSlantingR1.Location = new Point(77, 143);
@@ -1116,9 +1115,9 @@ namespace WelviVio.HVAC
 			txtRoundAngleR1W.IsEmpty = true;
 			txtRoundAngleR1W.IsInputMinus = false;
 			txtRoundAngleR1W.IsInputPlus = false;
-			txtRoundAngleR1W.IsInt = (NumberType)1;
-			txtRoundAngleR1W.IsNumber = (InputSelection)1;
-			txtRoundAngleR1W.IsPositive = (SymbolSelect)1;
+			txtRoundAngleR1W.IsInt = NumberType.整数;
+			txtRoundAngleR1W.IsNumber = InputSelection.限制输入;
+			txtRoundAngleR1W.IsPositive = SymbolSelect.强制为正;
 			txtRoundAngleR1W.IsRecord = false;
 			txtRoundAngleR1W.IsRemoveZero = true;
 			txtRoundAngleR1W.Location = new Point(77, 227);
@@ -1155,9 +1154,9 @@ namespace WelviVio.HVAC
 			txtRoundAngleR3.IsEmpty = true;
 			txtRoundAngleR3.IsInputMinus = false;
 			txtRoundAngleR3.IsInputPlus = false;
-			txtRoundAngleR3.IsInt = (NumberType)1;
-			txtRoundAngleR3.IsNumber = (InputSelection)1;
-			txtRoundAngleR3.IsPositive = (SymbolSelect)1;
+			txtRoundAngleR3.IsInt = NumberType.整数;
+			txtRoundAngleR3.IsNumber = InputSelection.限制输入;
+			txtRoundAngleR3.IsPositive = SymbolSelect.强制为正;
 			txtRoundAngleR3.IsRecord = false;
 			txtRoundAngleR3.IsRemoveZero = true;
 			txtRoundAngleR3.Location = new Point(77, 199);
@@ -1179,9 +1178,9 @@ namespace WelviVio.HVAC
 			txtDuctOutRR.IsEmpty = true;
 			txtDuctOutRR.IsInputMinus = false;
 			txtDuctOutRR.IsInputPlus = false;
-			txtDuctOutRR.IsInt = (NumberType)1;
-			txtDuctOutRR.IsNumber = (InputSelection)1;
-			txtDuctOutRR.IsPositive = (SymbolSelect)1;
+			txtDuctOutRR.IsInt = NumberType.整数;
+			txtDuctOutRR.IsNumber = InputSelection.限制输入;
+			txtDuctOutRR.IsPositive = SymbolSelect.强制为正;
 			txtDuctOutRR.IsRecord = false;
 			txtDuctOutRR.IsRemoveZero = true;
 			txtDuctOutRR.Location = new Point(77, 171);
@@ -1203,9 +1202,9 @@ namespace WelviVio.HVAC
 			txtDuctOutLR.IsEmpty = true;
 			txtDuctOutLR.IsInputMinus = false;
 			txtDuctOutLR.IsInputPlus = false;
-			txtDuctOutLR.IsInt = (NumberType)1;
-			txtDuctOutLR.IsNumber = (InputSelection)1;
-			txtDuctOutLR.IsPositive = (SymbolSelect)1;
+			txtDuctOutLR.IsInt = NumberType.整数;
+			txtDuctOutLR.IsNumber = InputSelection.限制输入;
+			txtDuctOutLR.IsPositive = SymbolSelect.强制为正;
 			txtDuctOutLR.IsRecord = false;
 			txtDuctOutLR.IsRemoveZero = true;
 			txtDuctOutLR.Location = new Point(77, 143);
@@ -1242,9 +1241,9 @@ namespace WelviVio.HVAC
 			txtIntubationR2W.IsEmpty = true;
 			txtIntubationR2W.IsInputMinus = false;
 			txtIntubationR2W.IsInputPlus = false;
-			txtIntubationR2W.IsInt = (NumberType)1;
-			txtIntubationR2W.IsNumber = (InputSelection)1;
-			txtIntubationR2W.IsPositive = (SymbolSelect)1;
+			txtIntubationR2W.IsInt = NumberType.整数;
+			txtIntubationR2W.IsNumber = InputSelection.限制输入;
+			txtIntubationR2W.IsPositive = SymbolSelect.强制为正;
 			txtIntubationR2W.IsRecord = false;
 			txtIntubationR2W.IsRemoveZero = true;
 			txtIntubationR2W.Location = new Point(77, 227);
@@ -1281,9 +1280,9 @@ namespace WelviVio.HVAC
 			txtDuctOutL.IsEmpty = true;
 			txtDuctOutL.IsInputMinus = false;
 			txtDuctOutL.IsInputPlus = false;
-			txtDuctOutL.IsInt = (NumberType)1;
-			txtDuctOutL.IsNumber = (InputSelection)1;
-			txtDuctOutL.IsPositive = (SymbolSelect)1;
+			txtDuctOutL.IsInt = NumberType.整数;
+			txtDuctOutL.IsNumber = InputSelection.限制输入;
+			txtDuctOutL.IsPositive = SymbolSelect.强制为正;
 			txtDuctOutL.IsRecord = false;
 			txtDuctOutL.IsRemoveZero = true;
 			txtDuctOutL.Location = new Point(77, 199);
@@ -1305,9 +1304,9 @@ namespace WelviVio.HVAC
 			txtDuctOutR.IsEmpty = true;
 			txtDuctOutR.IsInputMinus = false;
 			txtDuctOutR.IsInputPlus = false;
-			txtDuctOutR.IsInt = (NumberType)1;
-			txtDuctOutR.IsNumber = (InputSelection)1;
-			txtDuctOutR.IsPositive = (SymbolSelect)1;
+			txtDuctOutR.IsInt = NumberType.整数;
+			txtDuctOutR.IsNumber = InputSelection.限制输入;
+			txtDuctOutR.IsPositive = SymbolSelect.强制为正;
 			txtDuctOutR.IsRecord = false;
 			txtDuctOutR.IsRemoveZero = true;
 			txtDuctOutR.Location = new Point(77, 171);
@@ -1329,9 +1328,9 @@ namespace WelviVio.HVAC
 			txtDuctR2R1.IsEmpty = true;
 			txtDuctR2R1.IsInputMinus = false;
 			txtDuctR2R1.IsInputPlus = false;
-			txtDuctR2R1.IsInt = (NumberType)1;
-			txtDuctR2R1.IsNumber = (InputSelection)1;
-			txtDuctR2R1.IsPositive = (SymbolSelect)1;
+			txtDuctR2R1.IsInt = NumberType.整数;
+			txtDuctR2R1.IsNumber = InputSelection.限制输入;
+			txtDuctR2R1.IsPositive = SymbolSelect.强制为正;
 			txtDuctR2R1.IsRecord = false;
 			txtDuctR2R1.IsRemoveZero = true;
 			txtDuctR2R1.Location = new Point(77, 143);
@@ -1365,14 +1364,14 @@ namespace WelviVio.HVAC
 			tabControl1.ResumeLayout(false);
 			tabPage1.ResumeLayout(false);
 			tabPage2.ResumeLayout(false);
-			grbShape0.ResumeLayout(false);
+			grbRectangular.ResumeLayout(false);
 			grbShape0Round.ResumeLayout(false);
 			grbShape0Round.PerformLayout();
 			grbRoundWidth.ResumeLayout(false);
 			grbRoundWidth.PerformLayout();
 			grbShape2Round.ResumeLayout(false);
 			grbShape2Round.PerformLayout();
-			grbRectangleWidth.ResumeLayout(false);
+			grbRound.ResumeLayout(false);
 			grbShape2.ResumeLayout(false);
 			grbShape2.PerformLayout();
 			grbRoundAngleRound.ResumeLayout(false);

@@ -24,9 +24,9 @@ namespace WelviVio.HVAC
         /// </summary>
         public ConnectDuctStyle ductConn = ConnectDuctStyle.连接类型4;
         public List<string> listConnParam = new List<string>();
-        private ConnectDuctManage rightConn = new ConnectDuctManage();
-        private ConnectDuctStyle connectStyle = ConnectDuctStyle.连接类型4;
-        private ConnectDuctStyle connectStyle2 = ConnectDuctStyle.连接类型4;
+        private ConnectDuctManage connectManage = new ConnectDuctManage();
+        private ConnectDuctStyle rectElbowStyle = ConnectDuctStyle.连接类型4;
+        private ConnectDuctStyle roundElbowStyle = ConnectDuctStyle.连接类型4;
         private int shape = -1;
 
         private IContainer components;
@@ -89,31 +89,31 @@ namespace WelviVio.HVAC
         {
             HVACUserSetting c = new HVACUserSetting();
             shape = Convert.ToInt32(c.GetDuctShapeStyle());
-            connectStyle2 = rightConn.GetDuctConnStyle(c.GetDuctConnRoundElbowStyle());
-            connectStyle = rightConn.GetDuctConnStyle(c.GetDuctConnElbowStyle());
+            roundElbowStyle = connectManage.GetDuctConnStyle(c.GetDuctConnRoundElbowStyle());
+            rectElbowStyle = connectManage.GetDuctConnStyle(c.GetDuctConnElbowStyle());
 
-            GroupBox con1 = null;
-            // Any shape value other than 0 or 1 leaves con1 null and ductConn at its field
+            GroupBox box = null;
+            // Any shape value other than 0 or 1 leaves box null and ductConn at its field
             // default, so the lookup below receives a null group.
             if (shape == 0)
             {
                 this.tabControl.SelectTab("tabPage2");
-                this.ductConn = connectStyle2;
-                con1 = this.grpRoundElbow;
+                this.ductConn = roundElbowStyle;
+                box = this.grpRoundElbow;
             }
             if (shape == 1)
             {
                 this.tabControl.SelectTab("tabPage1");
-                this.ductConn = connectStyle;
-                con1 = this.grpRectElbow;
+                this.ductConn = rectElbowStyle;
+                box = this.grpRectElbow;
             }
             // The button is looked up before SetTextBoxEnabled and is passed to it even when null;
             // only the highlight step is skipped for a null button.
-            Button button = rightConn.GetButtonByConnStyle2(this.ductConn, con1);
-            rightConn.SetTextBoxEnabled(con1, button);
+            Button button = connectManage.GetButtonByConnStyle2(this.ductConn, box);
+            connectManage.SetTextBoxEnabled(box, button);
             if (button != null)
             {
-                rightConn.SelectButton(button);
+                connectManage.SelectButton(button);
             }
             // Saved parameter text is applied after the style is restored, so the text boxes hold
             // their stored values whichever fitting is active.
@@ -187,27 +187,27 @@ namespace WelviVio.HVAC
             if (b == null) return;
             // A new manager is created on every click, so per-click state in ConnectDuctManage
             // does not carry over from earlier clicks.
-            rightConn = new ConnectDuctManage();
+            connectManage = new ConnectDuctManage();
             #region 矩形风管弯头
             if (tabControl.SelectedTab.Name == "tabPage1")//矩形风管弯头
             {
-                rightConn.ChangeButtnBackColor2(this.grpRectElbow, b);
-                connectStyle = rightConn.GetConnectStyle(b);
-                // ductConn follows the last click and the tab shown, while connectStyle and
-                // connectStyle2 each keep the choice for their own shape.
-                this.ductConn = connectStyle;
-                this.listConnParam = rightConn.GetGroupboxTextBoxList(this.grpRectElbow, b);
-                rightConn.SetTextBoxEnabled(this.grpRectElbow, b);
+                connectManage.ChangeButtnBackColor2(this.grpRectElbow, b);
+                rectElbowStyle = connectManage.GetConnectStyle(b);
+                // ductConn follows the last click and the tab shown, while rectElbowStyle and
+                // roundElbowStyle each keep the choice for their own shape.
+                this.ductConn = rectElbowStyle;
+                this.listConnParam = connectManage.GetGroupboxTextBoxList(this.grpRectElbow, b);
+                connectManage.SetTextBoxEnabled(this.grpRectElbow, b);
             }
             #endregion
             #region 圆形风管弯头
             if (tabControl.SelectedTab.Name == "tabPage2")//圆形风管弯头
             {
-                rightConn.ChangeButtnBackColor2(this.grpRoundElbow, b);
-                connectStyle2 = rightConn.GetConnectStyle(b);
-                this.ductConn = connectStyle2;
-                this.listConnParam = rightConn.GetGroupboxTextBoxList(this.grpRoundElbow, b);
-                rightConn.SetTextBoxEnabled(this.grpRoundElbow, b);
+                connectManage.ChangeButtnBackColor2(this.grpRoundElbow, b);
+                roundElbowStyle = connectManage.GetConnectStyle(b);
+                this.ductConn = roundElbowStyle;
+                this.listConnParam = connectManage.GetGroupboxTextBoxList(this.grpRoundElbow, b);
+                connectManage.SetTextBoxEnabled(this.grpRoundElbow, b);
             }
 
             #endregion
@@ -254,28 +254,28 @@ namespace WelviVio.HVAC
             #region 记住当前选择的弯头类型
             HVACUserSetting c = new HVACUserSetting();
             //选择矩圆风管弯头类型
-            c.WriteDuctConnElbowStyle(this.connectStyle.ToString());
-            c.WriteDuctConnRoundElbowStyle(this.connectStyle2.ToString());
+            c.WriteDuctConnElbowStyle(this.rectElbowStyle.ToString());
+            c.WriteDuctConnRoundElbowStyle(this.roundElbowStyle.ToString());
 
-            // If the selected tab is neither page, con1 stays null and the lookups below get a
+            // If the selected tab is neither page, box stays null and the lookups below get a
             // null group.
-            GroupBox con1 = null;
+            GroupBox box = null;
             if (tabControl.SelectedTab.Name == "tabPage1")
             {
                 // The shape code written here is the one read back in MyForm_Load: "1" selects the
                 // rectangular tab and "0" selects the round tab.
                 c.WriteDuctShapeStyle("1");
-                con1 = this.grpRectElbow;
+                box = this.grpRectElbow;
             }
             if (tabControl.SelectedTab.Name == "tabPage2")
             {
                 c.WriteDuctShapeStyle("0");
-                con1 = this.grpRoundElbow;
+                box = this.grpRoundElbow;
             }
             // The button is looked up from ductConn, the style of the tab that is showing when the
             // form closes, and is searched in that tab's group.
-            Button button = rightConn.GetButtonByConnStyle2(this.ductConn, con1);
-            TextBox textBox = rightConn.GetTextNullTextBox(con1, button);
+            Button button = connectManage.GetButtonByConnStyle2(this.ductConn, box);
+            TextBox textBox = connectManage.GetTextNullTextBox(box, button);
             // A non-null result means a required text box in the chosen fitting's group is empty,
             // so closing is cancelled and focus moves to that box.
             if (textBox != null)
@@ -338,19 +338,19 @@ namespace WelviVio.HVAC
             TabControl tabControl = o as TabControl;
             if ((o as TabControl).SelectedTab.Name == "tabPage2")//默认圆形风管的弯头
             {
-                useButton = rightConn.GetButtonByConnStyle2(this.connectStyle2, this.grpRoundElbow);
-                rightConn.SetTextBoxEnabled(this.grpRoundElbow, useButton);
-                this.ductConn = this.connectStyle2;
+                useButton = connectManage.GetButtonByConnStyle2(this.roundElbowStyle, this.grpRoundElbow);
+                connectManage.SetTextBoxEnabled(this.grpRoundElbow, useButton);
+                this.ductConn = this.roundElbowStyle;
             }
             if (tabControl.SelectedTab.Name == "tabPage1")//矩形风管的弯头
             {
-                useButton = rightConn.GetButtonByConnStyle2(this.connectStyle, this.grpRectElbow);
-                rightConn.SetTextBoxEnabled(this.grpRectElbow, useButton);
-                this.ductConn = this.connectStyle;
+                useButton = connectManage.GetButtonByConnStyle2(this.rectElbowStyle, this.grpRectElbow);
+                connectManage.SetTextBoxEnabled(this.grpRectElbow, useButton);
+                this.ductConn = this.rectElbowStyle;
             }
             if (useButton != null)
             {
-                rightConn.SelectButton(useButton);
+                connectManage.SelectButton(useButton);
             }
             // The dialog's output follows the tab shown: its style above, its sizes here.
             TextBox_TextChanged(o, s);
@@ -362,17 +362,17 @@ namespace WelviVio.HVAC
             Button useButton = null;
             if (s.TabPage.Name == "tabPage2")//默认圆形风管的弯头
             {
-                useButton = rightConn.GetButtonByConnStyle2(this.connectStyle2, this.grpRoundElbow);
-                rightConn.SetTextBoxEnabled(this.grpRoundElbow, useButton);
+                useButton = connectManage.GetButtonByConnStyle2(this.roundElbowStyle, this.grpRoundElbow);
+                connectManage.SetTextBoxEnabled(this.grpRoundElbow, useButton);
             }
             if (s.TabPage.Name == "tabPage1")//矩形风管的弯头
             {
-                useButton = rightConn.GetButtonByConnStyle2(this.connectStyle, this.grpRectElbow);
-                rightConn.SetTextBoxEnabled(this.grpRectElbow, useButton);
+                useButton = connectManage.GetButtonByConnStyle2(this.rectElbowStyle, this.grpRectElbow);
+                connectManage.SetTextBoxEnabled(this.grpRectElbow, useButton);
             }
             if (useButton != null)
             {
-                rightConn.SelectButton(useButton);
+                connectManage.SelectButton(useButton);
             }
         }
 
@@ -403,15 +403,15 @@ namespace WelviVio.HVAC
         /// </summary>
         void TextBox_TextChanged(object o, EventArgs s)
         {
-            GroupBox con1 = null;
+            GroupBox box = null;
             if (this.tabControl.SelectedTab.Name == "tabPage1")
-            { con1 = this.grpRectElbow; }
+            { box = this.grpRectElbow; }
             if (this.tabControl.SelectedTab.Name == "tabPage2")
-            { con1 = this.grpRoundElbow; }
-            // ductConn is the style of the tab shown; the lookup in con1 finds no button when that
+            { box = this.grpRoundElbow; }
+            // ductConn is the style of the tab shown; the lookup in box finds no button when that
             // tab has no style chosen.
-            Button button = rightConn.GetButtonByConnStyle2(ductConn, con1);
-            this.listConnParam = rightConn.GetGroupboxTextBoxList(con1, button);
+            Button button = connectManage.GetButtonByConnStyle2(ductConn, box);
+            this.listConnParam = connectManage.GetGroupboxTextBoxList(box, button);
         }
         #endregion
 

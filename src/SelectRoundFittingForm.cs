@@ -42,7 +42,7 @@ namespace WelviVio.HVAC
 			roundStyleName = "";
 			// Holds a default style until Load resolves the stored style name. If the form closes
 			// before Load runs, this value is the one saved.
-			ductConn = (ConnectDuctStyle)29;
+			ductConn = ConnectDuctStyle.天圆地方;
 			listConnParam = new System.Collections.Generic.List<string>();
 			ductManage = new ConnectDuctManage();
 			InitializeComponent();
@@ -92,7 +92,6 @@ namespace WelviVio.HVAC
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ConnectSwitchButton_Click(object sender, EventArgs e)
 		{
-			_ = rectRoundGroupbox.BackColor;
 			if (!(sender is Button button))
 			{
 				return;

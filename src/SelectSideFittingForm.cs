@@ -38,7 +38,7 @@ namespace WelviVio.HVAC
 			awt2A9usRyPP2487JD.TKLnU7tJcHNePJUChm.UBA56p3zX88os();
 			lateralStyleName = "";
 			// A default style until Load replaces it with the stored style.
-			ductConn = (ConnectDuctStyle)29;
+			ductConn = ConnectDuctStyle.天圆地方;
 			ductManage = new ConnectDuctManage();
 			InitializeComponent();
 			new HYProcessTools().ShowInTaskbarChange(this);
@@ -75,7 +75,6 @@ namespace WelviVio.HVAC
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ConnectSwitchButton_Click(object sender, EventArgs e)
 		{
-			_ = staticPressureGroupbox.BackColor;
 			// Clears the highlight on the button in the other group box before the buttons in this
 			// group are recoloured.
 			staticPressureConnectButton.BackColor = Color.White;
@@ -132,7 +131,6 @@ namespace WelviVio.HVAC
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void StatePressureConnectSwitchButton_Click(object sender, EventArgs e)
 		{
-			_ = statePressureGroupbox.BackColor;
 			// Clears the highlight on the button in the other group box, mirroring the other click
 			// handler.
 			statePressureConnectButton.BackColor = Color.White;
