@@ -43,7 +43,6 @@ namespace WelviVio.HVAC
                 Reference ductRef1 = this.UIDoc.Selection.PickObject(ObjectType.Element, SelFilter, "请选择第一根风管端面");
                 SelectedDucts.Add(UIDoc.Document.GetElement(ductRef1) as Duct);
                 SelectedPoints.Add(ductRef1.GlobalPoint);
-                HYDuctConnect hYDuctConnect = new HYDuctConnect();
                 int shape = new ConnectDuctManage().GetDuctShape(SelectedDucts[0]);
                 if (SelectedDucts.Count < 1)
                 {

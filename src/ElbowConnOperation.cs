@@ -57,7 +57,6 @@ namespace WelviVio.HVAC
                 // added.
                 SelectedDucts.Add(UIDoc.Document.GetElement(reference) as Duct);
                 SelectedPoints.Add(reference.GlobalPoint);
-                HYDuctConnect ductConnect = new HYDuctConnect();
 
                 // Shape codes as the branches below use them: 1 needs a rectangular-elbow style, 0
                 // needs a round-elbow style, and 2 is also accepted; any other value ends

@@ -47,7 +47,6 @@ namespace WelviVio.HVAC
                 // kept ahead of these.
                 SelectedDucts.Add(UIDoc.Document.GetElement(reference) as Duct);
                 SelectedPoints.Add(reference.GlobalPoint);
-                HYDuctConnect ductConnect = new HYDuctConnect();
 
                 int shape = new ConnectDuctManage().GetDuctShape(this.SelectedDucts[0]);
 

@@ -128,10 +128,8 @@ namespace WelviVio.HVAC
                 return bSuccess;
             }
 
-            // The form's style is used unchanged. ductShape is read but does not affect the
-            // choice.
+            // The form's style is used unchanged. The duct shape does not affect the choice.
             ConnectDuctStyle connStyle = this.ConnForm.connStyle;
-            int ductShape = cdm.GetDuctShape(SelectedDucts[0]);
 
             FamilySymbol fs = null;
             string strError = string.Empty;

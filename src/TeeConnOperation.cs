@@ -57,7 +57,6 @@ namespace WelviVio.HVAC
                 Reference r = UIDoc.Selection.PickObject(ObjectType.Element, filter, "请选择风管");
                 SelectedDucts.Add(UIDoc.Document.GetElement(r) as Duct);
                 SelectedPoints.Add(r.GlobalPoint);
-                HYDuctConnect duct = new HYDuctConnect();
                 // The shape of the first picked duct stands for all three, because CheckDuctShape
                 // below rejects mixed shapes.
                 int ductShape = new ConnectDuctManage().GetDuctShape(SelectedDucts[0]);
