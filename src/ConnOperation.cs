@@ -171,9 +171,8 @@ namespace WelviVio.HVAC
         public virtual bool Connect(out FamilyInstance fi)
         {
             // The default connection always fails and yields no fitting.
-            bool isSuccess = false;
             fi = null;
-            return isSuccess;
+            return false;
         }
 
         /// <summary>

@@ -98,9 +98,8 @@ namespace WelviVio.HVAC
                     //选出一个支管
                     //获取选中管道中的风管
                     List<Duct> selectedDucts = SelectedDucts.Where((o, s) => SelectedDucts.FindIndex(p => p.Id == o.Id) == s).ToList();
-                    IList<Duct> tempDucts = selectedDucts;
                     //选择分支风管
-                    int type = SelectDuctsMethod.ConnDuctsSelecting(tempDucts);
+                    int type = SelectDuctsMethod.ConnDuctsSelecting(selectedDucts);
                     // Codes 11, 12, 13 and 31 stop the selection. Any other return value lets the
                     // selection continue.
                     switch (type)
@@ -266,7 +265,7 @@ namespace WelviVio.HVAC
             // the parameter filling, is skipped.
             if (ConnForm.Flag == true)
             {
-                MEPCurveType iSyemType = SelectedDucts[0].DuctType as MEPCurveType;
+                MEPCurveType iSyemType = SelectedDucts[0].DuctType;
                 RoutingPreferenceRuleGroupType rType = RoutingPreferenceRuleGroupType.Junctions;
                 RoutingPreferenceManager routM = iSyemType.RoutingPreferenceManager;
                 if (routM.GetNumberOfRules(rType) > 0)
@@ -331,8 +330,7 @@ namespace WelviVio.HVAC
                                 //判断是否在同一个管道中
                                 if (JudgeSameLineLink(SelectedDucts[2], SelectedDucts[0]))
                                 {
-                                    string temp = "RE矩形斜三通-T形";
-                                    fi = duct.NewTeeFittingHT(SelectedDucts, SelectedPoints, temp, ref errorString, true);
+                                    fi = duct.NewTeeFittingHT(SelectedDucts, SelectedPoints, "RE矩形斜三通-T形", ref errorString, true);
                                     ErrorString = errorString;
                                     flagReturn = fi != null;
                                 }
