@@ -22,7 +22,7 @@ namespace WelviVio.HVAC
         /// <summary>
         /// 连接参数设置列表
         /// </summary>
-        private List<string> ConnParamterList;
+        private List<string> ConnParameterList;
 
         /// <summary>
         /// 构造
@@ -33,10 +33,10 @@ namespace WelviVio.HVAC
             List<string> listConnParam) : base(uiDoc)
         {
             // The list created here is replaced by the argument on the next assignment, so a null
-            // argument leaves ConnParamterList null and Connect fails when it reads Count.
-            ConnParamterList = new List<string>();
+            // argument leaves ConnParameterList null and Connect fails when it reads Count.
+            ConnParameterList = new List<string>();
             this.PipeConnPointSel = connPointSel;
-            this.ConnParamterList = listConnParam;
+            this.ConnParameterList = listConnParam;
         }
 
         /// <summary>
@@ -69,18 +69,18 @@ namespace WelviVio.HVAC
                     return false;
                 }
 
-                string str2 = "";
+                string strSelectDuct = "";
                 if (shape == 1)
                 {
-                    str2 = "请选择要连接的风管管道!";
+                    strSelectDuct = "请选择要连接的风管管道!";
                 }
                 else if (shape == 0)
                 {
-                    str2 = "请选择要连接的风管管道!";
+                    strSelectDuct = "请选择要连接的风管管道!";
                 }
                 else if (shape == 2)
                 {
-                    str2 = "请选择要连接的风管管道!";
+                    strSelectDuct = "请选择要连接的风管管道!";
                 }
                 else
                 {
@@ -89,7 +89,7 @@ namespace WelviVio.HVAC
                 }
                 // The second pick uses the same duct filter, and the pair is only accepted if
                 // CheckDuctShape passes for the whole list.
-                reference = UIDoc.Selection.PickObject(ObjectType.Element, ductFilter, str2);
+                reference = UIDoc.Selection.PickObject(ObjectType.Element, ductFilter, strSelectDuct);
                 SelectedDucts.Add(UIDoc.Document.GetElement(reference) as Duct);
                 SelectedPoints.Add(reference.GlobalPoint);
                 if (!CheckDuctShape(SelectedDucts))
@@ -237,7 +237,7 @@ namespace WelviVio.HVAC
                 // An empty list is filled from the saved user settings for the current style; an
                 // empty or null first entry falls back to 150 for long and silencing elbows and
                 // 100 for the others.
-                if (this.ConnParamterList.Count == 0)
+                if (this.ConnParameterList.Count == 0)
                 {
                     HVACUserSetting setting = new HVACUserSetting();
 
@@ -249,15 +249,15 @@ namespace WelviVio.HVAC
                             {
                                 connParameterProLongElbow[0] = "150";
                             }
-                            this.ConnParamterList.AddRange(connParameterProLongElbow);
+                            this.ConnParameterList.AddRange(connParameterProLongElbow);
                             break;
                         case ConnectDuctStyle.silencingElbow:
-                            string[] connParameterProConsilencingElbow = setting.GetSilencingElbowFittingText();
-                            if (connParameterProConsilencingElbow[0] == null || connParameterProConsilencingElbow[0] == "")
+                            string[] connParameterProSilencingElbow = setting.GetSilencingElbowFittingText();
+                            if (connParameterProSilencingElbow[0] == null || connParameterProSilencingElbow[0] == "")
                             {
-                                connParameterProConsilencingElbow[0] = "150";
+                                connParameterProSilencingElbow[0] = "150";
                             }
-                            this.ConnParamterList.AddRange(connParameterProConsilencingElbow);
+                            this.ConnParameterList.AddRange(connParameterProSilencingElbow);
                             break;
                         case ConnectDuctStyle.shortElbow:
                             string[] connParameterProArcElbow = setting.GetArcElbowFittingText();
@@ -265,7 +265,7 @@ namespace WelviVio.HVAC
                             {
                                 connParameterProArcElbow[0] = "100";
                             }
-                            this.ConnParamterList.AddRange(connParameterProArcElbow);
+                            this.ConnParameterList.AddRange(connParameterProArcElbow);
                             break;
                         case ConnectDuctStyle.arcRoundElbow:
                             string[] connParameterProArcRoundElbow = setting.GetArcElbowRoundFittingText();
@@ -273,7 +273,7 @@ namespace WelviVio.HVAC
                             {
                                 connParameterProArcRoundElbow[0] = "100";
                             }
-                            this.ConnParamterList.AddRange(connParameterProArcRoundElbow);
+                            this.ConnParameterList.AddRange(connParameterProArcRoundElbow);
                             break;
                         case ConnectDuctStyle.shrimpRoundElbow:
                             string[] connParameterProShrimpElbow = setting.GetShrimpElbowRoundFittingText();
@@ -281,7 +281,7 @@ namespace WelviVio.HVAC
                             {
                                 connParameterProShrimpElbow[0] = "100";
                             }
-                            this.ConnParamterList.AddRange(connParameterProShrimpElbow);
+                            this.ConnParameterList.AddRange(connParameterProShrimpElbow);
                             break;
                         default:
                             break;
@@ -289,7 +289,7 @@ namespace WelviVio.HVAC
                 }
                 // Sizing runs only when the list holds exactly one value; a settings array of
                 // other length added above leaves the instance unsized.
-                if (this.ConnParamterList.Count == 1 && fi != null)
+                if (this.ConnParameterList.Count == 1 && fi != null)
                 {
                     // The radius is written unconverted, while the two diameters below are divided
                     // by 304.8 to turn millimetres into feet, the internal length unit; for
@@ -297,19 +297,19 @@ namespace WelviVio.HVAC
                     Parameter p = fi.GetParameter("弯头半径");
                     if (p != null)
                     {
-                        p.Set(Convert.ToDouble(this.ConnParamterList[0]));
+                        p.Set(Convert.ToDouble(this.ConnParameterList[0]));
                     }
 
                     p = fi.GetParameter("弯头直径");
                     if (p != null)
                     {
-                        p.Set(Convert.ToDouble(this.ConnParamterList[0]) / 304.8);
+                        p.Set(Convert.ToDouble(this.ConnParameterList[0]) / 304.8);
                     }
 
                     p = fi.GetParameter("导流片直径");
                     if (p != null)
                     {
-                        p.Set(Convert.ToDouble(this.ConnParamterList[0]) / 304.8);
+                        p.Set(Convert.ToDouble(this.ConnParameterList[0]) / 304.8);
                     }
                 }
             }
