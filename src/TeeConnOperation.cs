@@ -219,11 +219,11 @@ namespace WelviVio.HVAC
             HYPiping<Duct> aPipe = new HYPiping<Duct>(aDuct);
             HYPiping<Duct> bPipe = new HYPiping<Duct>(bDuct);
             //原始风管
-            HYLine aLine = new HYLine(bPipe.StartConnector.Origin, bPipe.EndConnector.Origin);
+            HYLine bLine = new HYLine(bPipe.StartConnector.Origin, bPipe.EndConnector.Origin);
             // The line through the second duct's connectors is unbounded so that a point beyond
             // either end still projects onto its extension rather than being clamped.
-            aLine.MakeUnBound();
-            XYZ aOrg = aLine.GetProject(aPipe.StartConnector.Origin);
+            bLine.MakeUnBound();
+            XYZ aOrg = bLine.GetProject(aPipe.StartConnector.Origin);
             XYZ tempOrg = new XYZ(aPipe.StartConnector.Origin.X, aPipe.StartConnector.Origin.Y, aOrg.Z);
             // The test point keeps this duct's X and Y but takes the projected Z, so only the
             // horizontal offset is compared. The two ducts count as one line when that offset is
@@ -247,7 +247,7 @@ namespace WelviVio.HVAC
                 return flagReturn;
             }
             //对象实例化
-            HYDuctConnect duct = new HYDuctConnect();
+            HYDuctConnect ductConnect = new HYDuctConnect();
             ConnectDuctManage ductConnMan = new ConnectDuctManage();
             //检查风管的类型
             if (!ductConnMan.BeSameShapeDucts(SelectedDucts))
@@ -265,9 +265,9 @@ namespace WelviVio.HVAC
             // the parameter filling, is skipped.
             if (ConnForm.Flag == true)
             {
-                MEPCurveType iSyemType = SelectedDucts[0].DuctType;
+                MEPCurveType ductType = SelectedDucts[0].DuctType;
                 RoutingPreferenceRuleGroupType rType = RoutingPreferenceRuleGroupType.Junctions;
-                RoutingPreferenceManager routM = iSyemType.RoutingPreferenceManager;
+                RoutingPreferenceManager routM = ductType.RoutingPreferenceManager;
                 if (routM.GetNumberOfRules(rType) > 0)
                 {
                     RoutingPreferenceRule rule = routM.GetRule(rType, 0);
@@ -281,7 +281,7 @@ namespace WelviVio.HVAC
                     ErrorString = "未找到可用申铝风管异径弯头！";
                     return flagReturn;
                 }
-                duct.NewTeeFittingY(SelectedDucts, SelectedPoints, fs);
+                ductConnect.NewTeeFittingY(SelectedDucts, SelectedPoints, fs);
                 return true;
             }
             else
@@ -330,7 +330,7 @@ namespace WelviVio.HVAC
                                 //判断是否在同一个管道中
                                 if (JudgeSameLineLink(SelectedDucts[2], SelectedDucts[0]))
                                 {
-                                    fi = duct.NewTeeFittingHT(SelectedDucts, SelectedPoints, "RE矩形斜三通-T形", ref errorString, true);
+                                    fi = ductConnect.NewTeeFittingHT(SelectedDucts, SelectedPoints, "RE矩形斜三通-T形", ref errorString, true);
                                     ErrorString = errorString;
                                     flagReturn = fi != null;
                                 }
@@ -350,27 +350,27 @@ namespace WelviVio.HVAC
                         break;
                     case ConnectDuctStyle.等角斜ShapeTee:
                     case ConnectDuctStyle.X型TeeX:
-                        ConnAlignment connFi = ConnAlignmentFactory.GetConnAlignment(fittingStyle, UIDoc.Document);
-                        if (connFi != null)
+                        ConnAlignment connAlignment = ConnAlignmentFactory.GetConnAlignment(fittingStyle, UIDoc.Document);
+                        if (connAlignment != null)
                         {
                             //如果是立管
                             if (HYRevitTools.IsRiserDuct(SelectedDucts[2]))
                             {
                                 //直接生成三通
-                                fi = duct.NewTeeFittingHT(SelectedDucts, SelectedPoints, teeFittingName, ref errorString, false);
+                                fi = ductConnect.NewTeeFittingHT(SelectedDucts, SelectedPoints, teeFittingName, ref errorString, false);
                                 ErrorString = errorString;
                                 flagReturn = fi != null;
                             }
                             else
                             {
-                                flagReturn = connFi.connectAlignment(SelectedDucts, SelectedPoints, out fi);
-                                ErrorString = connFi.ErrorString;
+                                flagReturn = connAlignment.connectAlignment(SelectedDucts, SelectedPoints, out fi);
+                                ErrorString = connAlignment.ErrorString;
                             }
                         }
                         break;
                     case ConnectDuctStyle.等角TeeF:
                     case ConnectDuctStyle.一般TeeF:
-                        fi = duct.NewCommonTeeFittingY(SelectedDucts, SelectedPoints, teeFittingName, ref errorString);
+                        fi = ductConnect.NewCommonTeeFittingY(SelectedDucts, SelectedPoints, teeFittingName, ref errorString);
                         ; ErrorString = errorString;
                         // Success for the common tees is judged only by an empty error string from
                         // the creation call.
@@ -510,8 +510,8 @@ namespace WelviVio.HVAC
                             if (paramL1 != null) paramL1.Set(Convert.ToDouble(_listConnParam[0]) / 304.8);
                             Parameter paramL2 = fi.GetParameter("斜三通附加长度2");
                             if (paramL2 != null) paramL2.Set(Convert.ToDouble(_listConnParam[1]) / 304.8);
-                            Parameter paramLP = fi.GetParameter("斜三通附加长度3");
-                            if (paramLP != null) paramLP.Set(Convert.ToDouble(_listConnParam[1]) / 304.8);
+                            Parameter paramL3 = fi.GetParameter("斜三通附加长度3");
+                            if (paramL3 != null) paramL3.Set(Convert.ToDouble(_listConnParam[1]) / 304.8);
                         }
                     }
                 }
