@@ -211,23 +211,23 @@ namespace WelviVio.HVAC
 
 
             int shape = connectDuctManage.GetDuctShape(SelectedDucts[0]);
-            FamilySymbol famliy = null;
+            FamilySymbol symbol = null;
             string fittingName = "";
             if (ConnForm.Flag == true)
             {
                 // The family comes from the first Crosses rule (index 0) in the first duct's
                 // routing preferences. That makes the type's preferred cross fitting the source
-                // here, not the chosen style. A type without a Crosses rule leaves famliy null.
+                // here, not the chosen style. A type without a Crosses rule leaves symbol null.
                 if (SelectedDucts[0].DuctType.RoutingPreferenceManager.GetNumberOfRules(RoutingPreferenceRuleGroupType.Crosses) > 0)
-                    famliy = WelviVio.Revit.RevitDocumentExtension.GetElementById(this.UIDoc.Document, SelectedDucts[0].DuctType.RoutingPreferenceManager.GetRule(RoutingPreferenceRuleGroupType.Crosses, 0).MEPPartId) as Autodesk.Revit.DB.FamilySymbol;
-                if (famliy == null)
+                    symbol = WelviVio.Revit.RevitDocumentExtension.GetElementById(this.UIDoc.Document, SelectedDucts[0].DuctType.RoutingPreferenceManager.GetRule(RoutingPreferenceRuleGroupType.Crosses, 0).MEPPartId) as Autodesk.Revit.DB.FamilySymbol;
+                if (symbol == null)
                 {
                     this.ErrorString = "一管多用风管类型未载入！";
                     return result;
                 }
                 // On this path no fitting instance is returned, so fi stays null and no sizes are
                 // written below.
-                ductConnect.NewCrossFitting(SelectedDucts, SelectedPoints, famliy);
+                ductConnect.NewCrossFitting(SelectedDucts, SelectedPoints, symbol);
                 fittingName = "";
             }
             else
@@ -301,51 +301,51 @@ namespace WelviVio.HVAC
                         case ConnectDuctStyle.插接三通:
                             break;
                         case ConnectDuctStyle.圆交圆四通:
-                            string[] str001 = setting.GetRoundAngleCrossFittingText();
-                            if (str001[0] == null || str001[0] == "") str001[0] = "0.5";
-                            textBoxValue.AddRange(str001);
+                            string[] roundAngleCrossTexts = setting.GetRoundAngleCrossFittingText();
+                            if (roundAngleCrossTexts[0] == null || roundAngleCrossTexts[0] == "") roundAngleCrossTexts[0] = "0.5";
+                            textBoxValue.AddRange(roundAngleCrossTexts);
                             break;
                         case ConnectDuctStyle.直交圆四通:
-                            string[] str002 = setting.GetRightAngleCrossFittingText();
-                            if (str002[0] == null || str002[0] == "") str002[0] = "0.6";
-                            if (str002[1] == null || str002[1] == "") str002[1] = "0.6";
-                            if (str002[2] == null || str002[2] == "") str002[2] = "0.6";
+                            string[] rightAngleCrossTexts = setting.GetRightAngleCrossFittingText();
+                            if (rightAngleCrossTexts[0] == null || rightAngleCrossTexts[0] == "") rightAngleCrossTexts[0] = "0.6";
+                            if (rightAngleCrossTexts[1] == null || rightAngleCrossTexts[1] == "") rightAngleCrossTexts[1] = "0.6";
+                            if (rightAngleCrossTexts[2] == null || rightAngleCrossTexts[2] == "") rightAngleCrossTexts[2] = "0.6";
 
-                            textBoxValue.AddRange(str002);
+                            textBoxValue.AddRange(rightAngleCrossTexts);
                             break;
                         case ConnectDuctStyle.插接四通:
-                            string[] str003 = setting.GetIntubationCrossFittingText();
-                            if (str003[0] == null || str003[0] == "") str003[0] = "0.6";
-                            if (str003[1] == null || str003[1] == "") str003[1] = "0.6";
-                            if (str003[2] == null || str003[2] == "") str003[2] = "0.6";
-                            textBoxValue.AddRange(str003);
+                            string[] intubationCrossTexts = setting.GetIntubationCrossFittingText();
+                            if (intubationCrossTexts[0] == null || intubationCrossTexts[0] == "") intubationCrossTexts[0] = "0.6";
+                            if (intubationCrossTexts[1] == null || intubationCrossTexts[1] == "") intubationCrossTexts[1] = "0.6";
+                            if (intubationCrossTexts[2] == null || intubationCrossTexts[2] == "") intubationCrossTexts[2] = "0.6";
+                            textBoxValue.AddRange(intubationCrossTexts);
                             break;
                         case ConnectDuctStyle.直交四通:
-                            string[] str005 = setting.GetIntubationCrossRoundFittingText();
+                            string[] intubationCrossRoundTexts = setting.GetIntubationCrossRoundFittingText();
                             // For these styles, every missing slot takes the same user-setting
                             // default, _DefaultFrom. All four slots are filled so that the
                             // four-value branch below applies.
-                            if (str005[0] == null || str005[0] == "") str005[0] = setting._DefaultFrom; ;
-                            if (str005[1] == null || str005[1] == "") str005[1] = setting._DefaultFrom; ;
-                            if (str005[2] == null || str005[2] == "") str005[2] = setting._DefaultFrom; ;
-                            if (str005[3] == null || str005[3] == "") str005[3] = setting._DefaultFrom; ;
-                            textBoxValue.AddRange(str005);
+                            if (intubationCrossRoundTexts[0] == null || intubationCrossRoundTexts[0] == "") intubationCrossRoundTexts[0] = setting._DefaultFrom; ;
+                            if (intubationCrossRoundTexts[1] == null || intubationCrossRoundTexts[1] == "") intubationCrossRoundTexts[1] = setting._DefaultFrom; ;
+                            if (intubationCrossRoundTexts[2] == null || intubationCrossRoundTexts[2] == "") intubationCrossRoundTexts[2] = setting._DefaultFrom; ;
+                            if (intubationCrossRoundTexts[3] == null || intubationCrossRoundTexts[3] == "") intubationCrossRoundTexts[3] = setting._DefaultFrom; ;
+                            textBoxValue.AddRange(intubationCrossRoundTexts);
                             break;
                         case ConnectDuctStyle.斜交四通:
-                            string[] str004 = setting.GetRoundAngleCorssRoundFittingText();
-                            if (str004[0] == null || str004[0] == "") str004[0] = setting._DefaultFrom;
-                            if (str004[1] == null || str004[1] == "") str004[1] = setting._DefaultFrom;
-                            if (str004[2] == null || str004[2] == "") str004[2] = setting._DefaultFrom;
-                            if (str004[3] == null || str004[3] == "") str004[3] = setting._DefaultFrom;
-                            textBoxValue.AddRange(str004);
+                            string[] roundAngleCrossRoundTexts = setting.GetRoundAngleCorssRoundFittingText();
+                            if (roundAngleCrossRoundTexts[0] == null || roundAngleCrossRoundTexts[0] == "") roundAngleCrossRoundTexts[0] = setting._DefaultFrom;
+                            if (roundAngleCrossRoundTexts[1] == null || roundAngleCrossRoundTexts[1] == "") roundAngleCrossRoundTexts[1] = setting._DefaultFrom;
+                            if (roundAngleCrossRoundTexts[2] == null || roundAngleCrossRoundTexts[2] == "") roundAngleCrossRoundTexts[2] = setting._DefaultFrom;
+                            if (roundAngleCrossRoundTexts[3] == null || roundAngleCrossRoundTexts[3] == "") roundAngleCrossRoundTexts[3] = setting._DefaultFrom;
+                            textBoxValue.AddRange(roundAngleCrossRoundTexts);
                             break;
                         case ConnectDuctStyle.异形四通:
-                            string[] str0011 = setting.GetSlantingCrossRoundFittingText();
-                            if (str0011[0] == null || str0011[0] == "") str0011[0] = setting._DefaultFrom;
-                            if (str0011[1] == null || str0011[1] == "") str0011[1] = setting._DefaultFrom;
-                            if (str0011[2] == null || str0011[2] == "") str0011[2] = setting._DefaultFrom;
-                            if (str0011[3] == null || str0011[3] == "") str0011[3] = setting._DefaultFrom;
-                            textBoxValue.AddRange(str0011);
+                            string[] slantingCrossRoundTexts = setting.GetSlantingCrossRoundFittingText();
+                            if (slantingCrossRoundTexts[0] == null || slantingCrossRoundTexts[0] == "") slantingCrossRoundTexts[0] = setting._DefaultFrom;
+                            if (slantingCrossRoundTexts[1] == null || slantingCrossRoundTexts[1] == "") slantingCrossRoundTexts[1] = setting._DefaultFrom;
+                            if (slantingCrossRoundTexts[2] == null || slantingCrossRoundTexts[2] == "") slantingCrossRoundTexts[2] = setting._DefaultFrom;
+                            if (slantingCrossRoundTexts[3] == null || slantingCrossRoundTexts[3] == "") slantingCrossRoundTexts[3] = setting._DefaultFrom;
+                            textBoxValue.AddRange(slantingCrossRoundTexts);
                             break;
                         default:
                             break;
