@@ -37,10 +37,10 @@ namespace WelviVio.HVAC
         public static extern int SendMessage(IntPtr hwnd, int wMsg, IntPtr wParam, IntPtr lParam);
 
         #endregion
-        const byte escYingwen = 27;
-        const int KeyUp = 2;
-        const int KEYDOWN_UP = 0;
-        const int WM_CLOSE = 7;
+        const byte VK_ESCAPE = 27;
+        const int KEYEVENTF_KEYUP = 2;
+        const int KEYEVENTF_KEYDOWN = 0;
+        const int WM_SETFOCUS = 7;
 
         /// <summary>
         /// 传统接管为1 视频接口为0
@@ -253,11 +253,11 @@ namespace WelviVio.HVAC
         private void Main_FormClosed(object sender, FormClosedEventArgs e)
         {
             //先抢走光标然后发送esc退出前台显示 被抢的窗体FormClosed正常执行
-            SendMessage(HYDuctConnectTerminal.hWndRevit.Handle, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
-            // KEYDOWN_UP is 0, a key press, and KeyUp is 2, a key release. Both are needed, or the
-            // host sees Escape held down.
-            keybd_event(escYingwen, 0, KEYDOWN_UP, 0);
-            keybd_event(escYingwen, 0, KeyUp, 0);
+            SendMessage(HYDuctConnectTerminal.hWndRevit.Handle, WM_SETFOCUS, IntPtr.Zero, IntPtr.Zero);
+            // KEYEVENTF_KEYDOWN is 0, a key press, and KEYEVENTF_KEYUP is 2, a key release. Both are
+            // needed, or the host sees Escape held down.
+            keybd_event(VK_ESCAPE, 0, KEYEVENTF_KEYDOWN, 0);
+            keybd_event(VK_ESCAPE, 0, KEYEVENTF_KEYUP, 0);
         }
         /// <summary>
         /// 键盘按Escape键 退出窗体
@@ -278,7 +278,7 @@ namespace WelviVio.HVAC
             // before it is tested against ClientRectangle.
             if (!this.ClientRectangle.Contains(this.PointToClient(Cursor.Position)))
             {
-                SendMessage(HYDuctConnectTerminal.hWndRevit.Handle, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);//将运算权限交还给主成序
+                SendMessage(HYDuctConnectTerminal.hWndRevit.Handle, WM_SETFOCUS, IntPtr.Zero, IntPtr.Zero);//将运算权限交还给主成序
             }
             else
             {
@@ -290,9 +290,9 @@ namespace WelviVio.HVAC
         /// </summary>
         private void KeyStatus()
         {
-            SendMessage(HYDuctConnectTerminal.hWndRevit.Handle, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
-            keybd_event(escYingwen, 0, KEYDOWN_UP, 0);
-            keybd_event(escYingwen, 0, KeyUp, 0);
+            SendMessage(HYDuctConnectTerminal.hWndRevit.Handle, WM_SETFOCUS, IntPtr.Zero, IntPtr.Zero);
+            keybd_event(VK_ESCAPE, 0, KEYEVENTF_KEYDOWN, 0);
+            keybd_event(VK_ESCAPE, 0, KEYEVENTF_KEYUP, 0);
             BeAutoCancel = true;//用于批量时的退出标识
         }
 
