@@ -79,10 +79,10 @@ namespace WelviVio.HVAC
             // the model happen while the form stays open.
             terminalForm.Show(hWndRevit);
 
-            int WM_ACTIVATE = 0x0007;
-            // WM_ACTIVATE (0x0007) is sent to the Revit main window with zero wParam and lParam
+            int WM_SETFOCUS = 0x0007;
+            // WM_SETFOCUS (0x0007) is sent to the Revit main window with zero wParam and lParam
             // right after the form opens.
-            SendMessage(hWndRevit.Handle, WM_ACTIVATE, System.IntPtr.Zero, System.IntPtr.Zero);
+            SendMessage(hWndRevit.Handle, WM_SETFOCUS, System.IntPtr.Zero, System.IntPtr.Zero);
 
             HYDuctConnect ductConnect = new HYDuctConnect();
             string transName = "夹爪风口批量连接";
