@@ -433,22 +433,22 @@ namespace WelviVio.HVAC
                             XYZ xyzPointWrite = null;
                             // As in mode 0, the perpendicular flag and the connection style are
                             // journaled per iteration and read back during replay.
-                            bool bisPerp = false;
+                            bool bIsPerp = false;
                             ConnTerminalFormNew.ConnStyle eConnectStyle = ConnTerminalFormNew.ConnStyle.Fitting;
                             if (!varCommandJournalData.BeReplay)
                             {
                                 eConnectStyle = terminalForm.BatchConnStyle;
-                                bisPerp = terminalForm.Flag;
-                                varCommandJournalData.WriteMapData(strWriteTranName + "CIISPP" + i.ToString(), bisPerp.ToString());
+                                bIsPerp = terminalForm.Flag;
+                                varCommandJournalData.WriteMapData(strWriteTranName + "CIISPP" + i.ToString(), bIsPerp.ToString());
                                 varCommandJournalData.WriteMapData(strWriteTranName + "CIBATTYP" + i.ToString(), eConnectStyle.ToString());
                             }
                             else
                             {
-                                bisPerp = varCommandJournalData.GetValueByKey(strWriteTranName + "CIISPP" + i.ToString()).ToBool();
+                                bIsPerp = varCommandJournalData.GetValueByKey(strWriteTranName + "CIISPP" + i.ToString()).ToBool();
                                 string strValue = varCommandJournalData.GetValueByKey(strWriteTranName + "CIBATTYP" + i.ToString());
                                 eConnectStyle = (ConnTerminalFormNew.ConnStyle)System.Enum.Parse(typeof(ConnTerminalFormNew.ConnStyle), strValue);
                             }
-                            HYDuctConnectUtil util = new HYDuctConnectUtil(bisPerp);
+                            HYDuctConnectUtil util = new HYDuctConnectUtil(bIsPerp);
                             switch (eConnectStyle)
                             {
                                 case ConnTerminalFormNew.ConnStyle.Fitting:
@@ -534,10 +534,10 @@ namespace WelviVio.HVAC
                                     terminalForm.groupBox1.Enabled = false;
                                     terminalForm.hyGroupBoxBlackSide2.Enabled = false;
                                     
-                                    List<Duct> listSelDuct1 = new List<Duct>();
+                                    List<Duct> listSelLateralDuct = new List<Duct>();
                                     if (!varCommandJournalData.BeReplay)
                                     {
-                                        strErrorTips = check.SelectBatchConnElementSet(doc, selection, ref listSelDuct1, ref listSelTerminal);
+                                        strErrorTips = check.SelectBatchConnElementSet(doc, selection, ref listSelLateralDuct, ref listSelTerminal);
                                         varCommandJournalData.WriteMapData("CISELERR" + i.ToString(), strErrorTips);
                                     }
                                     if (!string.IsNullOrEmpty(strErrorTips))
@@ -548,17 +548,17 @@ namespace WelviVio.HVAC
                                     {
                                         if (!varCommandJournalData.BeReplay)
                                         {
-                                            varCommandJournalData.WriteDuctList(listSelDuct1, i, strWriteTranName + strWriteTerminalKey);
+                                            varCommandJournalData.WriteDuctList(listSelLateralDuct, i, strWriteTranName + strWriteTerminalKey);
                                             varCommandJournalData.WriteTerminals(listSelTerminal, i, strWriteTranName + strWriteTerminalKey);
                                         }
                                         else
                                         {
-                                            varCommandJournalData.GetDuctList(ref listSelDuct1, i, strWriteTranName + strWriteTerminalKey);
+                                            varCommandJournalData.GetDuctList(ref listSelLateralDuct, i, strWriteTranName + strWriteTerminalKey);
                                             varCommandJournalData.GetTerminals(ref listSelTerminal, i, strWriteTranName + strWriteTerminalKey);
                                         }
 
                                         List<FamilyInstance> listMaxDistanceTerminal = new List<FamilyInstance>();
-                                        var groupLDsAndSTs = check.GroupDuctsAndTerminals(listSelDuct1, listSelTerminal, ref listMaxDistanceTerminal, true);
+                                        var groupLDsAndSTs = check.GroupDuctsAndTerminals(listSelLateralDuct, listSelTerminal, ref listMaxDistanceTerminal, true);
                                         foreach (var item in groupLDsAndSTs)
                                         {
                                             check.BatchConnCloseTerminal(item.Key, item.Value);
@@ -575,10 +575,10 @@ namespace WelviVio.HVAC
                                     terminalForm.groupBox1.Enabled = true;
                                     terminalForm.hyGroupBoxBlackSide2.Enabled = false;
                                     
-                                    List<Duct> listSelDuct2 = new List<Duct>();
+                                    List<Duct> listSelBranchDuct = new List<Duct>();
                                     if (!varCommandJournalData.BeReplay)
                                     {
-                                        strErrorTips = check.SelectBatchConnElementSet(doc, selection, ref listSelDuct2, ref listSelTerminal);
+                                        strErrorTips = check.SelectBatchConnElementSet(doc, selection, ref listSelBranchDuct, ref listSelTerminal);
                                         varCommandJournalData.WriteMapData("CISELERR" + i.ToString(), strErrorTips);
                                     }
                                     if (!string.IsNullOrEmpty(strErrorTips))
@@ -591,7 +591,7 @@ namespace WelviVio.HVAC
                                         int iAlignType = 0;
                                         if (!varCommandJournalData.BeReplay)
                                         {
-                                            varCommandJournalData.WriteDuctList(listSelDuct2, i, strWriteTranName + strWriteTerminalKey);
+                                            varCommandJournalData.WriteDuctList(listSelBranchDuct, i, strWriteTranName + strWriteTerminalKey);
                                             varCommandJournalData.WriteTerminals(listSelTerminal, i, strWriteTranName + strWriteTerminalKey);
                                             iTerminalConnectType = terminalForm.TerminalConnType;
                                             iAlignType = terminalForm.AlignType;
@@ -600,14 +600,14 @@ namespace WelviVio.HVAC
                                         }
                                         else
                                         {
-                                            varCommandJournalData.GetDuctList(ref listSelDuct2, i, strWriteTranName + strWriteTerminalKey);
+                                            varCommandJournalData.GetDuctList(ref listSelBranchDuct, i, strWriteTranName + strWriteTerminalKey);
                                             varCommandJournalData.GetTerminals(ref listSelTerminal, i, strWriteTranName + strWriteTerminalKey);
                                             iAlignType = varCommandJournalData.GetIntValue("CIALTP" + strWriteTranName + strWriteTerminalKey + i.ToString());
                                             iTerminalConnectType = varCommandJournalData.GetIntValue("CIBTTPTD" + strWriteTranName + strWriteTerminalKey + i.ToString());
                                         }
 
                                         List<FamilyInstance> listMaxDistanceTerminal = new List<FamilyInstance>();
-                                        var groupLDsAndSTs = check.GroupDuctsAndTerminals(listSelDuct2, listSelTerminal, ref listMaxDistanceTerminal, false);
+                                        var groupLDsAndSTs = check.GroupDuctsAndTerminals(listSelBranchDuct, listSelTerminal, ref listMaxDistanceTerminal, false);
                                         int intNoConnCount = listMaxDistanceTerminal.Count;
                                         int i_ConnectNoCount = 0;
                                         foreach (var item in groupLDsAndSTs)
@@ -626,10 +626,10 @@ namespace WelviVio.HVAC
                                     terminalForm.groupBox1.Enabled = true;
                                     terminalForm.hyGroupBoxBlackSide2.Enabled = true;
                                     
-                                    List<Duct> listSelDuct3 = new List<Duct>();
+                                    List<Duct> listSelTakeOffDuct = new List<Duct>();
                                     if (!varCommandJournalData.BeReplay)
                                     {
-                                        strErrorTips = check.SelectBatchConnElementSet(doc, selection, ref listSelDuct3, ref listSelTerminal);
+                                        strErrorTips = check.SelectBatchConnElementSet(doc, selection, ref listSelTakeOffDuct, ref listSelTerminal);
                                         varCommandJournalData.WriteMapData("CISELERR" + i.ToString(), strErrorTips);
                                     }
                                     if (!string.IsNullOrEmpty(strErrorTips))
@@ -642,7 +642,7 @@ namespace WelviVio.HVAC
                                         int iAlignType = 0;
                                         if (!varCommandJournalData.BeReplay)
                                         {
-                                            varCommandJournalData.WriteDuctList(listSelDuct3, i, strWriteTranName + strWriteTerminalKey);
+                                            varCommandJournalData.WriteDuctList(listSelTakeOffDuct, i, strWriteTranName + strWriteTerminalKey);
                                             varCommandJournalData.WriteTerminals(listSelTerminal, i, strWriteTranName + strWriteTerminalKey);
                                             iTerminalConnectType = terminalForm.TerminalConnType;
                                             iAlignType = terminalForm.AlignType;
@@ -651,14 +651,14 @@ namespace WelviVio.HVAC
                                         }
                                         else
                                         {
-                                            varCommandJournalData.GetDuctList(ref listSelDuct3, i, strWriteTranName + strWriteTerminalKey);
+                                            varCommandJournalData.GetDuctList(ref listSelTakeOffDuct, i, strWriteTranName + strWriteTerminalKey);
                                             varCommandJournalData.GetTerminals(ref listSelTerminal, i, strWriteTranName + strWriteTerminalKey);
                                             iAlignType = varCommandJournalData.GetIntValue("CIALTP" + strWriteTranName + strWriteTerminalKey + i.ToString());
                                             iTerminalConnectType = varCommandJournalData.GetIntValue("CIBTTPTD" + strWriteTranName + strWriteTerminalKey + i.ToString());
                                         }
 
                                         List<FamilyInstance> listMaxDistanceTerminal = new List<FamilyInstance>();
-                                        var groupLDsAndSTs = check.GroupDuctsAndTerminalsTakeOff(listSelDuct3, listSelTerminal, ref listMaxDistanceTerminal);
+                                        var groupLDsAndSTs = check.GroupDuctsAndTerminalsTakeOff(listSelTakeOffDuct, listSelTerminal, ref listMaxDistanceTerminal);
                                         int intNoConnCount = listMaxDistanceTerminal.Count;
                                         int i_ConnectNoCount = 0;
                                         foreach (var item in groupLDsAndSTs)
