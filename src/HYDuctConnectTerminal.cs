@@ -345,11 +345,11 @@ namespace WelviVio.HVAC
                                         // Example: 2 too far, and groups of 5 and 3 returning 4
                                         // and 3, gives 2 + 1 + 0 = 3.
                                         int intNoConnCount = listMaxDistanceTerminal.Count;
-                                        int i_ConnectNoCount = 0;
+                                        int intSuccessCount = 0;
                                         foreach (var item in groupLDsAndSTs)
                                         {
-                                            i_ConnectNoCount = util.BatchConnTerminalByJoint(item.Key, item.Value, iTerminalConnectType, iAlignTypeBySideTerminal);
-                                            intNoConnCount += item.Value.Count - i_ConnectNoCount;
+                                            intSuccessCount = util.BatchConnTerminalByJoint(item.Key, item.Value, iTerminalConnectType, iAlignTypeBySideTerminal);
+                                            intNoConnCount += item.Value.Count - intSuccessCount;
                                         }
                                         if (intNoConnCount > 0)
                                         {
@@ -398,11 +398,11 @@ namespace WelviVio.HVAC
                                         // GroupDuctsAndTerminalsTakeOff rejects as too far are
                                         // counted first, then each group's shortfall is added.
                                         int intNoConnCount = listMaxDistanceTerminal.Count;
-                                        int i_ConnectNoCount = 0;
+                                        int intSuccessCount = 0;
                                         foreach (var item in groupLDsAndSTs)
                                         {
-                                            i_ConnectNoCount = util.BatchConnTerminalByTakeOff(item.Key, item.Value, iTerminalConnectType, iAlignType);
-                                            intNoConnCount += item.Value.Count - i_ConnectNoCount;
+                                            intSuccessCount = util.BatchConnTerminalByTakeOff(item.Key, item.Value, iTerminalConnectType, iAlignType);
+                                            intNoConnCount += item.Value.Count - intSuccessCount;
                                         }
                                         if (intNoConnCount > 0)
                                         {
@@ -609,11 +609,11 @@ namespace WelviVio.HVAC
                                         List<FamilyInstance> listMaxDistanceTerminal = new List<FamilyInstance>();
                                         var groupLDsAndSTs = check.GroupDuctsAndTerminals(listSelBranchDuct, listSelTerminal, ref listMaxDistanceTerminal, false);
                                         int intNoConnCount = listMaxDistanceTerminal.Count;
-                                        int i_ConnectNoCount = 0;
+                                        int intSuccessCount = 0;
                                         foreach (var item in groupLDsAndSTs)
                                         {
-                                            i_ConnectNoCount = util.BatchConnTerminalByJoint(item.Key, item.Value, iTerminalConnectType, iAlignType);
-                                            intNoConnCount += item.Value.Count - i_ConnectNoCount;
+                                            intSuccessCount = util.BatchConnTerminalByJoint(item.Key, item.Value, iTerminalConnectType, iAlignType);
+                                            intNoConnCount += item.Value.Count - intSuccessCount;
                                         }
                                         if (intNoConnCount > 0)
                                         {
@@ -660,11 +660,11 @@ namespace WelviVio.HVAC
                                         List<FamilyInstance> listMaxDistanceTerminal = new List<FamilyInstance>();
                                         var groupLDsAndSTs = check.GroupDuctsAndTerminalsTakeOff(listSelTakeOffDuct, listSelTerminal, ref listMaxDistanceTerminal);
                                         int intNoConnCount = listMaxDistanceTerminal.Count;
-                                        int i_ConnectNoCount = 0;
+                                        int intSuccessCount = 0;
                                         foreach (var item in groupLDsAndSTs)
                                         {
-                                            i_ConnectNoCount = util.BatchConnTerminalByTakeOff(item.Key, item.Value, iTerminalConnectType, iAlignType);
-                                            intNoConnCount += item.Value.Count - i_ConnectNoCount;
+                                            intSuccessCount = util.BatchConnTerminalByTakeOff(item.Key, item.Value, iTerminalConnectType, iAlignType);
+                                            intNoConnCount += item.Value.Count - intSuccessCount;
                                         }
                                         if (intNoConnCount > 0)
                                         {
