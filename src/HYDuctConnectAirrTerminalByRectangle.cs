@@ -51,12 +51,12 @@ namespace WelviVio.HVAC
             m_RevitDoc = in_uidoc.Document;
             m_RevitSelection = in_uidoc.Selection;
 
-            List<ViewType> viewNots = new List<ViewType>();
-            viewNots.Add(ViewType.FloorPlan);
-            viewNots.Add(ViewType.CeilingPlan);
-            viewNots.Add(ViewType.ThreeD);
-            viewNots.Add(ViewType.Elevation);
-            if (!HYRevitTools.ViewCheck(in_uidoc, viewNots, false, ""))
+            List<ViewType> viewTypes = new List<ViewType>();
+            viewTypes.Add(ViewType.FloorPlan);
+            viewTypes.Add(ViewType.CeilingPlan);
+            viewTypes.Add(ViewType.ThreeD);
+            viewTypes.Add(ViewType.Elevation);
+            if (!HYRevitTools.ViewCheck(in_uidoc, viewTypes, false, ""))
             {
                 return Result.Cancelled;
             }
