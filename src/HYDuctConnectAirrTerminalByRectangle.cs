@@ -80,7 +80,6 @@ namespace WelviVio.HVAC
 
 
 
-            HYDuctConnect hyDuctConnect = new HYDuctConnect();
             string tName = "批量连接散流器";
 
             RectangleConnTerminalCheck rectangleConnTerminalCheck = new RectangleConnTerminalCheck();
