@@ -179,7 +179,6 @@ namespace WelviVio.HVAC
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Dictionary<Duct, List<FamilyInstance>> GroupDuctsAndTerminals(IList<Duct> listDuct, IList<FamilyInstance> terminals, ref List<FamilyInstance> notConnTerminals, bool beOnDuct = true)
 		{
-			Dictionary<Duct, List<FamilyInstance>> value = new Dictionary<Duct, List<FamilyInstance>>();
 			Dictionary<FamilyInstance, List<Duct>> dictionary = new Dictionary<FamilyInstance, List<Duct>>();
 			if (beOnDuct)
 			{
@@ -211,7 +210,6 @@ namespace WelviVio.HVAC
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Dictionary<Duct, List<FamilyInstance>> GroupDuctsAndTerminalsTakeOff(IList<Duct> listDuct, IList<FamilyInstance> terminals, ref List<FamilyInstance> notConnTerminals)
 		{
-			Dictionary<Duct, List<FamilyInstance>> result = new Dictionary<Duct, List<FamilyInstance>>();
 			Dictionary<FamilyInstance, List<Duct>> dictionary = new Dictionary<FamilyInstance, List<Duct>>();
 			dictionary = this.GetTakeOffDuctsOfTerminals(listDuct, terminals);
 			bool hasMissingTerminals = terminals.Count != dictionary.Keys.Count;
@@ -569,7 +567,6 @@ namespace WelviVio.HVAC
 			selectionFilter = new HorizonDuctAndTerminalFilter();
 			text = StringEncryptor.Decrypt(12032);
 			IList<Element> list = new List<Element>();
-			new List<Reference>();
 			string result = "";
 			string returnValue;
 			try
@@ -650,7 +647,6 @@ namespace WelviVio.HVAC
 			ISelectionFilter selectionFilter = new HorizonDuctAndTerminalFilter();
 			string text = StringEncryptor.Decrypt(12232);
 			IList<Element> list = new List<Element>();
-			new List<Reference>();
 			string result = "";
 			string returnValue;
 			try
