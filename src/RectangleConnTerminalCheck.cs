@@ -70,10 +70,10 @@ namespace WelviVio.HVAC
 				Connector elementConnector = HYRevitTools.GetElementConnector(Domain.DomainHvac, familyInstance);
 				if (elementConnector != null && !elementConnector.IsConnected)
 				{
-					int paraM = -1;
-					// paraM is filled by this check with a connection code. Only an empty message
-					// lets the outlet be moved and joined.
-					message = hyductConnect.CheckTerminalBeCovered(duct, familyInstance, ref paraM, true);
+					int connectType = -1;
+					// connectType is filled by this check with a connection code. Only an empty
+					// message lets the outlet be moved and joined.
+					message = hyductConnect.CheckTerminalBeCovered(duct, familyInstance, ref connectType, true);
 					if (string.IsNullOrEmpty(message))
 					{
 						int position = 0;
@@ -92,7 +92,7 @@ namespace WelviVio.HVAC
 						}
 						// For codes 22 and 33, an outlet found at position 1 or 2 is turned before
 						// it is moved, so the move and the join work on the turned connector.
-						if (paraM == 22 || paraM == 33)
+						if (connectType == 22 || connectType == 33)
 						{
 							if (position == 1 || position == 2)
 							{
@@ -102,16 +102,16 @@ namespace WelviVio.HVAC
 						// The location is saved before MoveTerminal so that one coordinate can be
 						// put back after the join.
 						XYZ point = (familyInstance.Location as LocationPoint).Point;
-						hyductConnect.MoveTerminal(duct, familyInstance, paraM);
-						bool connected = hyductConnect.DuctConnSideTerminalTakeOff(duct, familyInstance, ref message, paraM, false);
+						hyductConnect.MoveTerminal(duct, familyInstance, connectType);
+						bool connected = hyductConnect.DuctConnSideTerminalTakeOff(duct, familyInstance, ref message, connectType, false);
 						// After a code 22 join the outlet keeps its new X and Y but gets back its
 						// old height. After a code 33 join it keeps its new height but gets back
 						// its old X and Y.
-						if (paraM == 22)
+						if (connectType == 22)
 						{
 							(familyInstance.Location as LocationPoint).Point = new XYZ((familyInstance.Location as LocationPoint).Point.X, (familyInstance.Location as LocationPoint).Point.Y, point.Z);
 						}
-						else if (paraM == 33)
+						else if (connectType == 33)
 						{
 							(familyInstance.Location as LocationPoint).Point = new XYZ(point.X, point.Y, (familyInstance.Location as LocationPoint).Point.Z);
 						}
@@ -488,13 +488,13 @@ namespace WelviVio.HVAC
 		private double GetTerminalDuctDistance(FamilyInstance terminal, Duct duct)
 		{
 			double distance = -1.0;
-			int paraM = -1;
-			new HYDuctConnect().CheckTerminalBeCovered(duct, terminal, ref paraM, true);
+			int connectType = -1;
+			new HYDuctConnect().CheckTerminalBeCovered(duct, terminal, ref connectType, true);
 			HYPiping<Duct> hypiping = new HYPiping<Duct>(duct);
 			HYLine hyline = new HYLine(hypiping.StartConnector.Origin, hypiping.EndConnector.Origin);
 			hyline.MakeUnBound();
 			XYZ origin = HYRevitTools.GetElementConnector(Domain.DomainHvac, terminal).Origin;
-			bool isEnd = paraM == 11;
+			bool isEnd = connectType == 11;
 			if (isEnd)
 			{
 				XYZ nearOrigin = hypiping.GetNearConnectorToPoint(origin).Origin;
@@ -502,7 +502,7 @@ namespace WelviVio.HVAC
 			}
 			else
 			{
-				bool isSideOrBelow = paraM == 22 || paraM == 33;
+				bool isSideOrBelow = connectType == 22 || connectType == 33;
 				if (isSideOrBelow)
 				{
 					XYZ xyz = hyline.GetProject(origin);
