@@ -548,9 +548,9 @@ namespace WelviVio.HVAC
 			{
 				throw ex;
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				throw ex2;
+				throw ex;
 			}
 			return returnValue;
 		}
@@ -591,9 +591,9 @@ namespace WelviVio.HVAC
 			{
 				throw ex;
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				throw ex2;
+				throw ex;
 			}
 			return returnValue;
 		}
@@ -634,9 +634,9 @@ namespace WelviVio.HVAC
 			{
 				throw ex;
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				throw ex2;
+				throw ex;
 			}
 			return returnValue;
 		}
@@ -651,9 +651,9 @@ namespace WelviVio.HVAC
 			string returnValue;
 			try
 			{
-				foreach (Reference reference2 in sel.PickObjects(ObjectType.Element, selectionFilter, text))
+				foreach (Reference reference in sel.PickObjects(ObjectType.Element, selectionFilter, text))
 				{
-					Element element = doc.GetElement(reference2);
+					Element element = doc.GetElement(reference);
 					list.Add(element);
 				}
 				result = this.SplitSingleDuctAndTerminals(list, ref duct, ref terminals);
@@ -675,9 +675,9 @@ namespace WelviVio.HVAC
 			{
 				throw ex;
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				throw ex2;
+				throw ex;
 			}
 			return returnValue;
 		}
