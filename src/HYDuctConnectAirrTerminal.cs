@@ -582,17 +582,17 @@ namespace WelviVio.HVAC
                             }
                             else
                             {
-                                int position3 = 0;
+                                int position = 0;
                                 // A terminal whose connector axis is horizontal is classified with
                                 // CheckTerminalLocation. All others use the general position
                                 // check.
                                 if (IsOnDuctTerminal(terminalConn))
                                 {
-                                    position3 = ConnectHelper.CheckTerminalLocation(terminalConn, ductConn);
+                                    position = ConnectHelper.CheckTerminalLocation(terminalConn, ductConn);
                                 }
                                 else
                                 {
-                                    position3 = ConnectHelper.CheckPositionBetweenElement(terminalConn, ductConn);
+                                    position = ConnectHelper.CheckPositionBetweenElement(terminalConn, ductConn);
                                 }
 
                                 // The location is reset before the cover check, so a value from an
@@ -618,14 +618,14 @@ namespace WelviVio.HVAC
                                 // message.
                                 if(location==(int)DuctConnectionLocation.SideRightBottom|| location == (int)DuctConnectionLocation.Not)
                                 {
-                                    if (position3 == (int)DuctTerminalRelatively.ConnectorInSamePlane || position3 == (int)DuctTerminalRelatively.ConnectorDifferenceDirection)
+                                    if (position == (int)DuctTerminalRelatively.ConnectorInSamePlane || position == (int)DuctTerminalRelatively.ConnectorDifferenceDirection)
                                     {
                                         ConnectHelper.RotateTerminal(terminalConn);
                                     }
                                 }
                                 else
                                 {
-                                    var positionResult = GetPositionResult(position3);
+                                    var positionResult = GetPositionResult(position);
                                     if (!string.IsNullOrEmpty(positionResult))
                                         return positionResult;
                                 }
