@@ -745,12 +745,12 @@ namespace WelviVio.HVAC
             // refused. If neither does, no check is made.
             if (name == "风口" && name2 == "风口")
             {
-                var parameter = duct.GetParameter(BuiltInParameter.RBS_CURVE_DIAMETER_PARAM).AsDouble();
-                var parameter2 = terminal.GetParameter(BuiltInParameter.RBS_CURVE_DIAMETER_PARAM).AsDouble();
-                var parameter3 = terminalTwo.GetParameter(BuiltInParameter.RBS_CURVE_DIAMETER_PARAM).AsDouble();
+                var ductDiameter = duct.GetParameter(BuiltInParameter.RBS_CURVE_DIAMETER_PARAM).AsDouble();
+                var terminalDiameter = terminal.GetParameter(BuiltInParameter.RBS_CURVE_DIAMETER_PARAM).AsDouble();
+                var terminalTwoDiameter = terminalTwo.GetParameter(BuiltInParameter.RBS_CURVE_DIAMETER_PARAM).AsDouble();
                 // The diameters are compared with exact double equality, so even a tiny
                 // unit-conversion difference fails the check.
-                if (parameter2 == parameter && parameter3 == parameter)
+                if (terminalDiameter == ductDiameter && terminalTwoDiameter == ductDiameter)
                     r = true;
                 else
                 {
