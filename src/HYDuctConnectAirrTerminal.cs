@@ -526,8 +526,7 @@ namespace WelviVio.HVAC
                                 if (frm.TerminalConn == ConnectTerminalForm.ConnStyle.Cross && string.IsNullOrEmpty(str))
                                 {
                                     reference = m_curSel.PickObject(ObjectType.Element, new DuctTerminalSelectionFilter(), "请选择要十字连接的风口图元");
-                                    FamilyInstance t = duct.Document.GetElement(reference) as FamilyInstance;
-                                    terminals.Add(t);
+                                    terminals.Add(duct.Document.GetElement(reference) as FamilyInstance);
                                     // Picking the same terminal twice is refused, because a cross
                                     // needs two different branches.
                                     if (terminals[0].Id.Equals(terminals[1].Id))
@@ -539,12 +538,10 @@ namespace WelviVio.HVAC
                                     {
                                         if (!IsSupportConnect(duct, terminals[0], terminals[1], ref str))
                                             return str;
-                                        int position2 = 0;
                                         // The second terminal is checked for position against the
                                         // same duct connector. A bad result is returned as the
                                         // message.
-                                        position2 = ConnectHelper.CheckPositionBetweenElement(connectHelper.GetHYElementConnector(terminals[1]), ductConn);
-                                        str = GetPositionResult(position2);
+                                        str = GetPositionResult(ConnectHelper.CheckPositionBetweenElement(connectHelper.GetHYElementConnector(terminals[1]), ductConn));
 
                                     }
 
