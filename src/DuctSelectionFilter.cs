@@ -56,7 +56,7 @@ namespace WelviVio.HVAC
         /// The one duct the user may pick; it must be non-null before AllowElement runs, since its
         /// Id is read on every call.
         /// </summary>
-        private Autodesk.Revit.DB.Mechanical.Duct dictDuct;
+        private Autodesk.Revit.DB.Mechanical.Duct givenDuct;
 
         /// <summary>
         /// 初始化函数，输入指定的风管。
@@ -64,7 +64,7 @@ namespace WelviVio.HVAC
         /// <param name="duct">指定的风管</param>
         public ConfirmDuctSelectionFilter(Duct duct)
         {
-            dictDuct = duct;
+            givenDuct = duct;
         }
 
 
@@ -81,7 +81,7 @@ namespace WelviVio.HVAC
         {
             // Both checks are needed: the type test rejects non-ducts before the Id comparison,
             // and the Id match narrows the pick to the single duct given to the constructor.
-            if (elem is Duct && elem.Id == dictDuct.Id)
+            if (elem is Duct && elem.Id == givenDuct.Id)
             {
                 return true;
             }
