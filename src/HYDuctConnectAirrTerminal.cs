@@ -657,13 +657,13 @@ namespace WelviVio.HVAC
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool IsOnDuctTerminal(Connector o)
+        private bool IsOnDuctTerminal(Connector conn)
         {
-            if (o == null)
+            if (conn == null)
                 return false;
             // A connector is treated as being on the duct side when its Z axis is horizontal, with
             // its vertical component within 0.01 of zero.
-            if (Math.Abs(o.CoordinateSystem.BasisZ.Z - 0) < 0.01)
+            if (Math.Abs(conn.CoordinateSystem.BasisZ.Z - 0) < 0.01)
             {
                 return true;
             }
