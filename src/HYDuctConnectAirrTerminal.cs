@@ -526,8 +526,7 @@ namespace WelviVio.HVAC
                                 if (frm.TerminalConn == ConnectTerminalForm.ConnStyle.Cross && string.IsNullOrEmpty(str))
                                 {
                                     reference = m_curSel.PickObject(ObjectType.Element, new DuctTerminalSelectionFilter(), "请选择要十字连接的风口图元");
-                                    FamilyInstance t = duct.Document.GetElement(reference) as FamilyInstance;
-                                    terminals.Add(t);
+                                    terminals.Add(duct.Document.GetElement(reference) as FamilyInstance);
                                     // Picking the same terminal twice is refused, because a cross
                                     // needs two different branches.
                                     if (terminals[0].Id.Equals(terminals[1].Id))
@@ -539,12 +538,10 @@ namespace WelviVio.HVAC
                                     {
                                         if (!IsSupportConnect(duct, terminals[0], terminals[1], ref str))
                                             return str;
-                                        int position2 = 0;
                                         // The second terminal is checked for position against the
                                         // same duct connector. A bad result is returned as the
                                         // message.
-                                        position2 = ConnectHelper.CheckPositionBetweenElement(connectHelper.GetHYElementConnector(terminals[1]), ductConn);
-                                        str = GetPositionResult(position2);
+                                        str = GetPositionResult(ConnectHelper.CheckPositionBetweenElement(connectHelper.GetHYElementConnector(terminals[1]), ductConn));
 
                                     }
 
@@ -582,17 +579,17 @@ namespace WelviVio.HVAC
                             }
                             else
                             {
-                                int position3 = 0;
+                                int position = 0;
                                 // A terminal whose connector axis is horizontal is classified with
                                 // CheckTerminalLocation. All others use the general position
                                 // check.
                                 if (IsOnDuctTerminal(terminalConn))
                                 {
-                                    position3 = ConnectHelper.CheckTerminalLocation(terminalConn, ductConn);
+                                    position = ConnectHelper.CheckTerminalLocation(terminalConn, ductConn);
                                 }
                                 else
                                 {
-                                    position3 = ConnectHelper.CheckPositionBetweenElement(terminalConn, ductConn);
+                                    position = ConnectHelper.CheckPositionBetweenElement(terminalConn, ductConn);
                                 }
 
                                 // The location is reset before the cover check, so a value from an
@@ -618,14 +615,14 @@ namespace WelviVio.HVAC
                                 // message.
                                 if(location==(int)DuctConnectionLocation.SideRightBottom|| location == (int)DuctConnectionLocation.Not)
                                 {
-                                    if (position3 == (int)DuctTerminalRelatively.ConnectorInSamePlane || position3 == (int)DuctTerminalRelatively.ConnectorDifferenceDirection)
+                                    if (position == (int)DuctTerminalRelatively.ConnectorInSamePlane || position == (int)DuctTerminalRelatively.ConnectorDifferenceDirection)
                                     {
                                         ConnectHelper.RotateTerminal(terminalConn);
                                     }
                                 }
                                 else
                                 {
-                                    var positionResult = GetPositionResult(position3);
+                                    var positionResult = GetPositionResult(position);
                                     if (!string.IsNullOrEmpty(positionResult))
                                         return positionResult;
                                 }
@@ -660,13 +657,13 @@ namespace WelviVio.HVAC
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool IsOnDuctTerminal(Connector o)
+        private bool IsOnDuctTerminal(Connector conn)
         {
-            if (o == null)
+            if (conn == null)
                 return false;
             // A connector is treated as being on the duct side when its Z axis is horizontal, with
             // its vertical component within 0.01 of zero.
-            if (Math.Abs(o.CoordinateSystem.BasisZ.Z - 0) < 0.01)
+            if (Math.Abs(conn.CoordinateSystem.BasisZ.Z - 0) < 0.01)
             {
                 return true;
             }
@@ -745,12 +742,12 @@ namespace WelviVio.HVAC
             // refused. If neither does, no check is made.
             if (name == "风口" && name2 == "风口")
             {
-                var parameter = duct.GetParameter(BuiltInParameter.RBS_CURVE_DIAMETER_PARAM).AsDouble();
-                var parameter2 = terminal.GetParameter(BuiltInParameter.RBS_CURVE_DIAMETER_PARAM).AsDouble();
-                var parameter3 = terminalTwo.GetParameter(BuiltInParameter.RBS_CURVE_DIAMETER_PARAM).AsDouble();
+                var ductDiameter = duct.GetParameter(BuiltInParameter.RBS_CURVE_DIAMETER_PARAM).AsDouble();
+                var terminalDiameter = terminal.GetParameter(BuiltInParameter.RBS_CURVE_DIAMETER_PARAM).AsDouble();
+                var terminalTwoDiameter = terminalTwo.GetParameter(BuiltInParameter.RBS_CURVE_DIAMETER_PARAM).AsDouble();
                 // The diameters are compared with exact double equality, so even a tiny
                 // unit-conversion difference fails the check.
-                if (parameter2 == parameter && parameter3 == parameter)
+                if (terminalDiameter == ductDiameter && terminalTwoDiameter == ductDiameter)
                     r = true;
                 else
                 {
