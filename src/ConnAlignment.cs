@@ -48,9 +48,8 @@ namespace WelviVio.HVAC
         /// <returns></returns>
         public virtual Boolean connectAlignment(List<Duct> ducts, List<XYZ> points, out FamilyInstance fi)
         {
-            var ret = false;
             fi = null;
-            return ret;
+            return false;
         }
 
         public virtual List<Duct> GetNewdDucts(List<Duct> ducts, List<XYZ> points)
@@ -232,8 +231,7 @@ namespace WelviVio.HVAC
 
             // The horizontal alignment is always Middle here.
             var listHorizontal = new List<Alignments> { Alignments.Middle };
-            var consultif = listSec.Union(listHorizontal).ToList();
-            return consultif;
+            return listSec.Union(listHorizontal).ToList();
         }
 
         /// <summary>
@@ -1358,21 +1356,20 @@ namespace WelviVio.HVAC
                     listConn.Add(conn);
                 }
             }
-            var q = DEV_ANGLE;
             var first = listConn[0];
             var second = listConn[1];
             var third = listConn[2];
             // The branch is the connector that is not opposite another one. The family needs at
             // least three connectors, and null is returned if no opposite pair exists.
-            if (first.CoordinateSystem.BasisZ.IsAlmostEqualTo(-second.CoordinateSystem.BasisZ, q))
+            if (first.CoordinateSystem.BasisZ.IsAlmostEqualTo(-second.CoordinateSystem.BasisZ, DEV_ANGLE))
             {
                 retConn = third;
             }
-            else if (first.CoordinateSystem.BasisZ.IsAlmostEqualTo(-third.CoordinateSystem.BasisZ, q))
+            else if (first.CoordinateSystem.BasisZ.IsAlmostEqualTo(-third.CoordinateSystem.BasisZ, DEV_ANGLE))
             {
                 retConn = second;
             }
-            else if (second.CoordinateSystem.BasisZ.IsAlmostEqualTo(-third.CoordinateSystem.BasisZ, q))
+            else if (second.CoordinateSystem.BasisZ.IsAlmostEqualTo(-third.CoordinateSystem.BasisZ, DEV_ANGLE))
             {
                 retConn = first;
             }

@@ -29,7 +29,6 @@ namespace WelviVio.HVAC
         /// <returns></returns>
         public override bool connectAlignment(List<Duct> ducts, List<XYZ> points, out FamilyInstance teeFi)
         {
-            bool b = false;
             teeFi = null;
             SubTransaction trans = null;
             try
@@ -115,8 +114,7 @@ namespace WelviVio.HVAC
                 ModifyCrossSizeConnect(cons, teeFi,na, isRoundTee, 1);
                
                 trans.Commit();
-                b = true;
-                return b;
+                return true;
             }
             catch (Exception e)
             {
@@ -353,8 +351,7 @@ namespace WelviVio.HVAC
 
             // Union of a single vertical and a single horizontal value gives the two entries the
             // caller requires, unless both happen to be equal.
-            List<Alignments> dalig = (from n in avertical select n).Union(from n in ahorizon select n).ToList();
-            return dalig;
+            return (from n in avertical select n).Union(from n in ahorizon select n).ToList();
 
         }
 

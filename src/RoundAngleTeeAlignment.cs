@@ -213,8 +213,7 @@ namespace WelviVio.HVAC
             Connector connector = hYPiping.GetCloseConnector(hYPiping3.StartConnector.Origin);
 
             Connector connector3 = hYPiping3.GetCloseConnector(hYPiping.StartConnector.Origin);
-            var IsBasiszNegativeDir = connector3.CoordinateSystem.BasisZ.IsAlmostEqualTo(-connector.CoordinateSystem.BasisX, DEV_ANGLE);
-            return IsBasiszNegativeDir;
+            return connector3.CoordinateSystem.BasisZ.IsAlmostEqualTo(-connector.CoordinateSystem.BasisX, DEV_ANGLE);
         }
 
         /// <summary>
