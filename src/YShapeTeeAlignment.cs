@@ -35,9 +35,6 @@ namespace WelviVio.HVAC
                 // split. Here ducts[0] is the run that stays whole.
                 if (ducts[1].UniqueId == ducts[2].UniqueId)
                 {
-                    HYPiping<Duct> a = new HYPiping<Duct>(newDucts[0]);
-                    HYPiping<Duct> c = new HYPiping<Duct>(newDucts[1]);
-                    DetermineTwoDuctsAlignment determineTwoDuctsAlignment = new DetermineTwoDuctsAlignment(-a.GetCloseConnector(c.StartConnector.Origin).CoordinateSystem.BasisZ, newDucts[0], newDucts[1]);
                     // Alignment is read before the split replaces the duct being cut.
                     alignments = GetAlignmentBeforeSperate(ducts);
                     newDucts = GetNewdDucts(ducts, points);
