@@ -500,7 +500,7 @@ namespace WelviVio.HVAC
             var cf = new ConnectHelper();
             var oldConn = cf.GetTeeMainConnector(teeFi);
 
-            RotateElementByBaseVactor(connA, teeFi, oldConn);
+            RotateElementByBaseVector(connA, teeFi, oldConn);
 
             var tempConnB = cf.GetTeeOutConnector(teeFi, connC.CoordinateSystem.BasisZ);
             if (tempConnB == null)
@@ -541,7 +541,7 @@ namespace WelviVio.HVAC
             var cf = new ConnectHelper();
             var oldConn = cf.GetTeeMainConnector(teeFi);
 
-            RotateElementByBaseVactor(connA, teeFi, oldConn);
+            RotateElementByBaseVector(connA, teeFi, oldConn);
         }
 
         /// <summary>
@@ -550,7 +550,7 @@ namespace WelviVio.HVAC
         /// <param name="connA"></param>
         /// <param name="ele"></param>
         /// <param name="connTee"></param>
-        protected void RotateElementByBaseVactor(Connector connDuct, Element ele, Connector connTee)
+        protected void RotateElementByBaseVector(Connector connDuct, Element ele, Connector connTee)
         {
             //修改三通,对齐管道
             //开始转动三通，使三通沿对应风管方向
