@@ -211,10 +211,10 @@ namespace WelviVio.HVAC
         /// </summary>
         protected List<Alignments> GetAlignmentTeeBeforeSperate(List<Duct> ducts)
         {
-            var hpDuctC = new HYPiping<Duct>(ducts[0]);
+            var hpDuctA = new HYPiping<Duct>(ducts[0]);
             var hpDuctB = new HYPiping<Duct>(ducts[2]);
             //风管的0号点
-            var connA = hpDuctC.GetCloseConnector(hpDuctB.StartConnector.Origin, false);
+            var connA = hpDuctA.GetCloseConnector(hpDuctB.StartConnector.Origin, false);
             var oftSec = new DetermineTwoDuctsAlignment(connA.CoordinateSystem.BasisZ, ducts[0], ducts[2]);
             var listSec = oftSec.GetVerticalAlignmentsByTwoDucts();
             if (listSec.Count <= 0)
@@ -591,10 +591,10 @@ namespace WelviVio.HVAC
                 }
             }
 
-            var criteria = new ConnectHelper();
-            var factory = new HYRotateFamilyInstance();
-            factory.MoveFamilyInstance(ele as FamilyInstance, new XYZ(0, 1, 0));
-            connTee = criteria.GetTeeOutConnector(ele as FamilyInstance, -cs);
+            var cf = new ConnectHelper();
+            var rotateElementclass = new HYRotateFamilyInstance();
+            rotateElementclass.MoveFamilyInstance(ele as FamilyInstance, new XYZ(0, 1, 0));
+            connTee = cf.GetTeeOutConnector(ele as FamilyInstance, -cs);
             var line = new HYLine(Line.CreateUnbound(connDuct.Origin, -cs));
             if (!line.IsPointOnLine(connTee.Origin))
             {
@@ -627,10 +627,10 @@ namespace WelviVio.HVAC
 
                 var angle = GetTwoNormalPlaneMaxAngle(teeMainConn.CoordinateSystem.BasisZ,
                     tempConnB.CoordinateSystem.BasisZ, connC.CoordinateSystem.BasisZ * -1);
-                var factory = new HYRotateFamilyInstance();
+                var rotateElementclass = new HYRotateFamilyInstance();
                 // RotateElem takes the angle in degrees, so radians are converted here. For
                 // example, π/2 becomes 90.
-                factory.RotateElem(teeFi, teeMainConn.Origin, tempMDirectionVector, angle * 180 / Math.PI);
+                rotateElementclass.RotateElem(teeFi, teeMainConn.Origin, tempMDirectionVector, angle * 180 / Math.PI);
                 teeFi.Document.Regenerate();
                 i++;
                 if (i > 10)
@@ -660,7 +660,7 @@ namespace WelviVio.HVAC
         protected void ModifySizeAndConnectThree(List<Connector> listConn, FamilyInstance fi)
         {
             var m0 = 0;
-            var mFlag = GetBranchConnector(fi);
+            var branchConn = GetBranchConnector(fi);
 
             foreach (var conn in listConn)
             {
@@ -688,7 +688,7 @@ namespace WelviVio.HVAC
 
                 // The main width parameter is set only for the branch connector, and only for
                 // families whose name contains 主管+圆形连接.
-                if (tempConn.Id == mFlag.Id && fi.Symbol.FamilyName.Contains("主管+圆形连接"))
+                if (tempConn.Id == branchConn.Id && fi.Symbol.FamilyName.Contains("主管+圆形连接"))
                 {
                     width = fi.GetParameter("个参数-主管风管宽度");
                     if (width != null)
@@ -728,10 +728,10 @@ namespace WelviVio.HVAC
             double offsetY = 0;
             double offsetX = 0;
 
-            var ccc = fit.Values.ToList();
+            var conns = fit.Values.ToList();
 
-            parameterMainWidth.Set(ccc[0].Width);
-            parameterMainHeight.Set(ccc[0].Height);
+            parameterMainWidth.Set(conns[0].Width);
+            parameterMainHeight.Set(conns[0].Height);
 
             switch (na)
             {
@@ -743,8 +743,8 @@ namespace WelviVio.HVAC
                         offsetX = isNeedMirror ? spWidth / 2 : spHeight - spWidth / 2;
                         // Aligns the side ducts to the main duct's far edge. For example,
                         // mainHeight 0.5 and a side height of 0.3 give 0.5 − 0.15 = 0.35.
-                        offsetY = mainHeight - ccc[1].Height / 2;
-                        offsetZ = mainHeight - ccc[2].Height / 2;
+                        offsetY = mainHeight - conns[1].Height / 2;
+                        offsetZ = mainHeight - conns[2].Height / 2;
                     }
                     break;
 
@@ -752,38 +752,38 @@ namespace WelviVio.HVAC
                     {
                         offsetX = isNeedMirror ? spHeight - (spWidth / 2) : spWidth / 2;
 
-                        offsetY = mainHeight - ccc[1].Height / 2;
-                        offsetZ = mainHeight - ccc[2].Height / 2;
+                        offsetY = mainHeight - conns[1].Height / 2;
+                        offsetZ = mainHeight - conns[2].Height / 2;
                     }
                     break;
 
                 case NineAlignments.LeftMiddle:
                     {
                         offsetX = spHeight / 2;
-                        offsetY = mainHeight - ccc[1].Height / 2;
-                        offsetZ = mainHeight - ccc[2].Height / 2;
+                        offsetY = mainHeight - conns[1].Height / 2;
+                        offsetZ = mainHeight - conns[2].Height / 2;
                     }
                     break;
 
                 case NineAlignments.MiddleUp:
                     {
-                        offsetY = ccc[1].Height / 2;
-                        offsetZ = ccc[2].Height / 2;
+                        offsetY = conns[1].Height / 2;
+                        offsetZ = conns[2].Height / 2;
                         offsetX = isNeedMirror ? spWidth / 2 : spHeight - spWidth / 2;
                     } break;
 
                 case NineAlignments.MiddleDown:
                     {
-                        offsetY = ccc[1].Height / 2;
-                        offsetZ = ccc[2].Height / 2;
+                        offsetY = conns[1].Height / 2;
+                        offsetZ = conns[2].Height / 2;
                         offsetX = isNeedMirror ? spHeight - spWidth / 2 : spWidth / 2;
                     }
                     break;
 
                 case NineAlignments.MiddleMiddle:
                     {
-                        offsetY = ccc[1].Height / 2;
-                        offsetZ = ccc[2].Height / 2;
+                        offsetY = conns[1].Height / 2;
+                        offsetZ = conns[2].Height / 2;
                         offsetX = spHeight / 2;
                     }
                     break;
@@ -822,11 +822,11 @@ namespace WelviVio.HVAC
             parameterTemplateOffsetY.Set(offsetZ);
             parameterTemplateXOffset.Set(offsetX);
             //左侧-风管宽度、高度
-            parameterLeftWidth.Set(ccc[1].Width);
-            parameterLeftHeight.Set(ccc[1].Height);
+            parameterLeftWidth.Set(conns[1].Width);
+            parameterLeftHeight.Set(conns[1].Height);
             //右侧-风管宽度、高度
-            parameterRightWidth.Set(ccc[2].Width);
-            parameterRightHeight.Set(ccc[2].Height);
+            parameterRightWidth.Set(conns[2].Width);
+            parameterRightHeight.Set(conns[2].Height);
             //调用移动函数
             MoveTee(fi.Document, fi, connC);
           
@@ -840,8 +840,8 @@ namespace WelviVio.HVAC
                     v.ConnectTo(k);
                 }
             }
-            var l = new HYRotateFamilyInstance();
-            l.MoveFamilyInstance(fi, new XYZ(1, 0, 0));
+            var rotateElementclass = new HYRotateFamilyInstance();
+            rotateElementclass.MoveFamilyInstance(fi, new XYZ(1, 0, 0));
 
         }
 
@@ -868,13 +868,13 @@ namespace WelviVio.HVAC
             double offsetX = 0;
 
 
-            var ccc = fit.Values.ToList();
+            var conns = fit.Values.ToList();
 
-            parameterLeftWidth.Set(ccc[1].Width);
-            parameterLeftHeight.Set(ccc[1].Height);
+            parameterLeftWidth.Set(conns[1].Width);
+            parameterLeftHeight.Set(conns[1].Height);
 
-            var lWidth = ccc[1].Width;
-            var spWidth = ccc[0].Height;
+            var lWidth = conns[1].Width;
+            var spWidth = conns[0].Height;
 
             var mHeight = fit.FirstOrDefault(x => x.Key.Id == 3).Value.Width;
 
@@ -883,44 +883,44 @@ namespace WelviVio.HVAC
             {
                 case NineAlignments.LeftUp:
                     {
-                        offsetY = spWidth - ccc[1].Height / 2;
-                        offsetZ = spWidth - ccc[2].Height / 2;
+                        offsetY = spWidth - conns[1].Height / 2;
+                        offsetZ = spWidth - conns[2].Height / 2;
                         offsetX = isNeedMirror ? lWidth - mHeight / 2 : mHeight / 2;
 
                     }
                     break;
                 case NineAlignments.LeftDown:
                     {
-                        offsetY = spWidth - ccc[1].Height / 2;
-                        offsetZ = spWidth - ccc[2].Height / 2;
+                        offsetY = spWidth - conns[1].Height / 2;
+                        offsetZ = spWidth - conns[2].Height / 2;
                         offsetX = isNeedMirror ? mHeight / 2 : lWidth - mHeight / 2;
                     }
                     break;
                 case NineAlignments.LeftMiddle:
                     {
-                        offsetY = spWidth - ccc[1].Height / 2;
-                        offsetZ = spWidth - ccc[2].Height / 2;
+                        offsetY = spWidth - conns[1].Height / 2;
+                        offsetZ = spWidth - conns[2].Height / 2;
                         offsetX = lWidth / 2;
                     }
                     break;
                 case NineAlignments.MiddleUp:
                     {
-                        offsetY = ccc[1].Height / 2;
-                        offsetZ = ccc[2].Height / 2;
+                        offsetY = conns[1].Height / 2;
+                        offsetZ = conns[2].Height / 2;
                         offsetX = isNeedMirror ? lWidth - mHeight / 2 : mHeight / 2;
                     }
                     break;
                 case NineAlignments.MiddleDown:
                     {
-                        offsetY = ccc[1].Height / 2;
-                        offsetZ = ccc[2].Height / 2;
+                        offsetY = conns[1].Height / 2;
+                        offsetZ = conns[2].Height / 2;
                         offsetX = isNeedMirror ? mHeight / 2 : lWidth - mHeight / 2;
                     }
                     break;
                 case NineAlignments.MiddleMiddle:
                     {
-                        offsetY = ccc[1].Height / 2;
-                        offsetZ = ccc[2].Height / 2;
+                        offsetY = conns[1].Height / 2;
+                        offsetZ = conns[2].Height / 2;
                         offsetX = lWidth / 2;
                     }
                     break;
@@ -955,11 +955,11 @@ namespace WelviVio.HVAC
             parameterTemplateOffsetY.Set(offsetZ);
             parameterTemplateXOffset.Set(offsetX);
 
-            parameterMainWidth.Set(ccc[0].Width);
-            parameterMainHeight.Set(ccc[0].Height);
+            parameterMainWidth.Set(conns[0].Width);
+            parameterMainHeight.Set(conns[0].Height);
 
-            parameterRightWidth.Set(ccc[2].Width);
-            parameterRightHeight.Set(ccc[2].Height);
+            parameterRightWidth.Set(conns[2].Width);
+            parameterRightHeight.Set(conns[2].Height);
             // Regenerates so that connector positions reflect the new sizes before MoveTee reads
             // them.
             fi.Document.Regenerate();
@@ -977,8 +977,8 @@ namespace WelviVio.HVAC
                     v.ConnectTo(k);
                 }
             }
-            var l = new HYRotateFamilyInstance();
-            l.MoveFamilyInstance(fi, new XYZ(1, 0, 0));
+            var rotateElementclass = new HYRotateFamilyInstance();
+            rotateElementclass.MoveFamilyInstance(fi, new XYZ(1, 0, 0));
         }
 
         /// <summary>
@@ -1102,64 +1102,64 @@ namespace WelviVio.HVAC
             var offsetX = 0.0;
             var bottomHeight = 0.0;
 
-            var ccc = fit.Values.ToList();
+            var conns = fit.Values.ToList();
 
             // The main size is set only when all four fitting connectors found a duct.
             if (fit.Count == 4)
             {
-                parameterMainWidth.Set(ccc[0].Width);
-                parameterMainHeight.Set(ccc[0].Height);
+                parameterMainWidth.Set(conns[0].Width);
+                parameterMainHeight.Set(conns[0].Height);
             }
 
             switch (na)
             {
                 case NineAlignments.LeftUp:
                     {
-                        offsetY = spHeight - ccc[1].Height / 2;
-                        offsetZ = spHeight - ccc[2].Height / 2;
-                        offsetX = spHeight - ccc[3].Height / 2;
-                        // For example, toEnd 1.0 and ccc[1].Width 0.4 give a bottom position of
+                        offsetY = spHeight - conns[1].Height / 2;
+                        offsetZ = spHeight - conns[2].Height / 2;
+                        offsetX = spHeight - conns[3].Height / 2;
+                        // For example, toEnd 1.0 and conns[1].Width 0.4 give a bottom position of
                         // 1.0 − 0.2 = 0.8.
-                        bottomHeight = toEnd - ccc[1].Width / 2;
+                        bottomHeight = toEnd - conns[1].Width / 2;
                     }
                     break;
 
                 case NineAlignments.LeftDown:
                     {
-                        offsetY = spHeight - ccc[1].Height / 2;
-                        offsetZ = spHeight - ccc[2].Height / 2;
-                        offsetX = spHeight - ccc[3].Height / 2;
-                        bottomHeight = ccc[1].Width / 2;
+                        offsetY = spHeight - conns[1].Height / 2;
+                        offsetZ = spHeight - conns[2].Height / 2;
+                        offsetX = spHeight - conns[3].Height / 2;
+                        bottomHeight = conns[1].Width / 2;
                     }
                     break;
 
                 case NineAlignments.LeftMiddle:
                     {
-                        offsetY = spHeight - ccc[1].Height / 2;
-                        offsetZ = spHeight - ccc[2].Height / 2;
-                        offsetX = spHeight - ccc[3].Height / 2;
+                        offsetY = spHeight - conns[1].Height / 2;
+                        offsetZ = spHeight - conns[2].Height / 2;
+                        offsetX = spHeight - conns[3].Height / 2;
                         bottomHeight = toEnd / 2;
                     }
                     break;
 
                 case NineAlignments.MiddleUp:
-                    offsetY = ccc[1].Height / 2;
-                    offsetZ = ccc[2].Height / 2;
-                    offsetX = ccc[3].Height / 2;
-                    bottomHeight = toEnd - ccc[1].Width / 2;
+                    offsetY = conns[1].Height / 2;
+                    offsetZ = conns[2].Height / 2;
+                    offsetX = conns[3].Height / 2;
+                    bottomHeight = toEnd - conns[1].Width / 2;
                     break;
 
                 case NineAlignments.MiddleDown:
-                    offsetY = ccc[1].Height / 2;
-                    offsetZ = ccc[2].Height / 2;
-                    offsetX = ccc[3].Height / 2;
-                    bottomHeight = ccc[1].Width / 2;
+                    offsetY = conns[1].Height / 2;
+                    offsetZ = conns[2].Height / 2;
+                    offsetX = conns[3].Height / 2;
+                    bottomHeight = conns[1].Width / 2;
                     break;
 
                 case NineAlignments.MiddleMiddle:
-                    offsetY = ccc[1].Height / 2;
-                    offsetZ = ccc[2].Height / 2;
-                    offsetX = ccc[3].Height / 2;
+                    offsetY = conns[1].Height / 2;
+                    offsetZ = conns[2].Height / 2;
+                    offsetX = conns[3].Height / 2;
                     bottomHeight = toEnd / 2;
                     break;
 
@@ -1167,14 +1167,14 @@ namespace WelviVio.HVAC
                     offsetY = spHeight / 2;
                     offsetZ = spHeight / 2;
                     offsetX = spHeight / 2;
-                    bottomHeight = toEnd - ccc[1].Width / 2;
+                    bottomHeight = toEnd - conns[1].Width / 2;
                     break;
 
                 case NineAlignments.RightDown:
                     offsetY = spHeight / 2;
                     offsetZ = spHeight / 2;
                     offsetX = spHeight / 2;
-                    bottomHeight = ccc[1].Width / 2;
+                    bottomHeight = conns[1].Width / 2;
                     break;
 
                 case NineAlignments.RightMiddle:
@@ -1189,12 +1189,12 @@ namespace WelviVio.HVAC
             parameterTemplateOffsetY.Set(offsetZ);
             parameterBottomOffset.Set(offsetX);
             parameterTemplateXOffset.Set(bottomHeight);
-            parameterLeftWidth.Set(ccc[1].Width);
-            parameterLeftHeight.Set(ccc[1].Height);
-            parameterRightWidth.Set(ccc[2].Width);
-            parameterRightHeight.Set(ccc[2].Height);
-            parameterBottomWidth.Set(ccc[3].Width);
-            parameterBottomHeight.Set(ccc[3].Height);
+            parameterLeftWidth.Set(conns[1].Width);
+            parameterLeftHeight.Set(conns[1].Height);
+            parameterRightWidth.Set(conns[2].Width);
+            parameterRightHeight.Set(conns[2].Height);
+            parameterBottomWidth.Set(conns[3].Width);
+            parameterBottomHeight.Set(conns[3].Height);
 
             foreach (var kv in fit)
             {
@@ -1233,11 +1233,11 @@ namespace WelviVio.HVAC
             var offsetX = 0.0;
             var bottomHeight = 0.0;
 
-            var ccc = fit.Values.ToList();
+            var conns = fit.Values.ToList();
 
             if (fit.Count == 4)
             {
-                parameterMainWidth.Set(ccc[0].Radius * 2);
+                parameterMainWidth.Set(conns[0].Radius * 2);
             }
 
             switch (na)
@@ -1247,49 +1247,49 @@ namespace WelviVio.HVAC
                         // Here the radius plays the role of the half height used for rectangular
                         // crosses. For example, a diameter of 0.5 and a side radius of 0.15 give
                         // 0.35.
-                        offsetY = spHeight - ccc[1].Radius;
-                        offsetZ = spHeight - ccc[2].Radius;
-                        offsetX = spHeight - ccc[3].Radius;
-                        bottomHeight = spHeight - ccc[1].Radius;
+                        offsetY = spHeight - conns[1].Radius;
+                        offsetZ = spHeight - conns[2].Radius;
+                        offsetX = spHeight - conns[3].Radius;
+                        bottomHeight = spHeight - conns[1].Radius;
                     }
                     break;
 
                 case NineAlignments.LeftDown:
                     {
-                        offsetY = spHeight - ccc[1].Radius;
-                        offsetZ = spHeight - ccc[2].Radius;
-                        offsetX = spHeight - ccc[3].Radius;
-                        bottomHeight = ccc[1].Radius;
+                        offsetY = spHeight - conns[1].Radius;
+                        offsetZ = spHeight - conns[2].Radius;
+                        offsetX = spHeight - conns[3].Radius;
+                        bottomHeight = conns[1].Radius;
                     }
                     break;
 
                 case NineAlignments.LeftMiddle:
                     {
-                        offsetY = spHeight - ccc[1].Radius;
-                        offsetZ = spHeight - ccc[2].Radius;
-                        offsetX = spHeight - ccc[3].Radius;
+                        offsetY = spHeight - conns[1].Radius;
+                        offsetZ = spHeight - conns[2].Radius;
+                        offsetX = spHeight - conns[3].Radius;
                         bottomHeight = spHeight / 2;
                     }
                     break;
 
                 case NineAlignments.MiddleUp:
-                    offsetY = ccc[1].Radius;
-                    offsetZ = ccc[2].Radius;
-                    offsetX = ccc[3].Radius;
-                    bottomHeight = spHeight - ccc[1].Radius;
+                    offsetY = conns[1].Radius;
+                    offsetZ = conns[2].Radius;
+                    offsetX = conns[3].Radius;
+                    bottomHeight = spHeight - conns[1].Radius;
                     break;
 
                 case NineAlignments.MiddleDown:
-                    offsetY = ccc[1].Radius;
-                    offsetZ = ccc[2].Radius;
-                    offsetX = ccc[3].Radius;
-                    bottomHeight = ccc[1].Radius;
+                    offsetY = conns[1].Radius;
+                    offsetZ = conns[2].Radius;
+                    offsetX = conns[3].Radius;
+                    bottomHeight = conns[1].Radius;
                     break;
 
                 case NineAlignments.MiddleMiddle:
-                    offsetY = ccc[1].Radius;
-                    offsetZ = ccc[2].Radius;
-                    offsetX = ccc[3].Radius;
+                    offsetY = conns[1].Radius;
+                    offsetZ = conns[2].Radius;
+                    offsetX = conns[3].Radius;
                     bottomHeight = spHeight / 2;
                     break;
 
@@ -1297,14 +1297,14 @@ namespace WelviVio.HVAC
                     offsetY = spHeight / 2;
                     offsetZ = spHeight / 2;
                     offsetX = spHeight / 2;
-                    bottomHeight = spHeight - ccc[1].Radius;
+                    bottomHeight = spHeight - conns[1].Radius;
                     break;
 
                 case NineAlignments.RightDown:
                     offsetY = spHeight / 2;
                     offsetZ = spHeight / 2;
                     offsetX = spHeight / 2;
-                    bottomHeight = ccc[1].Radius;
+                    bottomHeight = conns[1].Radius;
                     break;
 
                 case NineAlignments.RightMiddle:
@@ -1319,9 +1319,9 @@ namespace WelviVio.HVAC
             parameterTemplateOffsetY.Set(offsetZ);
             parameterBottomOffset.Set(offsetX);
             parameterTemplateXOffset.Set(bottomHeight);
-            parameterLeftWidth.Set(ccc[1].Radius * 2);
-            parameterRightWidth.Set(ccc[2].Radius * 2);
-            parameterBottomWidth.Set(ccc[3].Radius * 2);
+            parameterLeftWidth.Set(conns[1].Radius * 2);
+            parameterRightWidth.Set(conns[2].Radius * 2);
+            parameterBottomWidth.Set(conns[3].Radius * 2);
 
             foreach (var kv in fit)
             {
