@@ -724,8 +724,8 @@ namespace WelviVio.HVAC
             var spHeight = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Width;
             var mainHeight = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Height;
             var spWidth = fit.FirstOrDefault(x => x.Key.Id == 2).Value.Width;
-            double offsetZ = 0;
             double offsetY = 0;
+            double offsetZ = 0;
             double offsetX = 0;
 
             var conns = fit.Values.ToList();
@@ -743,8 +743,8 @@ namespace WelviVio.HVAC
                         offsetX = isNeedMirror ? spWidth / 2 : spHeight - spWidth / 2;
                         // Aligns the side ducts to the main duct's far edge. For example,
                         // mainHeight 0.5 and a side height of 0.3 give 0.5 − 0.15 = 0.35.
-                        offsetY = mainHeight - conns[1].Height / 2;
-                        offsetZ = mainHeight - conns[2].Height / 2;
+                        offsetZ = mainHeight - conns[1].Height / 2;
+                        offsetY = mainHeight - conns[2].Height / 2;
                     }
                     break;
 
@@ -752,38 +752,38 @@ namespace WelviVio.HVAC
                     {
                         offsetX = isNeedMirror ? spHeight - (spWidth / 2) : spWidth / 2;
 
-                        offsetY = mainHeight - conns[1].Height / 2;
-                        offsetZ = mainHeight - conns[2].Height / 2;
+                        offsetZ = mainHeight - conns[1].Height / 2;
+                        offsetY = mainHeight - conns[2].Height / 2;
                     }
                     break;
 
                 case NineAlignments.LeftMiddle:
                     {
                         offsetX = spHeight / 2;
-                        offsetY = mainHeight - conns[1].Height / 2;
-                        offsetZ = mainHeight - conns[2].Height / 2;
+                        offsetZ = mainHeight - conns[1].Height / 2;
+                        offsetY = mainHeight - conns[2].Height / 2;
                     }
                     break;
 
                 case NineAlignments.MiddleUp:
                     {
-                        offsetY = conns[1].Height / 2;
-                        offsetZ = conns[2].Height / 2;
+                        offsetZ = conns[1].Height / 2;
+                        offsetY = conns[2].Height / 2;
                         offsetX = isNeedMirror ? spWidth / 2 : spHeight - spWidth / 2;
                     } break;
 
                 case NineAlignments.MiddleDown:
                     {
-                        offsetY = conns[1].Height / 2;
-                        offsetZ = conns[2].Height / 2;
+                        offsetZ = conns[1].Height / 2;
+                        offsetY = conns[2].Height / 2;
                         offsetX = isNeedMirror ? spHeight - spWidth / 2 : spWidth / 2;
                     }
                     break;
 
                 case NineAlignments.MiddleMiddle:
                     {
-                        offsetY = conns[1].Height / 2;
-                        offsetZ = conns[2].Height / 2;
+                        offsetZ = conns[1].Height / 2;
+                        offsetY = conns[2].Height / 2;
                         offsetX = spHeight / 2;
                     }
                     break;
@@ -793,8 +793,8 @@ namespace WelviVio.HVAC
                         offsetX = isNeedMirror ? spWidth / 2 : spHeight - spWidth / 2;
                         // For the Right alignments, both side offsets sit at half the main height,
                         // so the centres line up.
-                        offsetY = mainHeight / 2;
                         offsetZ = mainHeight / 2;
+                        offsetY = mainHeight / 2;
                     }
                     break;
 
@@ -803,23 +803,23 @@ namespace WelviVio.HVAC
 
                         offsetX = isNeedMirror ? spHeight - spWidth / 2 : spWidth / 2;
 
-                        offsetY = mainHeight / 2;
                         offsetZ = mainHeight / 2;
+                        offsetY = mainHeight / 2;
                     }
                     break;
 
                 case NineAlignments.RightMiddle:
                     {
                         offsetX = spHeight / 2;
-                        offsetY = mainHeight / 2;
                         offsetZ = mainHeight / 2;
+                        offsetY = mainHeight / 2;
                     }
                     break;
             }
 
 
-            parameterTemplateOffsetZ.Set(offsetY);
-            parameterTemplateOffsetY.Set(offsetZ);
+            parameterTemplateOffsetZ.Set(offsetZ);
+            parameterTemplateOffsetY.Set(offsetY);
             parameterTemplateXOffset.Set(offsetX);
             //左侧-风管宽度、高度
             parameterLeftWidth.Set(conns[1].Width);
@@ -863,8 +863,8 @@ namespace WelviVio.HVAC
             var parameterTemplateOffsetY = fi.GetParameter("偏移Y");
             var parameterTemplateXOffset = fi.GetParameter("偏移X");
 
-            double offsetZ = 0;
             double offsetY = 0;
+            double offsetZ = 0;
             double offsetX = 0;
 
 
@@ -883,67 +883,67 @@ namespace WelviVio.HVAC
             {
                 case NineAlignments.LeftUp:
                     {
-                        offsetY = spWidth - conns[1].Height / 2;
-                        offsetZ = spWidth - conns[2].Height / 2;
+                        offsetZ = spWidth - conns[1].Height / 2;
+                        offsetY = spWidth - conns[2].Height / 2;
                         offsetX = isNeedMirror ? lWidth - mHeight / 2 : mHeight / 2;
 
                     }
                     break;
                 case NineAlignments.LeftDown:
                     {
-                        offsetY = spWidth - conns[1].Height / 2;
-                        offsetZ = spWidth - conns[2].Height / 2;
+                        offsetZ = spWidth - conns[1].Height / 2;
+                        offsetY = spWidth - conns[2].Height / 2;
                         offsetX = isNeedMirror ? mHeight / 2 : lWidth - mHeight / 2;
                     }
                     break;
                 case NineAlignments.LeftMiddle:
                     {
-                        offsetY = spWidth - conns[1].Height / 2;
-                        offsetZ = spWidth - conns[2].Height / 2;
+                        offsetZ = spWidth - conns[1].Height / 2;
+                        offsetY = spWidth - conns[2].Height / 2;
                         offsetX = lWidth / 2;
                     }
                     break;
                 case NineAlignments.MiddleUp:
                     {
-                        offsetY = conns[1].Height / 2;
-                        offsetZ = conns[2].Height / 2;
+                        offsetZ = conns[1].Height / 2;
+                        offsetY = conns[2].Height / 2;
                         offsetX = isNeedMirror ? lWidth - mHeight / 2 : mHeight / 2;
                     }
                     break;
                 case NineAlignments.MiddleDown:
                     {
-                        offsetY = conns[1].Height / 2;
-                        offsetZ = conns[2].Height / 2;
+                        offsetZ = conns[1].Height / 2;
+                        offsetY = conns[2].Height / 2;
                         offsetX = isNeedMirror ? mHeight / 2 : lWidth - mHeight / 2;
                     }
                     break;
                 case NineAlignments.MiddleMiddle:
                     {
-                        offsetY = conns[1].Height / 2;
-                        offsetZ = conns[2].Height / 2;
+                        offsetZ = conns[1].Height / 2;
+                        offsetY = conns[2].Height / 2;
                         offsetX = lWidth / 2;
                     }
                     break;
                 case NineAlignments.RightUp:
                     {
-                        offsetY = spWidth / 2;
                         offsetZ = spWidth / 2;
+                        offsetY = spWidth / 2;
                         offsetX = isNeedMirror ? lWidth - mHeight / 2 : mHeight / 2;
 
                     }
                     break;
                 case NineAlignments.RightDown:
                     {
-                        offsetY = spWidth / 2;
                         offsetZ = spWidth / 2;
+                        offsetY = spWidth / 2;
                         offsetX = isNeedMirror ? mHeight / 2 : lWidth - mHeight / 2;
 
                     }
                     break;
                 case NineAlignments.RightMiddle:
                     {
-                        offsetY = spWidth / 2;
                         offsetZ = spWidth / 2;
+                        offsetY = spWidth / 2;
                         offsetX = lWidth / 2;
 
                     }
@@ -951,8 +951,8 @@ namespace WelviVio.HVAC
             }
 
 
-            parameterTemplateOffsetZ.Set(offsetY);
-            parameterTemplateOffsetY.Set(offsetZ);
+            parameterTemplateOffsetZ.Set(offsetZ);
+            parameterTemplateOffsetY.Set(offsetY);
             parameterTemplateXOffset.Set(offsetX);
 
             parameterMainWidth.Set(conns[0].Width);
@@ -1097,10 +1097,10 @@ namespace WelviVio.HVAC
             var parameterTemplateXOffset = fi.GetParameter("偏移X");
             var toEnd = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Width;
             var spHeight = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Height;
-            var offsetZ = 0.0;
             var offsetY = 0.0;
+            var offsetZ = 0.0;
+            var bottomOffset = 0.0;
             var offsetX = 0.0;
-            var bottomHeight = 0.0;
 
             var conns = fit.Values.ToList();
 
@@ -1115,80 +1115,80 @@ namespace WelviVio.HVAC
             {
                 case NineAlignments.LeftUp:
                     {
-                        offsetY = spHeight - conns[1].Height / 2;
-                        offsetZ = spHeight - conns[2].Height / 2;
-                        offsetX = spHeight - conns[3].Height / 2;
-                        // For example, toEnd 1.0 and conns[1].Width 0.4 give a bottom position of
+                        offsetZ = spHeight - conns[1].Height / 2;
+                        offsetY = spHeight - conns[2].Height / 2;
+                        bottomOffset = spHeight - conns[3].Height / 2;
+                        // For example, toEnd 1.0 and conns[1].Width 0.4 give an X offset of
                         // 1.0 − 0.2 = 0.8.
-                        bottomHeight = toEnd - conns[1].Width / 2;
+                        offsetX = toEnd - conns[1].Width / 2;
                     }
                     break;
 
                 case NineAlignments.LeftDown:
                     {
-                        offsetY = spHeight - conns[1].Height / 2;
-                        offsetZ = spHeight - conns[2].Height / 2;
-                        offsetX = spHeight - conns[3].Height / 2;
-                        bottomHeight = conns[1].Width / 2;
+                        offsetZ = spHeight - conns[1].Height / 2;
+                        offsetY = spHeight - conns[2].Height / 2;
+                        bottomOffset = spHeight - conns[3].Height / 2;
+                        offsetX = conns[1].Width / 2;
                     }
                     break;
 
                 case NineAlignments.LeftMiddle:
                     {
-                        offsetY = spHeight - conns[1].Height / 2;
-                        offsetZ = spHeight - conns[2].Height / 2;
-                        offsetX = spHeight - conns[3].Height / 2;
-                        bottomHeight = toEnd / 2;
+                        offsetZ = spHeight - conns[1].Height / 2;
+                        offsetY = spHeight - conns[2].Height / 2;
+                        bottomOffset = spHeight - conns[3].Height / 2;
+                        offsetX = toEnd / 2;
                     }
                     break;
 
                 case NineAlignments.MiddleUp:
-                    offsetY = conns[1].Height / 2;
-                    offsetZ = conns[2].Height / 2;
-                    offsetX = conns[3].Height / 2;
-                    bottomHeight = toEnd - conns[1].Width / 2;
+                    offsetZ = conns[1].Height / 2;
+                    offsetY = conns[2].Height / 2;
+                    bottomOffset = conns[3].Height / 2;
+                    offsetX = toEnd - conns[1].Width / 2;
                     break;
 
                 case NineAlignments.MiddleDown:
-                    offsetY = conns[1].Height / 2;
-                    offsetZ = conns[2].Height / 2;
-                    offsetX = conns[3].Height / 2;
-                    bottomHeight = conns[1].Width / 2;
+                    offsetZ = conns[1].Height / 2;
+                    offsetY = conns[2].Height / 2;
+                    bottomOffset = conns[3].Height / 2;
+                    offsetX = conns[1].Width / 2;
                     break;
 
                 case NineAlignments.MiddleMiddle:
-                    offsetY = conns[1].Height / 2;
-                    offsetZ = conns[2].Height / 2;
-                    offsetX = conns[3].Height / 2;
-                    bottomHeight = toEnd / 2;
+                    offsetZ = conns[1].Height / 2;
+                    offsetY = conns[2].Height / 2;
+                    bottomOffset = conns[3].Height / 2;
+                    offsetX = toEnd / 2;
                     break;
 
                 case NineAlignments.RightUp:
-                    offsetY = spHeight / 2;
                     offsetZ = spHeight / 2;
-                    offsetX = spHeight / 2;
-                    bottomHeight = toEnd - conns[1].Width / 2;
+                    offsetY = spHeight / 2;
+                    bottomOffset = spHeight / 2;
+                    offsetX = toEnd - conns[1].Width / 2;
                     break;
 
                 case NineAlignments.RightDown:
-                    offsetY = spHeight / 2;
                     offsetZ = spHeight / 2;
-                    offsetX = spHeight / 2;
-                    bottomHeight = conns[1].Width / 2;
+                    offsetY = spHeight / 2;
+                    bottomOffset = spHeight / 2;
+                    offsetX = conns[1].Width / 2;
                     break;
 
                 case NineAlignments.RightMiddle:
-                    offsetY = spHeight / 2;
                     offsetZ = spHeight / 2;
-                    offsetX = spHeight / 2;
-                    bottomHeight = toEnd / 2;
+                    offsetY = spHeight / 2;
+                    bottomOffset = spHeight / 2;
+                    offsetX = toEnd / 2;
                     break;
             }
 
-            parameterTemplateOffsetZ.Set(offsetY);
-            parameterTemplateOffsetY.Set(offsetZ);
-            parameterBottomOffset.Set(offsetX);
-            parameterTemplateXOffset.Set(bottomHeight);
+            parameterTemplateOffsetZ.Set(offsetZ);
+            parameterTemplateOffsetY.Set(offsetY);
+            parameterBottomOffset.Set(bottomOffset);
+            parameterTemplateXOffset.Set(offsetX);
             parameterLeftWidth.Set(conns[1].Width);
             parameterLeftHeight.Set(conns[1].Height);
             parameterRightWidth.Set(conns[2].Width);
@@ -1228,10 +1228,10 @@ namespace WelviVio.HVAC
             // gives 0.5.
             var spHeight = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Radius * 2;
 
-            var offsetZ = 0.0;
             var offsetY = 0.0;
+            var offsetZ = 0.0;
+            var bottomOffset = 0.0;
             var offsetX = 0.0;
-            var bottomHeight = 0.0;
 
             var conns = fit.Values.ToList();
 
@@ -1247,78 +1247,78 @@ namespace WelviVio.HVAC
                         // Here the radius plays the role of the half height used for rectangular
                         // crosses. For example, a diameter of 0.5 and a side radius of 0.15 give
                         // 0.35.
-                        offsetY = spHeight - conns[1].Radius;
-                        offsetZ = spHeight - conns[2].Radius;
-                        offsetX = spHeight - conns[3].Radius;
-                        bottomHeight = spHeight - conns[1].Radius;
+                        offsetZ = spHeight - conns[1].Radius;
+                        offsetY = spHeight - conns[2].Radius;
+                        bottomOffset = spHeight - conns[3].Radius;
+                        offsetX = spHeight - conns[1].Radius;
                     }
                     break;
 
                 case NineAlignments.LeftDown:
                     {
-                        offsetY = spHeight - conns[1].Radius;
-                        offsetZ = spHeight - conns[2].Radius;
-                        offsetX = spHeight - conns[3].Radius;
-                        bottomHeight = conns[1].Radius;
+                        offsetZ = spHeight - conns[1].Radius;
+                        offsetY = spHeight - conns[2].Radius;
+                        bottomOffset = spHeight - conns[3].Radius;
+                        offsetX = conns[1].Radius;
                     }
                     break;
 
                 case NineAlignments.LeftMiddle:
                     {
-                        offsetY = spHeight - conns[1].Radius;
-                        offsetZ = spHeight - conns[2].Radius;
-                        offsetX = spHeight - conns[3].Radius;
-                        bottomHeight = spHeight / 2;
+                        offsetZ = spHeight - conns[1].Radius;
+                        offsetY = spHeight - conns[2].Radius;
+                        bottomOffset = spHeight - conns[3].Radius;
+                        offsetX = spHeight / 2;
                     }
                     break;
 
                 case NineAlignments.MiddleUp:
-                    offsetY = conns[1].Radius;
-                    offsetZ = conns[2].Radius;
-                    offsetX = conns[3].Radius;
-                    bottomHeight = spHeight - conns[1].Radius;
+                    offsetZ = conns[1].Radius;
+                    offsetY = conns[2].Radius;
+                    bottomOffset = conns[3].Radius;
+                    offsetX = spHeight - conns[1].Radius;
                     break;
 
                 case NineAlignments.MiddleDown:
-                    offsetY = conns[1].Radius;
-                    offsetZ = conns[2].Radius;
-                    offsetX = conns[3].Radius;
-                    bottomHeight = conns[1].Radius;
+                    offsetZ = conns[1].Radius;
+                    offsetY = conns[2].Radius;
+                    bottomOffset = conns[3].Radius;
+                    offsetX = conns[1].Radius;
                     break;
 
                 case NineAlignments.MiddleMiddle:
-                    offsetY = conns[1].Radius;
-                    offsetZ = conns[2].Radius;
-                    offsetX = conns[3].Radius;
-                    bottomHeight = spHeight / 2;
+                    offsetZ = conns[1].Radius;
+                    offsetY = conns[2].Radius;
+                    bottomOffset = conns[3].Radius;
+                    offsetX = spHeight / 2;
                     break;
 
                 case NineAlignments.RightUp:
-                    offsetY = spHeight / 2;
                     offsetZ = spHeight / 2;
-                    offsetX = spHeight / 2;
-                    bottomHeight = spHeight - conns[1].Radius;
+                    offsetY = spHeight / 2;
+                    bottomOffset = spHeight / 2;
+                    offsetX = spHeight - conns[1].Radius;
                     break;
 
                 case NineAlignments.RightDown:
-                    offsetY = spHeight / 2;
                     offsetZ = spHeight / 2;
-                    offsetX = spHeight / 2;
-                    bottomHeight = conns[1].Radius;
+                    offsetY = spHeight / 2;
+                    bottomOffset = spHeight / 2;
+                    offsetX = conns[1].Radius;
                     break;
 
                 case NineAlignments.RightMiddle:
-                    offsetY = spHeight / 2;
                     offsetZ = spHeight / 2;
+                    offsetY = spHeight / 2;
+                    bottomOffset = spHeight / 2;
                     offsetX = spHeight / 2;
-                    bottomHeight = spHeight / 2;
                     break;
             }
 
-            parameterTemplateOffsetZ.Set(offsetY);
-            parameterTemplateOffsetY.Set(offsetZ);
-            parameterBottomOffset.Set(offsetX);
-            parameterTemplateXOffset.Set(bottomHeight);
+            parameterTemplateOffsetZ.Set(offsetZ);
+            parameterTemplateOffsetY.Set(offsetY);
+            parameterBottomOffset.Set(bottomOffset);
+            parameterTemplateXOffset.Set(offsetX);
             parameterLeftWidth.Set(conns[1].Radius * 2);
             parameterRightWidth.Set(conns[2].Radius * 2);
             parameterBottomWidth.Set(conns[3].Radius * 2);
