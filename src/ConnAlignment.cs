@@ -721,7 +721,7 @@ namespace WelviVio.HVAC
 
             // The fitting must have connectors with Id 1 and 2 that are matched to ducts.
             // Otherwise FirstOrDefault yields an entry with a null Value, and reading Width fails.
-            var spHeight = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Width;
+            var mainWidth = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Width;
             var mainHeight = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Height;
             var spWidth = fit.FirstOrDefault(x => x.Key.Id == 2).Value.Width;
             double offsetY = 0;
@@ -738,9 +738,9 @@ namespace WelviVio.HVAC
                 case NineAlignments.LeftUp:
                     {
                         // The branch offset is measured from the opposite side when the tee is
-                        // mirrored. For example, spHeight 0.8 and spWidth 0.4 give 0.2 mirrored
+                        // mirrored. For example, mainWidth 0.8 and spWidth 0.4 give 0.2 mirrored
                         // and 0.6 otherwise.
-                        offsetX = isNeedMirror ? spWidth / 2 : spHeight - spWidth / 2;
+                        offsetX = isNeedMirror ? spWidth / 2 : mainWidth - spWidth / 2;
                         // Aligns the side ducts to the main duct's far edge. For example,
                         // mainHeight 0.5 and a side height of 0.3 give 0.5 − 0.15 = 0.35.
                         offsetZ = mainHeight - conns[1].Height / 2;
@@ -750,7 +750,7 @@ namespace WelviVio.HVAC
 
                 case NineAlignments.LeftDown:
                     {
-                        offsetX = isNeedMirror ? spHeight - (spWidth / 2) : spWidth / 2;
+                        offsetX = isNeedMirror ? mainWidth - (spWidth / 2) : spWidth / 2;
 
                         offsetZ = mainHeight - conns[1].Height / 2;
                         offsetY = mainHeight - conns[2].Height / 2;
@@ -759,7 +759,7 @@ namespace WelviVio.HVAC
 
                 case NineAlignments.LeftMiddle:
                     {
-                        offsetX = spHeight / 2;
+                        offsetX = mainWidth / 2;
                         offsetZ = mainHeight - conns[1].Height / 2;
                         offsetY = mainHeight - conns[2].Height / 2;
                     }
@@ -769,14 +769,14 @@ namespace WelviVio.HVAC
                     {
                         offsetZ = conns[1].Height / 2;
                         offsetY = conns[2].Height / 2;
-                        offsetX = isNeedMirror ? spWidth / 2 : spHeight - spWidth / 2;
+                        offsetX = isNeedMirror ? spWidth / 2 : mainWidth - spWidth / 2;
                     } break;
 
                 case NineAlignments.MiddleDown:
                     {
                         offsetZ = conns[1].Height / 2;
                         offsetY = conns[2].Height / 2;
-                        offsetX = isNeedMirror ? spHeight - spWidth / 2 : spWidth / 2;
+                        offsetX = isNeedMirror ? mainWidth - spWidth / 2 : spWidth / 2;
                     }
                     break;
 
@@ -784,13 +784,13 @@ namespace WelviVio.HVAC
                     {
                         offsetZ = conns[1].Height / 2;
                         offsetY = conns[2].Height / 2;
-                        offsetX = spHeight / 2;
+                        offsetX = mainWidth / 2;
                     }
                     break;
 
                 case NineAlignments.RightUp:
                     {
-                        offsetX = isNeedMirror ? spWidth / 2 : spHeight - spWidth / 2;
+                        offsetX = isNeedMirror ? spWidth / 2 : mainWidth - spWidth / 2;
                         // For the Right alignments, both side offsets sit at half the main height,
                         // so the centres line up.
                         offsetZ = mainHeight / 2;
@@ -801,7 +801,7 @@ namespace WelviVio.HVAC
                 case NineAlignments.RightDown:
                     {
 
-                        offsetX = isNeedMirror ? spHeight - spWidth / 2 : spWidth / 2;
+                        offsetX = isNeedMirror ? mainWidth - spWidth / 2 : spWidth / 2;
 
                         offsetZ = mainHeight / 2;
                         offsetY = mainHeight / 2;
@@ -810,7 +810,7 @@ namespace WelviVio.HVAC
 
                 case NineAlignments.RightMiddle:
                     {
-                        offsetX = spHeight / 2;
+                        offsetX = mainWidth / 2;
                         offsetZ = mainHeight / 2;
                         offsetY = mainHeight / 2;
                     }
@@ -874,32 +874,32 @@ namespace WelviVio.HVAC
             parameterLeftHeight.Set(conns[1].Height);
 
             var lWidth = conns[1].Width;
-            var spWidth = conns[0].Height;
+            var mainHeight = conns[0].Height;
 
-            var mHeight = fit.FirstOrDefault(x => x.Key.Id == 3).Value.Width;
+            var spWidth = fit.FirstOrDefault(x => x.Key.Id == 3).Value.Width;
 
 
             switch (na)
             {
                 case NineAlignments.LeftUp:
                     {
-                        offsetZ = spWidth - conns[1].Height / 2;
-                        offsetY = spWidth - conns[2].Height / 2;
-                        offsetX = isNeedMirror ? lWidth - mHeight / 2 : mHeight / 2;
+                        offsetZ = mainHeight - conns[1].Height / 2;
+                        offsetY = mainHeight - conns[2].Height / 2;
+                        offsetX = isNeedMirror ? lWidth - spWidth / 2 : spWidth / 2;
 
                     }
                     break;
                 case NineAlignments.LeftDown:
                     {
-                        offsetZ = spWidth - conns[1].Height / 2;
-                        offsetY = spWidth - conns[2].Height / 2;
-                        offsetX = isNeedMirror ? mHeight / 2 : lWidth - mHeight / 2;
+                        offsetZ = mainHeight - conns[1].Height / 2;
+                        offsetY = mainHeight - conns[2].Height / 2;
+                        offsetX = isNeedMirror ? spWidth / 2 : lWidth - spWidth / 2;
                     }
                     break;
                 case NineAlignments.LeftMiddle:
                     {
-                        offsetZ = spWidth - conns[1].Height / 2;
-                        offsetY = spWidth - conns[2].Height / 2;
+                        offsetZ = mainHeight - conns[1].Height / 2;
+                        offsetY = mainHeight - conns[2].Height / 2;
                         offsetX = lWidth / 2;
                     }
                     break;
@@ -907,14 +907,14 @@ namespace WelviVio.HVAC
                     {
                         offsetZ = conns[1].Height / 2;
                         offsetY = conns[2].Height / 2;
-                        offsetX = isNeedMirror ? lWidth - mHeight / 2 : mHeight / 2;
+                        offsetX = isNeedMirror ? lWidth - spWidth / 2 : spWidth / 2;
                     }
                     break;
                 case NineAlignments.MiddleDown:
                     {
                         offsetZ = conns[1].Height / 2;
                         offsetY = conns[2].Height / 2;
-                        offsetX = isNeedMirror ? mHeight / 2 : lWidth - mHeight / 2;
+                        offsetX = isNeedMirror ? spWidth / 2 : lWidth - spWidth / 2;
                     }
                     break;
                 case NineAlignments.MiddleMiddle:
@@ -926,24 +926,24 @@ namespace WelviVio.HVAC
                     break;
                 case NineAlignments.RightUp:
                     {
-                        offsetZ = spWidth / 2;
-                        offsetY = spWidth / 2;
-                        offsetX = isNeedMirror ? lWidth - mHeight / 2 : mHeight / 2;
+                        offsetZ = mainHeight / 2;
+                        offsetY = mainHeight / 2;
+                        offsetX = isNeedMirror ? lWidth - spWidth / 2 : spWidth / 2;
 
                     }
                     break;
                 case NineAlignments.RightDown:
                     {
-                        offsetZ = spWidth / 2;
-                        offsetY = spWidth / 2;
-                        offsetX = isNeedMirror ? mHeight / 2 : lWidth - mHeight / 2;
+                        offsetZ = mainHeight / 2;
+                        offsetY = mainHeight / 2;
+                        offsetX = isNeedMirror ? spWidth / 2 : lWidth - spWidth / 2;
 
                     }
                     break;
                 case NineAlignments.RightMiddle:
                     {
-                        offsetZ = spWidth / 2;
-                        offsetY = spWidth / 2;
+                        offsetZ = mainHeight / 2;
+                        offsetY = mainHeight / 2;
                         offsetX = lWidth / 2;
 
                     }
@@ -1095,8 +1095,8 @@ namespace WelviVio.HVAC
             var parameterTemplateOffsetY = fi.GetParameter("偏移Y");
             var parameterBottomOffset = fi.GetParameter("下侧-偏移");
             var parameterTemplateXOffset = fi.GetParameter("偏移X");
-            var toEnd = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Width;
-            var spHeight = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Height;
+            var mainWidth = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Width;
+            var mainHeight = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Height;
             var offsetY = 0.0;
             var offsetZ = 0.0;
             var bottomOffset = 0.0;
@@ -1115,30 +1115,30 @@ namespace WelviVio.HVAC
             {
                 case NineAlignments.LeftUp:
                     {
-                        offsetZ = spHeight - conns[1].Height / 2;
-                        offsetY = spHeight - conns[2].Height / 2;
-                        bottomOffset = spHeight - conns[3].Height / 2;
-                        // For example, toEnd 1.0 and conns[1].Width 0.4 give an X offset of
+                        offsetZ = mainHeight - conns[1].Height / 2;
+                        offsetY = mainHeight - conns[2].Height / 2;
+                        bottomOffset = mainHeight - conns[3].Height / 2;
+                        // For example, mainWidth 1.0 and conns[1].Width 0.4 give an X offset of
                         // 1.0 − 0.2 = 0.8.
-                        offsetX = toEnd - conns[1].Width / 2;
+                        offsetX = mainWidth - conns[1].Width / 2;
                     }
                     break;
 
                 case NineAlignments.LeftDown:
                     {
-                        offsetZ = spHeight - conns[1].Height / 2;
-                        offsetY = spHeight - conns[2].Height / 2;
-                        bottomOffset = spHeight - conns[3].Height / 2;
+                        offsetZ = mainHeight - conns[1].Height / 2;
+                        offsetY = mainHeight - conns[2].Height / 2;
+                        bottomOffset = mainHeight - conns[3].Height / 2;
                         offsetX = conns[1].Width / 2;
                     }
                     break;
 
                 case NineAlignments.LeftMiddle:
                     {
-                        offsetZ = spHeight - conns[1].Height / 2;
-                        offsetY = spHeight - conns[2].Height / 2;
-                        bottomOffset = spHeight - conns[3].Height / 2;
-                        offsetX = toEnd / 2;
+                        offsetZ = mainHeight - conns[1].Height / 2;
+                        offsetY = mainHeight - conns[2].Height / 2;
+                        bottomOffset = mainHeight - conns[3].Height / 2;
+                        offsetX = mainWidth / 2;
                     }
                     break;
 
@@ -1146,7 +1146,7 @@ namespace WelviVio.HVAC
                     offsetZ = conns[1].Height / 2;
                     offsetY = conns[2].Height / 2;
                     bottomOffset = conns[3].Height / 2;
-                    offsetX = toEnd - conns[1].Width / 2;
+                    offsetX = mainWidth - conns[1].Width / 2;
                     break;
 
                 case NineAlignments.MiddleDown:
@@ -1160,28 +1160,28 @@ namespace WelviVio.HVAC
                     offsetZ = conns[1].Height / 2;
                     offsetY = conns[2].Height / 2;
                     bottomOffset = conns[3].Height / 2;
-                    offsetX = toEnd / 2;
+                    offsetX = mainWidth / 2;
                     break;
 
                 case NineAlignments.RightUp:
-                    offsetZ = spHeight / 2;
-                    offsetY = spHeight / 2;
-                    bottomOffset = spHeight / 2;
-                    offsetX = toEnd - conns[1].Width / 2;
+                    offsetZ = mainHeight / 2;
+                    offsetY = mainHeight / 2;
+                    bottomOffset = mainHeight / 2;
+                    offsetX = mainWidth - conns[1].Width / 2;
                     break;
 
                 case NineAlignments.RightDown:
-                    offsetZ = spHeight / 2;
-                    offsetY = spHeight / 2;
-                    bottomOffset = spHeight / 2;
+                    offsetZ = mainHeight / 2;
+                    offsetY = mainHeight / 2;
+                    bottomOffset = mainHeight / 2;
                     offsetX = conns[1].Width / 2;
                     break;
 
                 case NineAlignments.RightMiddle:
-                    offsetZ = spHeight / 2;
-                    offsetY = spHeight / 2;
-                    bottomOffset = spHeight / 2;
-                    offsetX = toEnd / 2;
+                    offsetZ = mainHeight / 2;
+                    offsetY = mainHeight / 2;
+                    bottomOffset = mainHeight / 2;
+                    offsetX = mainWidth / 2;
                     break;
             }
 
@@ -1226,7 +1226,7 @@ namespace WelviVio.HVAC
             var parameterTemplateXOffset = fi.GetParameter("偏移X");
             // Round ducts use the diameter, computed as radius × 2. For example, a radius of 0.25
             // gives 0.5.
-            var spHeight = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Radius * 2;
+            var mainDiameter = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Radius * 2;
 
             var offsetY = 0.0;
             var offsetZ = 0.0;
@@ -1247,28 +1247,28 @@ namespace WelviVio.HVAC
                         // Here the radius plays the role of the half height used for rectangular
                         // crosses. For example, a diameter of 0.5 and a side radius of 0.15 give
                         // 0.35.
-                        offsetZ = spHeight - conns[1].Radius;
-                        offsetY = spHeight - conns[2].Radius;
-                        bottomOffset = spHeight - conns[3].Radius;
-                        offsetX = spHeight - conns[1].Radius;
+                        offsetZ = mainDiameter - conns[1].Radius;
+                        offsetY = mainDiameter - conns[2].Radius;
+                        bottomOffset = mainDiameter - conns[3].Radius;
+                        offsetX = mainDiameter - conns[1].Radius;
                     }
                     break;
 
                 case NineAlignments.LeftDown:
                     {
-                        offsetZ = spHeight - conns[1].Radius;
-                        offsetY = spHeight - conns[2].Radius;
-                        bottomOffset = spHeight - conns[3].Radius;
+                        offsetZ = mainDiameter - conns[1].Radius;
+                        offsetY = mainDiameter - conns[2].Radius;
+                        bottomOffset = mainDiameter - conns[3].Radius;
                         offsetX = conns[1].Radius;
                     }
                     break;
 
                 case NineAlignments.LeftMiddle:
                     {
-                        offsetZ = spHeight - conns[1].Radius;
-                        offsetY = spHeight - conns[2].Radius;
-                        bottomOffset = spHeight - conns[3].Radius;
-                        offsetX = spHeight / 2;
+                        offsetZ = mainDiameter - conns[1].Radius;
+                        offsetY = mainDiameter - conns[2].Radius;
+                        bottomOffset = mainDiameter - conns[3].Radius;
+                        offsetX = mainDiameter / 2;
                     }
                     break;
 
@@ -1276,7 +1276,7 @@ namespace WelviVio.HVAC
                     offsetZ = conns[1].Radius;
                     offsetY = conns[2].Radius;
                     bottomOffset = conns[3].Radius;
-                    offsetX = spHeight - conns[1].Radius;
+                    offsetX = mainDiameter - conns[1].Radius;
                     break;
 
                 case NineAlignments.MiddleDown:
@@ -1290,28 +1290,28 @@ namespace WelviVio.HVAC
                     offsetZ = conns[1].Radius;
                     offsetY = conns[2].Radius;
                     bottomOffset = conns[3].Radius;
-                    offsetX = spHeight / 2;
+                    offsetX = mainDiameter / 2;
                     break;
 
                 case NineAlignments.RightUp:
-                    offsetZ = spHeight / 2;
-                    offsetY = spHeight / 2;
-                    bottomOffset = spHeight / 2;
-                    offsetX = spHeight - conns[1].Radius;
+                    offsetZ = mainDiameter / 2;
+                    offsetY = mainDiameter / 2;
+                    bottomOffset = mainDiameter / 2;
+                    offsetX = mainDiameter - conns[1].Radius;
                     break;
 
                 case NineAlignments.RightDown:
-                    offsetZ = spHeight / 2;
-                    offsetY = spHeight / 2;
-                    bottomOffset = spHeight / 2;
+                    offsetZ = mainDiameter / 2;
+                    offsetY = mainDiameter / 2;
+                    bottomOffset = mainDiameter / 2;
                     offsetX = conns[1].Radius;
                     break;
 
                 case NineAlignments.RightMiddle:
-                    offsetZ = spHeight / 2;
-                    offsetY = spHeight / 2;
-                    bottomOffset = spHeight / 2;
-                    offsetX = spHeight / 2;
+                    offsetZ = mainDiameter / 2;
+                    offsetY = mainDiameter / 2;
+                    bottomOffset = mainDiameter / 2;
+                    offsetX = mainDiameter / 2;
                     break;
             }
 
