@@ -80,13 +80,13 @@ namespace WelviVio.HVAC
                 // Each connector is taken as the end nearest the opposite run. That makes the four
                 // connectors the ones facing the crossing point.
                 Connector scon1 = hyduct1.GetCloseConnector(hyduct3.StartConnector.Origin);
-                Connector scon2 = hyduct3.GetCloseConnector(hyduct1.StartConnector.Origin);
+                Connector scon3 = hyduct3.GetCloseConnector(hyduct1.StartConnector.Origin);
                 
-                Connector scon3 = hyduct2.GetCloseConnector(hyduct1.StartConnector.Origin);
+                Connector scon2 = hyduct2.GetCloseConnector(hyduct1.StartConnector.Origin);
                 Connector scon4 = hyduct4.GetCloseConnector(hyduct1.StartConnector.Origin);
                 // A facing end that is already joined to something else cannot be reused by the
                 // fitting, so placement is refused.
-                if (scon1.IsConnected || scon3.IsConnected || scon2.IsConnected || scon4.IsConnected)
+                if (scon1.IsConnected || scon2.IsConnected || scon3.IsConnected || scon4.IsConnected)
                 {
                     HYMessageBox.Show("存在十字交叉的管道已经连接到其它构件！");
                     return false;
@@ -105,12 +105,12 @@ namespace WelviVio.HVAC
                     return false;
                 }
                 //首先旋转族使之与两根垂直管子平行
-                RotateElementToAlignAllDucts(teeFi, scon1, scon3, scon2, Doc);
+                RotateElementToAlignAllDucts(teeFi, scon1, scon2, scon3, Doc);
                 trans = new SubTransaction(Doc);
                 trans.Start();
                 // The order (run A end, run A other end, run B end, run B other end) must match
                 // what ModifyCrossSizeConnect expects.
-                List<Connector> cons = new List<Connector>{ scon1, scon3, scon2, scon4 };
+                List<Connector> cons = new List<Connector>{ scon1, scon2, scon3, scon4 };
                 ModifyCrossSizeConnect(cons, teeFi,na, isRoundTee, 1);
                
                 trans.Commit();
@@ -125,8 +125,8 @@ namespace WelviVio.HVAC
             {
                 if (trans != null)
                 {
-                    TransactionStatus ts1 = trans.GetStatus();
-                    if (ts1 != TransactionStatus.Committed)
+                    TransactionStatus status = trans.GetStatus();
+                    if (status != TransactionStatus.Committed)
                     {
                         trans.RollBack();
                     }
@@ -299,14 +299,14 @@ namespace WelviVio.HVAC
                 return null;
             }
 
-            List<Alignments> a24v = new DetermineTwoDuctsAlignment(-scon1.CoordinateSystem.BasisX, ducts[2], ducts[3]).GetVerticalAlignmentsByTwoDucts();
-            if (a24v.Count <= 0)
+            List<Alignments> a34v = new DetermineTwoDuctsAlignment(-scon1.CoordinateSystem.BasisX, ducts[2], ducts[3]).GetVerticalAlignmentsByTwoDucts();
+            if (a34v.Count <= 0)
             {
                 ErrorString = "当前视角的六种对齐关系都不存在，请检查。error！";
                 return null;
             }
 
-            avertical = (from n in avertical select n).Intersect(from n in a24v select n).ToList();//左右方向上的对齐关系
+            avertical = (from n in avertical select n).Intersect(from n in a34v select n).ToList();//左右方向上的对齐关系
             if (avertical.Count <= 0)
             {
                 ErrorString = "当前视角的六种对齐关系不正确，请检查。error！";
