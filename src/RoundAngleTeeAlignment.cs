@@ -63,15 +63,15 @@ namespace WelviVio.HVAC
                 }
 
                 HYPiping<Duct> hYPiping = new HYPiping<Duct>(newDucts[0]);
-                HYPiping<Duct> hYPiping3 = new HYPiping<Duct>(newDucts[1]);
-                HYPiping<Duct> hYPiping4 = new HYPiping<Duct>(newDucts[2], points[2]);
+                HYPiping<Duct> hYPiping2 = new HYPiping<Duct>(newDucts[1]);
+                HYPiping<Duct> hYPiping3 = new HYPiping<Duct>(newDucts[2], points[2]);
 
                 // Each connector is the end nearest the other duct's start. This picks the ends
                 // that will meet the tee: main ends face the branch start, and the others face the
                 // first main.
-                Connector connector = hYPiping.GetCloseConnector(hYPiping4.StartConnector.Origin);
-                Connector connector2 = hYPiping3.GetCloseConnector(hYPiping.StartConnector.Origin);
-                Connector connector3 = hYPiping4.GetCloseConnector(hYPiping.StartConnector.Origin);
+                Connector connector = hYPiping.GetCloseConnector(hYPiping3.StartConnector.Origin);
+                Connector connector2 = hYPiping2.GetCloseConnector(hYPiping.StartConnector.Origin);
+                Connector connector3 = hYPiping3.GetCloseConnector(hYPiping.StartConnector.Origin);
                 // Rejects ducts that are already connected so an existing fitting is never
                 // replaced silently. Nothing has been created yet at this point.
                 if (connector.IsConnected || connector2.IsConnected || connector3.IsConnected)
