@@ -68,18 +68,18 @@ namespace WelviVio.HVAC
                 HYPiping<Duct> ductMain = new HYPiping<Duct>(newDucts[0]);  //干管  
                 HYPiping<Duct> ductMain1 = new HYPiping<Duct>(newDucts[1]);
 
-                HYPiping<Duct> ducBranch = new HYPiping<Duct>(newDucts[2]);
-                HYPiping<Duct> ducBranch1 = new HYPiping<Duct>(newDucts[3]);
+                HYPiping<Duct> ductBranch = new HYPiping<Duct>(newDucts[2]);
+                HYPiping<Duct> ductBranch1 = new HYPiping<Duct>(newDucts[3]);
 
-                Connector ductMainConnector = ductMain.GetCloseConnector(ducBranch.StartConnector.Origin);
+                Connector ductMainConnector = ductMain.GetCloseConnector(ductBranch.StartConnector.Origin);
                 // Every facing end is found relative to the main's start point, except the main's
                 // own, which is found relative to the branch start.
-                Connector ductMainConnector1 = ducBranch.GetCloseConnector(ductMain.StartConnector.Origin);
+                Connector ductBranchConnector = ductBranch.GetCloseConnector(ductMain.StartConnector.Origin);
 
-                Connector ductMainConnector12 = ductMain1.GetCloseConnector(ductMain.StartConnector.Origin);
-                Connector ductMainConnector13 = ducBranch1.GetCloseConnector(ductMain.StartConnector.Origin);
+                Connector ductMainConnector1 = ductMain1.GetCloseConnector(ductMain.StartConnector.Origin);
+                Connector ductBranchConnector1 = ductBranch1.GetCloseConnector(ductMain.StartConnector.Origin);
 
-                if (ductMainConnector.IsConnected || ductMainConnector12.IsConnected || ductMainConnector1.IsConnected || ductMainConnector13.IsConnected)
+                if (ductMainConnector.IsConnected || ductMainConnector1.IsConnected || ductBranchConnector.IsConnected || ductBranchConnector1.IsConnected)
                 {
                     HYMessageBox.Show(CreatedErrorDuctTip.msg1);
                     return false;
@@ -101,7 +101,7 @@ namespace WelviVio.HVAC
                     return false;
                 }
 
-                RotateElementToAlignAllDucts(teeFi, ductMainConnector, ductMainConnector12, ductMainConnector1, Doc);
+                RotateElementToAlignAllDucts(teeFi, ductMainConnector, ductMainConnector1, ductBranchConnector, Doc);
 
                 #endregion 
 
@@ -112,7 +112,7 @@ namespace WelviVio.HVAC
                 sub = new SubTransaction(Doc);
 
                 sub.Start();
-                List<Connector> startConns = new List<Connector> { ductMainConnector, ductMainConnector12, ductMainConnector1, ductMainConnector13 };
+                List<Connector> startConns = new List<Connector> { ductMainConnector, ductMainConnector1, ductBranchConnector, ductBranchConnector1 };
 
                 ModifyCrossRoundSizeConnect(startConns, teeFi, na, isNeedMirror, 1);
 
