@@ -125,13 +125,13 @@ namespace WelviVio.HVAC
                 NineAlignments na = GetOneAlignInNineAlignments(aList);
 
                 //4、获取族名
-                string hasDownOrOpp = "";
+                string familyName = "";
                 // The return value says whether the main direction is reversed and is passed on to
                 // the connection step.
-                bool reversePrimary = GetFamilyName(newducts, na, ref hasDownOrOpp);
+                bool reversePrimary = GetFamilyName(newducts, na, ref familyName);
 
                 //5、插入族
-                crossFi = GetFamilyInstance(Doc, newducts, hasDownOrOpp, false);
+                crossFi = GetFamilyInstance(Doc, newducts, familyName, false);
                 if (crossFi == null)
                 {
                     ErrorString = LanguageTwo.GetLanguage(4138);
@@ -160,8 +160,8 @@ namespace WelviVio.HVAC
                 subTransaction.Start();
                 // Order A, B, C, D is the order ModifyCrossRoundSizeConnect receives the four ends
                 // in.
-                List<Connector> newCols = new List<Connector> { newConnA, newConnB, newConnC, newConnD };
-                ModifyCrossRoundSizeConnect(newCols, crossFi, na, reversePrimary, 1);
+                List<Connector> newConns = new List<Connector> { newConnA, newConnB, newConnC, newConnD };
+                ModifyCrossRoundSizeConnect(newConns, crossFi, na, reversePrimary, 1);
                 subTransaction.Commit();
                 result = true; 
             }
