@@ -275,11 +275,11 @@ namespace WelviVio.HVAC
             // degrees between the main's reversed X axis and the branch end direction asks for the
             // mirrored family. AngleTo never returns a negative value, so the lower bound always
             // holds.
-            var width = -ductMainConnector.CoordinateSystem.BasisX;
+            var reversedMainX = -ductMainConnector.CoordinateSystem.BasisX;
 
-            var lenght = ductLookConnector.CoordinateSystem.BasisZ;
+            var lookZ = ductLookConnector.CoordinateSystem.BasisZ;
 
-            double angle = width.AngleTo(lenght);
+            double angle = reversedMainX.AngleTo(lookZ);
 
             if (angle < Math.PI / 2 && angle > -Math.PI / 2)
             {
@@ -317,7 +317,7 @@ namespace WelviVio.HVAC
             double h1 = 0;
 
             double h2 = 0;
-            double deviationMm = 0; //主管偏移（根据九个点位）
+            double deviation = 0; //主管偏移（根据九个点位）
 
             List<Connector> conns = new List<Connector>(dicConns.Values);
 
@@ -332,7 +332,7 @@ namespace WelviVio.HVAC
                     // The main offset is measured from the other edge when mirrored. For example,
                     // with h = 400 and d1 = 200, it is 100 when mirrored and 300 otherwise; bottom
                     // alignments always centre at h / 2.
-                    deviationMm = isNeedMirror ? d1 / 2 : h - d1 / 2;
+                    deviation = isNeedMirror ? d1 / 2 : h - d1 / 2;
 
                     // Left alignments set the branch offset from the far edge of the main, middle
                     // ones use the branch radius, and right ones use h / 2.
@@ -341,40 +341,40 @@ namespace WelviVio.HVAC
 
                     break;
                 case NineAlignments.LeftMiddle:
-                    deviationMm = isNeedMirror ? h - d1 / 2 : d1 / 2;
+                    deviation = isNeedMirror ? h - d1 / 2 : d1 / 2;
 
                     h1 = h - conns[1].Radius;
                     h2 = h - conns[2].Radius;
                     break;
                 case NineAlignments.LeftBottom:
-                    deviationMm = h / 2;
+                    deviation = h / 2;
 
                     h1 = h - conns[1].Radius;
                     h2 = h - conns[2].Radius;
                     break;
                 case NineAlignments.MiddleTop:
-                    deviationMm = isNeedMirror ? d1 / 2 : h - d1 / 2;
+                    deviation = isNeedMirror ? d1 / 2 : h - d1 / 2;
 
                     h1 = conns[1].Radius;
                     h2 = conns[2].Radius;
 
                     break;
                 case NineAlignments.MiddleMiddle:
-                    deviationMm = isNeedMirror ? h - d1 / 2 : d1 / 2;
+                    deviation = isNeedMirror ? h - d1 / 2 : d1 / 2;
 
                     h1 = conns[1].Radius;
                     h2 = conns[2].Radius;
 
                     break;
                 case NineAlignments.MiddleBottom:
-                    deviationMm = h / 2;
+                    deviation = h / 2;
 
                     h1 = conns[1].Radius;
                     h2 = conns[2].Radius;
 
                     break;
                 case NineAlignments.RightTop:
-                    deviationMm = isNeedMirror ? d1 / 2 : h - d1 / 2;
+                    deviation = isNeedMirror ? d1 / 2 : h - d1 / 2;
 
                     h1 = h / 2;
                     h2 = h / 2;
@@ -382,14 +382,14 @@ namespace WelviVio.HVAC
 
                     break;
                 case NineAlignments.RightMiddle:
-                    deviationMm = isNeedMirror ? h - d1 / 2 : d1 / 2;
+                    deviation = isNeedMirror ? h - d1 / 2 : d1 / 2;
 
                     h1 = h / 2;
                     h2 = h / 2;
 
                     break;
                 case NineAlignments.RightBottom:
-                    deviationMm = h / 2;
+                    deviation = h / 2;
 
                     h1 = h / 2;
                     h2 = h / 2;
@@ -400,7 +400,7 @@ namespace WelviVio.HVAC
             // An alignment value outside the nine listed cases leaves all three offsets at zero.
             parBottom.Set(h1);
             parLeft.Set(h2);
-            parRight.Set(deviationMm);
+            parRight.Set(deviation);
 
             parDN1.Set(conns[1].Radius * 2);
             parDN2.Set(conns[2].Radius * 2);
