@@ -48,9 +48,8 @@ namespace WelviVio.HVAC
         /// <returns></returns>
         public virtual Boolean connectAlignment(List<Duct> ducts, List<XYZ> points, out FamilyInstance fi)
         {
-            var ret = false;
             fi = null;
-            return ret;
+            return false;
         }
 
         public virtual List<Duct> GetNewdDucts(List<Duct> ducts, List<XYZ> points)
@@ -212,10 +211,10 @@ namespace WelviVio.HVAC
         /// </summary>
         protected List<Alignments> GetAlignmentTeeBeforeSperate(List<Duct> ducts)
         {
-            var hpDuctC = new HYPiping<Duct>(ducts[0]);
+            var hpDuctA = new HYPiping<Duct>(ducts[0]);
             var hpDuctB = new HYPiping<Duct>(ducts[2]);
             //风管的0号点
-            var connA = hpDuctC.GetCloseConnector(hpDuctB.StartConnector.Origin, false);
+            var connA = hpDuctA.GetCloseConnector(hpDuctB.StartConnector.Origin, false);
             var oftSec = new DetermineTwoDuctsAlignment(connA.CoordinateSystem.BasisZ, ducts[0], ducts[2]);
             var listSec = oftSec.GetVerticalAlignmentsByTwoDucts();
             if (listSec.Count <= 0)
@@ -232,8 +231,7 @@ namespace WelviVio.HVAC
 
             // The horizontal alignment is always Middle here.
             var listHorizontal = new List<Alignments> { Alignments.Middle };
-            var consultif = listSec.Union(listHorizontal).ToList();
-            return consultif;
+            return listSec.Union(listHorizontal).ToList();
         }
 
         /// <summary>
@@ -502,7 +500,7 @@ namespace WelviVio.HVAC
             var cf = new ConnectHelper();
             var oldConn = cf.GetTeeMainConnector(teeFi);
 
-            RotateElementByBaseVactor(connA, teeFi, oldConn);
+            RotateElementByBaseVector(connA, teeFi, oldConn);
 
             var tempConnB = cf.GetTeeOutConnector(teeFi, connC.CoordinateSystem.BasisZ);
             if (tempConnB == null)
@@ -543,7 +541,7 @@ namespace WelviVio.HVAC
             var cf = new ConnectHelper();
             var oldConn = cf.GetTeeMainConnector(teeFi);
 
-            RotateElementByBaseVactor(connA, teeFi, oldConn);
+            RotateElementByBaseVector(connA, teeFi, oldConn);
         }
 
         /// <summary>
@@ -552,7 +550,7 @@ namespace WelviVio.HVAC
         /// <param name="connA"></param>
         /// <param name="ele"></param>
         /// <param name="connTee"></param>
-        protected void RotateElementByBaseVactor(Connector connDuct, Element ele, Connector connTee)
+        protected void RotateElementByBaseVector(Connector connDuct, Element ele, Connector connTee)
         {
             //修改三通,对齐管道
             //开始转动三通，使三通沿对应风管方向
@@ -593,10 +591,10 @@ namespace WelviVio.HVAC
                 }
             }
 
-            var criteria = new ConnectHelper();
-            var factory = new HYRotateFamilyInstance();
-            factory.MoveFamilyInstance(ele as FamilyInstance, new XYZ(0, 1, 0));
-            connTee = criteria.GetTeeOutConnector(ele as FamilyInstance, -cs);
+            var cf = new ConnectHelper();
+            var rotateElementclass = new HYRotateFamilyInstance();
+            rotateElementclass.MoveFamilyInstance(ele as FamilyInstance, new XYZ(0, 1, 0));
+            connTee = cf.GetTeeOutConnector(ele as FamilyInstance, -cs);
             var line = new HYLine(Line.CreateUnbound(connDuct.Origin, -cs));
             if (!line.IsPointOnLine(connTee.Origin))
             {
@@ -629,10 +627,10 @@ namespace WelviVio.HVAC
 
                 var angle = GetTwoNormalPlaneMaxAngle(teeMainConn.CoordinateSystem.BasisZ,
                     tempConnB.CoordinateSystem.BasisZ, connC.CoordinateSystem.BasisZ * -1);
-                var factory = new HYRotateFamilyInstance();
+                var rotateElementclass = new HYRotateFamilyInstance();
                 // RotateElem takes the angle in degrees, so radians are converted here. For
                 // example, π/2 becomes 90.
-                factory.RotateElem(teeFi, teeMainConn.Origin, tempMDirectionVector, angle * 180 / Math.PI);
+                rotateElementclass.RotateElem(teeFi, teeMainConn.Origin, tempMDirectionVector, angle * 180 / Math.PI);
                 teeFi.Document.Regenerate();
                 i++;
                 if (i > 10)
@@ -662,7 +660,7 @@ namespace WelviVio.HVAC
         protected void ModifySizeAndConnectThree(List<Connector> listConn, FamilyInstance fi)
         {
             var m0 = 0;
-            var mFlag = GetBranchConnector(fi);
+            var branchConn = GetBranchConnector(fi);
 
             foreach (var conn in listConn)
             {
@@ -690,7 +688,7 @@ namespace WelviVio.HVAC
 
                 // The main width parameter is set only for the branch connector, and only for
                 // families whose name contains 主管+圆形连接.
-                if (tempConn.Id == mFlag.Id && fi.Symbol.FamilyName.Contains("主管+圆形连接"))
+                if (tempConn.Id == branchConn.Id && fi.Symbol.FamilyName.Contains("主管+圆形连接"))
                 {
                     width = fi.GetParameter("个参数-主管风管宽度");
                     if (width != null)
@@ -723,112 +721,112 @@ namespace WelviVio.HVAC
 
             // The fitting must have connectors with Id 1 and 2 that are matched to ducts.
             // Otherwise FirstOrDefault yields an entry with a null Value, and reading Width fails.
-            var spHeight = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Width;
+            var mainWidth = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Width;
             var mainHeight = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Height;
             var spWidth = fit.FirstOrDefault(x => x.Key.Id == 2).Value.Width;
-            double offsetZ = 0;
             double offsetY = 0;
+            double offsetZ = 0;
             double offsetX = 0;
 
-            var ccc = fit.Values.ToList();
+            var conns = fit.Values.ToList();
 
-            parameterMainWidth.Set(ccc[0].Width);
-            parameterMainHeight.Set(ccc[0].Height);
+            parameterMainWidth.Set(conns[0].Width);
+            parameterMainHeight.Set(conns[0].Height);
 
             switch (na)
             {
                 case NineAlignments.LeftUp:
                     {
                         // The branch offset is measured from the opposite side when the tee is
-                        // mirrored. For example, spHeight 0.8 and spWidth 0.4 give 0.2 mirrored
+                        // mirrored. For example, mainWidth 0.8 and spWidth 0.4 give 0.2 mirrored
                         // and 0.6 otherwise.
-                        offsetX = isNeedMirror ? spWidth / 2 : spHeight - spWidth / 2;
+                        offsetX = isNeedMirror ? spWidth / 2 : mainWidth - spWidth / 2;
                         // Aligns the side ducts to the main duct's far edge. For example,
                         // mainHeight 0.5 and a side height of 0.3 give 0.5 − 0.15 = 0.35.
-                        offsetY = mainHeight - ccc[1].Height / 2;
-                        offsetZ = mainHeight - ccc[2].Height / 2;
+                        offsetZ = mainHeight - conns[1].Height / 2;
+                        offsetY = mainHeight - conns[2].Height / 2;
                     }
                     break;
 
                 case NineAlignments.LeftDown:
                     {
-                        offsetX = isNeedMirror ? spHeight - (spWidth / 2) : spWidth / 2;
+                        offsetX = isNeedMirror ? mainWidth - (spWidth / 2) : spWidth / 2;
 
-                        offsetY = mainHeight - ccc[1].Height / 2;
-                        offsetZ = mainHeight - ccc[2].Height / 2;
+                        offsetZ = mainHeight - conns[1].Height / 2;
+                        offsetY = mainHeight - conns[2].Height / 2;
                     }
                     break;
 
                 case NineAlignments.LeftMiddle:
                     {
-                        offsetX = spHeight / 2;
-                        offsetY = mainHeight - ccc[1].Height / 2;
-                        offsetZ = mainHeight - ccc[2].Height / 2;
+                        offsetX = mainWidth / 2;
+                        offsetZ = mainHeight - conns[1].Height / 2;
+                        offsetY = mainHeight - conns[2].Height / 2;
                     }
                     break;
 
                 case NineAlignments.MiddleUp:
                     {
-                        offsetY = ccc[1].Height / 2;
-                        offsetZ = ccc[2].Height / 2;
-                        offsetX = isNeedMirror ? spWidth / 2 : spHeight - spWidth / 2;
+                        offsetZ = conns[1].Height / 2;
+                        offsetY = conns[2].Height / 2;
+                        offsetX = isNeedMirror ? spWidth / 2 : mainWidth - spWidth / 2;
                     } break;
 
                 case NineAlignments.MiddleDown:
                     {
-                        offsetY = ccc[1].Height / 2;
-                        offsetZ = ccc[2].Height / 2;
-                        offsetX = isNeedMirror ? spHeight - spWidth / 2 : spWidth / 2;
+                        offsetZ = conns[1].Height / 2;
+                        offsetY = conns[2].Height / 2;
+                        offsetX = isNeedMirror ? mainWidth - spWidth / 2 : spWidth / 2;
                     }
                     break;
 
                 case NineAlignments.MiddleMiddle:
                     {
-                        offsetY = ccc[1].Height / 2;
-                        offsetZ = ccc[2].Height / 2;
-                        offsetX = spHeight / 2;
+                        offsetZ = conns[1].Height / 2;
+                        offsetY = conns[2].Height / 2;
+                        offsetX = mainWidth / 2;
                     }
                     break;
 
                 case NineAlignments.RightUp:
                     {
-                        offsetX = isNeedMirror ? spWidth / 2 : spHeight - spWidth / 2;
+                        offsetX = isNeedMirror ? spWidth / 2 : mainWidth - spWidth / 2;
                         // For the Right alignments, both side offsets sit at half the main height,
                         // so the centres line up.
-                        offsetY = mainHeight / 2;
                         offsetZ = mainHeight / 2;
+                        offsetY = mainHeight / 2;
                     }
                     break;
 
                 case NineAlignments.RightDown:
                     {
 
-                        offsetX = isNeedMirror ? spHeight - spWidth / 2 : spWidth / 2;
+                        offsetX = isNeedMirror ? mainWidth - spWidth / 2 : spWidth / 2;
 
-                        offsetY = mainHeight / 2;
                         offsetZ = mainHeight / 2;
+                        offsetY = mainHeight / 2;
                     }
                     break;
 
                 case NineAlignments.RightMiddle:
                     {
-                        offsetX = spHeight / 2;
-                        offsetY = mainHeight / 2;
+                        offsetX = mainWidth / 2;
                         offsetZ = mainHeight / 2;
+                        offsetY = mainHeight / 2;
                     }
                     break;
             }
 
 
-            parameterTemplateOffsetZ.Set(offsetY);
-            parameterTemplateOffsetY.Set(offsetZ);
+            parameterTemplateOffsetZ.Set(offsetZ);
+            parameterTemplateOffsetY.Set(offsetY);
             parameterTemplateXOffset.Set(offsetX);
             //左侧-风管宽度、高度
-            parameterLeftWidth.Set(ccc[1].Width);
-            parameterLeftHeight.Set(ccc[1].Height);
+            parameterLeftWidth.Set(conns[1].Width);
+            parameterLeftHeight.Set(conns[1].Height);
             //右侧-风管宽度、高度
-            parameterRightWidth.Set(ccc[2].Width);
-            parameterRightHeight.Set(ccc[2].Height);
+            parameterRightWidth.Set(conns[2].Width);
+            parameterRightHeight.Set(conns[2].Height);
             //调用移动函数
             MoveTee(fi.Document, fi, connC);
           
@@ -842,8 +840,8 @@ namespace WelviVio.HVAC
                     v.ConnectTo(k);
                 }
             }
-            var l = new HYRotateFamilyInstance();
-            l.MoveFamilyInstance(fi, new XYZ(1, 0, 0));
+            var rotateElementclass = new HYRotateFamilyInstance();
+            rotateElementclass.MoveFamilyInstance(fi, new XYZ(1, 0, 0));
 
         }
 
@@ -865,87 +863,87 @@ namespace WelviVio.HVAC
             var parameterTemplateOffsetY = fi.GetParameter("偏移Y");
             var parameterTemplateXOffset = fi.GetParameter("偏移X");
 
-            double offsetZ = 0;
             double offsetY = 0;
+            double offsetZ = 0;
             double offsetX = 0;
 
 
-            var ccc = fit.Values.ToList();
+            var conns = fit.Values.ToList();
 
-            parameterLeftWidth.Set(ccc[1].Width);
-            parameterLeftHeight.Set(ccc[1].Height);
+            parameterLeftWidth.Set(conns[1].Width);
+            parameterLeftHeight.Set(conns[1].Height);
 
-            var lWidth = ccc[1].Width;
-            var spWidth = ccc[0].Height;
+            var lWidth = conns[1].Width;
+            var mainHeight = conns[0].Height;
 
-            var mHeight = fit.FirstOrDefault(x => x.Key.Id == 3).Value.Width;
+            var spWidth = fit.FirstOrDefault(x => x.Key.Id == 3).Value.Width;
 
 
             switch (na)
             {
                 case NineAlignments.LeftUp:
                     {
-                        offsetY = spWidth - ccc[1].Height / 2;
-                        offsetZ = spWidth - ccc[2].Height / 2;
-                        offsetX = isNeedMirror ? lWidth - mHeight / 2 : mHeight / 2;
+                        offsetZ = mainHeight - conns[1].Height / 2;
+                        offsetY = mainHeight - conns[2].Height / 2;
+                        offsetX = isNeedMirror ? lWidth - spWidth / 2 : spWidth / 2;
 
                     }
                     break;
                 case NineAlignments.LeftDown:
                     {
-                        offsetY = spWidth - ccc[1].Height / 2;
-                        offsetZ = spWidth - ccc[2].Height / 2;
-                        offsetX = isNeedMirror ? mHeight / 2 : lWidth - mHeight / 2;
+                        offsetZ = mainHeight - conns[1].Height / 2;
+                        offsetY = mainHeight - conns[2].Height / 2;
+                        offsetX = isNeedMirror ? spWidth / 2 : lWidth - spWidth / 2;
                     }
                     break;
                 case NineAlignments.LeftMiddle:
                     {
-                        offsetY = spWidth - ccc[1].Height / 2;
-                        offsetZ = spWidth - ccc[2].Height / 2;
+                        offsetZ = mainHeight - conns[1].Height / 2;
+                        offsetY = mainHeight - conns[2].Height / 2;
                         offsetX = lWidth / 2;
                     }
                     break;
                 case NineAlignments.MiddleUp:
                     {
-                        offsetY = ccc[1].Height / 2;
-                        offsetZ = ccc[2].Height / 2;
-                        offsetX = isNeedMirror ? lWidth - mHeight / 2 : mHeight / 2;
+                        offsetZ = conns[1].Height / 2;
+                        offsetY = conns[2].Height / 2;
+                        offsetX = isNeedMirror ? lWidth - spWidth / 2 : spWidth / 2;
                     }
                     break;
                 case NineAlignments.MiddleDown:
                     {
-                        offsetY = ccc[1].Height / 2;
-                        offsetZ = ccc[2].Height / 2;
-                        offsetX = isNeedMirror ? mHeight / 2 : lWidth - mHeight / 2;
+                        offsetZ = conns[1].Height / 2;
+                        offsetY = conns[2].Height / 2;
+                        offsetX = isNeedMirror ? spWidth / 2 : lWidth - spWidth / 2;
                     }
                     break;
                 case NineAlignments.MiddleMiddle:
                     {
-                        offsetY = ccc[1].Height / 2;
-                        offsetZ = ccc[2].Height / 2;
+                        offsetZ = conns[1].Height / 2;
+                        offsetY = conns[2].Height / 2;
                         offsetX = lWidth / 2;
                     }
                     break;
                 case NineAlignments.RightUp:
                     {
-                        offsetY = spWidth / 2;
-                        offsetZ = spWidth / 2;
-                        offsetX = isNeedMirror ? lWidth - mHeight / 2 : mHeight / 2;
+                        offsetZ = mainHeight / 2;
+                        offsetY = mainHeight / 2;
+                        offsetX = isNeedMirror ? lWidth - spWidth / 2 : spWidth / 2;
 
                     }
                     break;
                 case NineAlignments.RightDown:
                     {
-                        offsetY = spWidth / 2;
-                        offsetZ = spWidth / 2;
-                        offsetX = isNeedMirror ? mHeight / 2 : lWidth - mHeight / 2;
+                        offsetZ = mainHeight / 2;
+                        offsetY = mainHeight / 2;
+                        offsetX = isNeedMirror ? spWidth / 2 : lWidth - spWidth / 2;
 
                     }
                     break;
                 case NineAlignments.RightMiddle:
                     {
-                        offsetY = spWidth / 2;
-                        offsetZ = spWidth / 2;
+                        offsetZ = mainHeight / 2;
+                        offsetY = mainHeight / 2;
                         offsetX = lWidth / 2;
 
                     }
@@ -953,15 +951,15 @@ namespace WelviVio.HVAC
             }
 
 
-            parameterTemplateOffsetZ.Set(offsetY);
-            parameterTemplateOffsetY.Set(offsetZ);
+            parameterTemplateOffsetZ.Set(offsetZ);
+            parameterTemplateOffsetY.Set(offsetY);
             parameterTemplateXOffset.Set(offsetX);
 
-            parameterMainWidth.Set(ccc[0].Width);
-            parameterMainHeight.Set(ccc[0].Height);
+            parameterMainWidth.Set(conns[0].Width);
+            parameterMainHeight.Set(conns[0].Height);
 
-            parameterRightWidth.Set(ccc[2].Width);
-            parameterRightHeight.Set(ccc[2].Height);
+            parameterRightWidth.Set(conns[2].Width);
+            parameterRightHeight.Set(conns[2].Height);
             // Regenerates so that connector positions reflect the new sizes before MoveTee reads
             // them.
             fi.Document.Regenerate();
@@ -979,8 +977,8 @@ namespace WelviVio.HVAC
                     v.ConnectTo(k);
                 }
             }
-            var l = new HYRotateFamilyInstance();
-            l.MoveFamilyInstance(fi, new XYZ(1, 0, 0));
+            var rotateElementclass = new HYRotateFamilyInstance();
+            rotateElementclass.MoveFamilyInstance(fi, new XYZ(1, 0, 0));
         }
 
         /// <summary>
@@ -1097,106 +1095,106 @@ namespace WelviVio.HVAC
             var parameterTemplateOffsetY = fi.GetParameter("偏移Y");
             var parameterBottomOffset = fi.GetParameter("下侧-偏移");
             var parameterTemplateXOffset = fi.GetParameter("偏移X");
-            var toEnd = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Width;
-            var spHeight = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Height;
-            var offsetZ = 0.0;
+            var mainWidth = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Width;
+            var mainHeight = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Height;
             var offsetY = 0.0;
+            var offsetZ = 0.0;
+            var bottomOffset = 0.0;
             var offsetX = 0.0;
-            var bottomHeight = 0.0;
 
-            var ccc = fit.Values.ToList();
+            var conns = fit.Values.ToList();
 
             // The main size is set only when all four fitting connectors found a duct.
             if (fit.Count == 4)
             {
-                parameterMainWidth.Set(ccc[0].Width);
-                parameterMainHeight.Set(ccc[0].Height);
+                parameterMainWidth.Set(conns[0].Width);
+                parameterMainHeight.Set(conns[0].Height);
             }
 
             switch (na)
             {
                 case NineAlignments.LeftUp:
                     {
-                        offsetY = spHeight - ccc[1].Height / 2;
-                        offsetZ = spHeight - ccc[2].Height / 2;
-                        offsetX = spHeight - ccc[3].Height / 2;
-                        // For example, toEnd 1.0 and ccc[1].Width 0.4 give a bottom position of
+                        offsetZ = mainHeight - conns[1].Height / 2;
+                        offsetY = mainHeight - conns[2].Height / 2;
+                        bottomOffset = mainHeight - conns[3].Height / 2;
+                        // For example, mainWidth 1.0 and conns[1].Width 0.4 give an X offset of
                         // 1.0 − 0.2 = 0.8.
-                        bottomHeight = toEnd - ccc[1].Width / 2;
+                        offsetX = mainWidth - conns[1].Width / 2;
                     }
                     break;
 
                 case NineAlignments.LeftDown:
                     {
-                        offsetY = spHeight - ccc[1].Height / 2;
-                        offsetZ = spHeight - ccc[2].Height / 2;
-                        offsetX = spHeight - ccc[3].Height / 2;
-                        bottomHeight = ccc[1].Width / 2;
+                        offsetZ = mainHeight - conns[1].Height / 2;
+                        offsetY = mainHeight - conns[2].Height / 2;
+                        bottomOffset = mainHeight - conns[3].Height / 2;
+                        offsetX = conns[1].Width / 2;
                     }
                     break;
 
                 case NineAlignments.LeftMiddle:
                     {
-                        offsetY = spHeight - ccc[1].Height / 2;
-                        offsetZ = spHeight - ccc[2].Height / 2;
-                        offsetX = spHeight - ccc[3].Height / 2;
-                        bottomHeight = toEnd / 2;
+                        offsetZ = mainHeight - conns[1].Height / 2;
+                        offsetY = mainHeight - conns[2].Height / 2;
+                        bottomOffset = mainHeight - conns[3].Height / 2;
+                        offsetX = mainWidth / 2;
                     }
                     break;
 
                 case NineAlignments.MiddleUp:
-                    offsetY = ccc[1].Height / 2;
-                    offsetZ = ccc[2].Height / 2;
-                    offsetX = ccc[3].Height / 2;
-                    bottomHeight = toEnd - ccc[1].Width / 2;
+                    offsetZ = conns[1].Height / 2;
+                    offsetY = conns[2].Height / 2;
+                    bottomOffset = conns[3].Height / 2;
+                    offsetX = mainWidth - conns[1].Width / 2;
                     break;
 
                 case NineAlignments.MiddleDown:
-                    offsetY = ccc[1].Height / 2;
-                    offsetZ = ccc[2].Height / 2;
-                    offsetX = ccc[3].Height / 2;
-                    bottomHeight = ccc[1].Width / 2;
+                    offsetZ = conns[1].Height / 2;
+                    offsetY = conns[2].Height / 2;
+                    bottomOffset = conns[3].Height / 2;
+                    offsetX = conns[1].Width / 2;
                     break;
 
                 case NineAlignments.MiddleMiddle:
-                    offsetY = ccc[1].Height / 2;
-                    offsetZ = ccc[2].Height / 2;
-                    offsetX = ccc[3].Height / 2;
-                    bottomHeight = toEnd / 2;
+                    offsetZ = conns[1].Height / 2;
+                    offsetY = conns[2].Height / 2;
+                    bottomOffset = conns[3].Height / 2;
+                    offsetX = mainWidth / 2;
                     break;
 
                 case NineAlignments.RightUp:
-                    offsetY = spHeight / 2;
-                    offsetZ = spHeight / 2;
-                    offsetX = spHeight / 2;
-                    bottomHeight = toEnd - ccc[1].Width / 2;
+                    offsetZ = mainHeight / 2;
+                    offsetY = mainHeight / 2;
+                    bottomOffset = mainHeight / 2;
+                    offsetX = mainWidth - conns[1].Width / 2;
                     break;
 
                 case NineAlignments.RightDown:
-                    offsetY = spHeight / 2;
-                    offsetZ = spHeight / 2;
-                    offsetX = spHeight / 2;
-                    bottomHeight = ccc[1].Width / 2;
+                    offsetZ = mainHeight / 2;
+                    offsetY = mainHeight / 2;
+                    bottomOffset = mainHeight / 2;
+                    offsetX = conns[1].Width / 2;
                     break;
 
                 case NineAlignments.RightMiddle:
-                    offsetY = spHeight / 2;
-                    offsetZ = spHeight / 2;
-                    offsetX = spHeight / 2;
-                    bottomHeight = toEnd / 2;
+                    offsetZ = mainHeight / 2;
+                    offsetY = mainHeight / 2;
+                    bottomOffset = mainHeight / 2;
+                    offsetX = mainWidth / 2;
                     break;
             }
 
-            parameterTemplateOffsetZ.Set(offsetY);
-            parameterTemplateOffsetY.Set(offsetZ);
-            parameterBottomOffset.Set(offsetX);
-            parameterTemplateXOffset.Set(bottomHeight);
-            parameterLeftWidth.Set(ccc[1].Width);
-            parameterLeftHeight.Set(ccc[1].Height);
-            parameterRightWidth.Set(ccc[2].Width);
-            parameterRightHeight.Set(ccc[2].Height);
-            parameterBottomWidth.Set(ccc[3].Width);
-            parameterBottomHeight.Set(ccc[3].Height);
+            parameterTemplateOffsetZ.Set(offsetZ);
+            parameterTemplateOffsetY.Set(offsetY);
+            parameterBottomOffset.Set(bottomOffset);
+            parameterTemplateXOffset.Set(offsetX);
+            parameterLeftWidth.Set(conns[1].Width);
+            parameterLeftHeight.Set(conns[1].Height);
+            parameterRightWidth.Set(conns[2].Width);
+            parameterRightHeight.Set(conns[2].Height);
+            parameterBottomWidth.Set(conns[3].Width);
+            parameterBottomHeight.Set(conns[3].Height);
 
             foreach (var kv in fit)
             {
@@ -1228,18 +1226,18 @@ namespace WelviVio.HVAC
             var parameterTemplateXOffset = fi.GetParameter("偏移X");
             // Round ducts use the diameter, computed as radius × 2. For example, a radius of 0.25
             // gives 0.5.
-            var spHeight = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Radius * 2;
+            var mainDiameter = fit.FirstOrDefault(x => x.Key.Id == 1).Value.Radius * 2;
 
-            var offsetZ = 0.0;
             var offsetY = 0.0;
+            var offsetZ = 0.0;
+            var bottomOffset = 0.0;
             var offsetX = 0.0;
-            var bottomHeight = 0.0;
 
-            var ccc = fit.Values.ToList();
+            var conns = fit.Values.ToList();
 
             if (fit.Count == 4)
             {
-                parameterMainWidth.Set(ccc[0].Radius * 2);
+                parameterMainWidth.Set(conns[0].Radius * 2);
             }
 
             switch (na)
@@ -1249,81 +1247,81 @@ namespace WelviVio.HVAC
                         // Here the radius plays the role of the half height used for rectangular
                         // crosses. For example, a diameter of 0.5 and a side radius of 0.15 give
                         // 0.35.
-                        offsetY = spHeight - ccc[1].Radius;
-                        offsetZ = spHeight - ccc[2].Radius;
-                        offsetX = spHeight - ccc[3].Radius;
-                        bottomHeight = spHeight - ccc[1].Radius;
+                        offsetZ = mainDiameter - conns[1].Radius;
+                        offsetY = mainDiameter - conns[2].Radius;
+                        bottomOffset = mainDiameter - conns[3].Radius;
+                        offsetX = mainDiameter - conns[1].Radius;
                     }
                     break;
 
                 case NineAlignments.LeftDown:
                     {
-                        offsetY = spHeight - ccc[1].Radius;
-                        offsetZ = spHeight - ccc[2].Radius;
-                        offsetX = spHeight - ccc[3].Radius;
-                        bottomHeight = ccc[1].Radius;
+                        offsetZ = mainDiameter - conns[1].Radius;
+                        offsetY = mainDiameter - conns[2].Radius;
+                        bottomOffset = mainDiameter - conns[3].Radius;
+                        offsetX = conns[1].Radius;
                     }
                     break;
 
                 case NineAlignments.LeftMiddle:
                     {
-                        offsetY = spHeight - ccc[1].Radius;
-                        offsetZ = spHeight - ccc[2].Radius;
-                        offsetX = spHeight - ccc[3].Radius;
-                        bottomHeight = spHeight / 2;
+                        offsetZ = mainDiameter - conns[1].Radius;
+                        offsetY = mainDiameter - conns[2].Radius;
+                        bottomOffset = mainDiameter - conns[3].Radius;
+                        offsetX = mainDiameter / 2;
                     }
                     break;
 
                 case NineAlignments.MiddleUp:
-                    offsetY = ccc[1].Radius;
-                    offsetZ = ccc[2].Radius;
-                    offsetX = ccc[3].Radius;
-                    bottomHeight = spHeight - ccc[1].Radius;
+                    offsetZ = conns[1].Radius;
+                    offsetY = conns[2].Radius;
+                    bottomOffset = conns[3].Radius;
+                    offsetX = mainDiameter - conns[1].Radius;
                     break;
 
                 case NineAlignments.MiddleDown:
-                    offsetY = ccc[1].Radius;
-                    offsetZ = ccc[2].Radius;
-                    offsetX = ccc[3].Radius;
-                    bottomHeight = ccc[1].Radius;
+                    offsetZ = conns[1].Radius;
+                    offsetY = conns[2].Radius;
+                    bottomOffset = conns[3].Radius;
+                    offsetX = conns[1].Radius;
                     break;
 
                 case NineAlignments.MiddleMiddle:
-                    offsetY = ccc[1].Radius;
-                    offsetZ = ccc[2].Radius;
-                    offsetX = ccc[3].Radius;
-                    bottomHeight = spHeight / 2;
+                    offsetZ = conns[1].Radius;
+                    offsetY = conns[2].Radius;
+                    bottomOffset = conns[3].Radius;
+                    offsetX = mainDiameter / 2;
                     break;
 
                 case NineAlignments.RightUp:
-                    offsetY = spHeight / 2;
-                    offsetZ = spHeight / 2;
-                    offsetX = spHeight / 2;
-                    bottomHeight = spHeight - ccc[1].Radius;
+                    offsetZ = mainDiameter / 2;
+                    offsetY = mainDiameter / 2;
+                    bottomOffset = mainDiameter / 2;
+                    offsetX = mainDiameter - conns[1].Radius;
                     break;
 
                 case NineAlignments.RightDown:
-                    offsetY = spHeight / 2;
-                    offsetZ = spHeight / 2;
-                    offsetX = spHeight / 2;
-                    bottomHeight = ccc[1].Radius;
+                    offsetZ = mainDiameter / 2;
+                    offsetY = mainDiameter / 2;
+                    bottomOffset = mainDiameter / 2;
+                    offsetX = conns[1].Radius;
                     break;
 
                 case NineAlignments.RightMiddle:
-                    offsetY = spHeight / 2;
-                    offsetZ = spHeight / 2;
-                    offsetX = spHeight / 2;
-                    bottomHeight = spHeight / 2;
+                    offsetZ = mainDiameter / 2;
+                    offsetY = mainDiameter / 2;
+                    bottomOffset = mainDiameter / 2;
+                    offsetX = mainDiameter / 2;
                     break;
             }
 
-            parameterTemplateOffsetZ.Set(offsetY);
-            parameterTemplateOffsetY.Set(offsetZ);
-            parameterBottomOffset.Set(offsetX);
-            parameterTemplateXOffset.Set(bottomHeight);
-            parameterLeftWidth.Set(ccc[1].Radius * 2);
-            parameterRightWidth.Set(ccc[2].Radius * 2);
-            parameterBottomWidth.Set(ccc[3].Radius * 2);
+            parameterTemplateOffsetZ.Set(offsetZ);
+            parameterTemplateOffsetY.Set(offsetY);
+            parameterBottomOffset.Set(bottomOffset);
+            parameterTemplateXOffset.Set(offsetX);
+            parameterLeftWidth.Set(conns[1].Radius * 2);
+            parameterRightWidth.Set(conns[2].Radius * 2);
+            parameterBottomWidth.Set(conns[3].Radius * 2);
 
             foreach (var kv in fit)
             {
@@ -1358,21 +1356,20 @@ namespace WelviVio.HVAC
                     listConn.Add(conn);
                 }
             }
-            var q = DEV_ANGLE;
             var first = listConn[0];
             var second = listConn[1];
             var third = listConn[2];
             // The branch is the connector that is not opposite another one. The family needs at
             // least three connectors, and null is returned if no opposite pair exists.
-            if (first.CoordinateSystem.BasisZ.IsAlmostEqualTo(-second.CoordinateSystem.BasisZ, q))
+            if (first.CoordinateSystem.BasisZ.IsAlmostEqualTo(-second.CoordinateSystem.BasisZ, DEV_ANGLE))
             {
                 retConn = third;
             }
-            else if (first.CoordinateSystem.BasisZ.IsAlmostEqualTo(-third.CoordinateSystem.BasisZ, q))
+            else if (first.CoordinateSystem.BasisZ.IsAlmostEqualTo(-third.CoordinateSystem.BasisZ, DEV_ANGLE))
             {
                 retConn = second;
             }
-            else if (second.CoordinateSystem.BasisZ.IsAlmostEqualTo(-third.CoordinateSystem.BasisZ, q))
+            else if (second.CoordinateSystem.BasisZ.IsAlmostEqualTo(-third.CoordinateSystem.BasisZ, DEV_ANGLE))
             {
                 retConn = first;
             }
